@@ -1,0 +1,63 @@
+using System;
+using BriteNo.UtilityClasses;
+using BriteNo.Views.Profile;
+using Rg.Plugins.Popup.Services;
+
+namespace BriteNo.Views.IPhone {
+    
+    
+    [global::Xamarin.Forms.Xaml.XamlFilePathAttribute("..\\..\\Views\\IPhone\\IPhoneMenuOption.xaml")]
+    [global::Xamarin.Forms.Xaml.XamlCompilationAttribute(global::Xamarin.Forms.Xaml.XamlCompilationOptions.Compile)]
+    public partial class IPhoneMenuOption : global::Xamarin.Forms.ContentView {
+        
+        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
+        private global::Xamarin.Forms.Grid MainLobbyAllFilters;
+        
+        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
+        private global::RoundedBoxView.Forms.Plugin.Abstractions.RoundedBoxView round;
+        
+        public event global::BriteNo.Views.Menu.GlobalMenunDelegate OnMenuClicked;
+
+        public IPhoneMenuOption() {
+            this.InitializeComponent();
+        }
+        
+        private void OnReloadChipsClick(object sender, System.EventArgs args) {
+            try { 
+                Xamarin.Forms.Device.BeginInvokeOnMainThread(() =>
+                {
+                    App.objMainUserViewModel.objAsyncSocketClient.SendCommand.Execute(string.Format("REFILLPLAYMONEY" + "\t" + App.objMainUserViewModel.UserEmail + "\t" + App.objMainUserViewModel.SkinID.ToString() + "\n"));
+                    App.objMainUserViewModel.objAsyncSocketClient.SendCommand.Execute(string.Format("CREDITINFO" + "\n"));
+                    CustomToast.ShortMessage(App.translateExtension.TranslateTextValue("TMsgChipsNotAvalible"));
+                    OnMenuClicked(false);
+                });
+            }
+            catch(Exception ex) {
+                ModCommon.TraceLog("Error IPhoneMenuOption OnDashboardClick"+ ex.Message.ToString());
+            }
+
+        }
+        
+        private void OnLogoutClick(object sender, System.EventArgs args) {
+            Xamarin.Forms.Device.BeginInvokeOnMainThread(async () =>
+              {
+                  try
+                  {
+                      await PopupNavigation.Instance.PushAsync(new SwitchAccountPopup("LOGOUT"));
+                      OnMenuClicked(false);
+                  }
+                  catch (Exception ex)
+                  {
+                      ModCommon.TraceLog("Error IPhoneMenuOption OnLogoutClick " + ex.Message.ToString());
+                  }
+              });
+        }
+        
+        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
+        private void InitializeComponent() {
+            global::Xamarin.Forms.Xaml.Extensions.LoadFromXaml(this, typeof(IPhoneMenuOption));
+            MainLobbyAllFilters = global::Xamarin.Forms.NameScopeExtensions.FindByName<global::Xamarin.Forms.Grid>(this, "MainLobbyAllFilters");
+            round = global::Xamarin.Forms.NameScopeExtensions.FindByName<global::RoundedBoxView.Forms.Plugin.Abstractions.RoundedBoxView>(this, "round");
+        }
+    }
+}

@@ -1,0 +1,77 @@
+#pragma warning disable 1591
+
+namespace BriteNo.Views.Profile {
+    using System;
+    using Xamarin.Forms.Xaml;
+    
+    
+    [global::Xamarin.Forms.Xaml.XamlFilePathAttribute("D:\\Xamarin\\BRITENO\\POKEROOM\\BriteNo\\BriteNo\\Views\\Profile\\GameSettingPopupPage.xa" +
+        "ml")]
+    [global::Xamarin.Forms.Xaml.XamlCompilationAttribute(global::Xamarin.Forms.Xaml.XamlCompilationOptions.Compile)]
+    public partial class GameSettingPopupPage : global::Rg.Plugins.Popup.Pages.PopupPage {
+        
+        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
+        private global::Xamarin.Forms.Slider PostFlop3Slider;
+        
+        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
+        private global::Xamarin.Forms.Label lbelPostFlop3;
+        
+        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
+        private global::BriteNo.Views.Menu.PostFlopSlide PostFSlide3;
+        
+        global::BriteNo.ViewModels.Profile.ProfilePageViewModel vm;
+        
+        private void PostCommand3(dynamic ObjParameter)
+        {
+            try
+            {
+                if ((ObjParameter == "Disable"))
+                {
+                    this.vm.PostFlopS3 = "Disable";
+
+                    if (PostFlop3Slider.IsVisible)
+                    {
+                        PostFlop3Slider.IsVisible = false;
+                        lbelPostFlop3.IsVisible = false;
+                    }
+                }
+                else if ((ObjParameter == "Min"))
+                {
+                    this.vm.PostFlopS3 = "Min";
+                }
+                else if ((ObjParameter == "1/2 Pot"))
+                {
+                    this.vm.PostFlopS3 = "1/2 Pot";
+                }
+                else if ((ObjParameter == "2/3 Pot"))
+                {
+                    this.vm.PostFlopS3 = "2/3 Pot";
+                }
+                else if ((ObjParameter == "3/4 Pot"))
+                {
+                    this.vm.PostFlopS3 = "3/4 Pot";
+                }
+                else if ((ObjParameter == "% of Pot"))
+                {
+                    this.vm.PostFlopS3 = "% of Pot";
+
+                    if (PostFlop3Slider.IsVisible == false)
+                    {
+                        PostFlop3Slider.IsVisible = true;
+                        lbelPostFlop3.IsVisible = true;
+                    }
+                }
+                this.HideRakeSlide7();
+            }
+            catch (Exception ex)
+            {
+                UtilityClasses.ModCommon.TraceLog("Error Gamesetting-PostCommand3 " + ex.Message.ToString());
+            }
+        }
+        private void HideRakeSlide7()
+        {
+            this.PostFSlide3.IsVisible = false;
+        }
+    }
+}
+#pragma warning restore 1591
