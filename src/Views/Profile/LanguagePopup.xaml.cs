@@ -48,6 +48,13 @@ namespace BriteNo.Views.Profile
                     this.lblSaveButton.IsVisible = true;
                     this.LblLanguageNote.IsVisible = true;
                 }
+                else
+                {
+                    // The choice at the app's first start shows over the login background with its confirm button.
+                    this.ImgBackgroundImagePopup.IsVisible = true;
+                    this.btnConfirm.IsVisible = true;
+                    this.lblConfirm.IsVisible = true;
+                }
             }
             catch (Exception ex)
             {
@@ -172,6 +179,10 @@ namespace BriteNo.Views.Profile
                 if (callFrom == "Settings")
                 {
                     await Rg.Plugins.Popup.Services.PopupNavigation.Instance.PushAsync(new ConfirmLanguageSetting(), true);
+                }
+                else
+                {
+                    await Rg.Plugins.Popup.Services.PopupNavigation.Instance.PopAsync(true);
                 }
             }
             catch (Exception ex)

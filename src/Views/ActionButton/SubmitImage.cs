@@ -1,0 +1,48 @@
+using TouchEffect;
+using Xamarin.Forms;
+
+namespace BriteNo.Views.ActionButton
+{
+    /// <summary>
+    /// The app's button: an image with a text over it, which shrinks while pressed (TouchView) and
+    /// raises Completed when the touch ends on it.
+    /// </summary>
+    public class SubmitImage : TouchView
+    {
+        public static readonly BindableProperty RegularSourceProperty = BindableProperty.Create(nameof(RegularSource), typeof(ImageSource), typeof(SubmitImage), null,
+            propertyChanged: (bindable, oldValue, newValue) => ((SubmitImage)bindable).ObjImage.Source = (ImageSource)newValue);
+
+        public static readonly BindableProperty LabelTextProperty = BindableProperty.Create(nameof(LabelText), typeof(string), typeof(SubmitImage), "",
+            propertyChanged: (bindable, oldValue, newValue) => ((SubmitImage)bindable).ObjLabel.Text = (string)newValue);
+
+        public static readonly BindableProperty LabelFontSizeProperty = BindableProperty.Create(nameof(LabelFontSize), typeof(double), typeof(SubmitImage), 17.0,
+            propertyChanged: (bindable, oldValue, newValue) => ((SubmitImage)bindable).ObjLabel.FontSize = (double)newValue);
+
+        readonly Image ObjImage = new Image { Aspect = Aspect.Fill };
+        readonly Label ObjLabel = new Label { HorizontalOptions = LayoutOptions.Center, VerticalOptions = LayoutOptions.Center, FontSize = 17 };
+
+        public SubmitImage()
+        {
+            ObjLabel.SetDynamicResource(StyleProperty, "SubmitButtonStyle");
+            Content = new Grid { Children = { ObjImage, ObjLabel } };
+        }
+
+        public ImageSource RegularSource
+        {
+            get { return (ImageSource)GetValue(RegularSourceProperty); }
+            set { SetValue(RegularSourceProperty, value); }
+        }
+
+        public string LabelText
+        {
+            get { return (string)GetValue(LabelTextProperty); }
+            set { SetValue(LabelTextProperty, value); }
+        }
+
+        public double LabelFontSize
+        {
+            get { return (double)GetValue(LabelFontSizeProperty); }
+            set { SetValue(LabelFontSizeProperty, value); }
+        }
+    }
+}

@@ -1,0 +1,124 @@
+// Stand-in for the Android platform's screen (Xamarin.Forms' Platform class and its renderers): which pages
+// are shown (popups, modal stack, main page), their Appearing/Disappearing, layout to the 360x640 screen,
+// and the dialogs of DisplayAlert/DisplayActionSheet.
+using System;
+using System.Collections;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using Xamarin.Forms.Internals;
+
+namespace Xamarin.Forms.Platform.Android
+{
+    public static class Screen
+    {
+        static readonly object Subscriber = new object();
+        static readonly List<object> OpenDialogs = new List<object>();
+        static List<Page> _shown = new List<Page>();
+        static UiLoop _loop;
+        static PropertyInfo _popupInstance, _popupStack;
+        static bool _popupLooked;
+
+        public static Application Application { get; internal set; }
+
+        // Uris the app opened (Device.OpenUri / Launcher); the phone prints them.
+        public static ConcurrentQueue<Uri> OpenedUris { get; } = new ConcurrentQueue<Uri>();
+
+        // Open DisplayAlert (AlertArguments) and DisplayActionSheet (ActionSheetArguments) dialogs, top last.
+        public static IReadOnlyList<object> Dialogs => OpenDialogs;
+
+        // Rg.Plugins.Popup's PopupNavigation.Instance.PopupStack, read by reflection (empty without it).
+        public static IReadOnlyList<Page> Popups =>
+            (PopupNavigation() is object navigation ? _popupStack.GetValue(navigation) as IEnumerable : null)?.Cast<Page>().ToList() ?? new List<Page>();
+
+        static object PopupNavigation()
+        {
+            if (!_popupLooked)
+            {
+                _popupLooked = true;
+                _popupInstance = Type.GetType("Rg.Plugins.Popup.Services.PopupNavigation, Rg.Plugins.Popup", false)?.GetProperty("Instance");
+                _popupStack = _popupInstance?.PropertyType.GetProperty("PopupStack");
+            }
+            return _popupStack == null ? null : _popupInstance.GetValue(null);
+        }
+
+        // Closes the top popup as Rg.Plugins.Popup's back handling does: PopupNavigation.Instance.PopAsync().
+        public static void PopPopup()
+        {
+            var pop = _popupInstance.PropertyType.GetMethod("PopAsync");
+            pop.Invoke(PopupNavigation(), pop.GetParameters().Select(p => p.HasDefaultValue ? p.DefaultValue : true).ToArray());
+        }
+
+        // The top modal page, else the MainPage.
+        public static Page Root
+        {
+            get
+            {
+                var modals = Application?.NavigationProxy?.ModalStack;
+                return modals != null && modals.Count > 0 ? modals[modals.Count - 1] : Application?.MainPage;
+            }
+        }
+
+        // The top popup, else Root.
+        public static Page Top => Popups.LastOrDefault() ?? Root;
+
+        // The page a container shows: a NavigationPage's CurrentPage, a TabbedPage's tab, a FlyoutPage's Detail.
+        public static Page Child(Page page) => page is FlyoutPage f ? (f.IsPresented ? f.Flyout : f.Detail) : (page as IPageContainer<Page>)?.CurrentPage;
+
+        // Answers a dialog with the button pressed (null: dismissed with back).
+        public static void Answer(object dialog, string button)
+        {
+            OpenDialogs.Remove(dialog);
+            if (dialog is AlertArguments a) a.SetResult(button != null && button == a.Accept);
+            else if (dialog is ActionSheetArguments s) s.SetResult(button ?? s.Cancel);
+        }
+
+        internal static void Reset()
+        {
+            // The old app's popups go with it: every list the popup navigation keeps is emptied.
+            var navigation = PopupNavigation();
+            foreach (var field in navigation?.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public) ?? new FieldInfo[0])
+                (field.GetValue(navigation) as IList)?.Clear();
+            Application = null;
+            OpenDialogs.Clear();
+            _shown = new List<Page>();
+            _loop = null;
+            while (OpenedUris.TryDequeue(out _)) { }
+            while (global::Android.Widget.Toast.Shown.TryDequeue(out _)) { }
+        }
+
+        internal static void Attach(UiLoop loop)
+        {
+            if (_loop == loop) return;
+            _loop = loop;
+            loop.Idle += Update;
+            MessagingCenter.Subscribe<Page, AlertArguments>(Subscriber, Page.AlertSignalName, (p, a) => OpenDialogs.Add(a));
+            MessagingCenter.Subscribe<Page, ActionSheetArguments>(Subscriber, Page.ActionSheetSignalName, (p, a) => OpenDialogs.Add(a));
+        }
+
+        // One frame: enables and lays out the shown pages, then sends Disappearing/Appearing for what changed.
+        static void Update()
+        {
+            if (Application == null) return;
+            var roots = new[] { Root }.Concat(Popups).Where(p => p != null).ToList();
+            var shown = new List<Page>();
+            foreach (var root in roots)
+            {
+                Enable(root);
+                if (root.Width != 360 || root.Height != 640) root.Layout(new Rectangle(0, 0, 360, 640));
+                for (var p = root; p != null; p = Child(p)) shown.Add(p);
+            }
+            var old = _shown;
+            _shown = shown;
+            foreach (var p in old) if (!shown.Contains(p)) p.SendDisappearing();
+            foreach (var p in shown) if (!old.Contains(p)) p.SendAppearing();
+        }
+
+        static void Enable(Element e)
+        {
+            if (e is VisualElement v && !v.IsPlatformEnabled) v.IsPlatformEnabled = true;
+            foreach (var child in ((IElementController)e).LogicalChildren) Enable(child);
+        }
+    }
+}

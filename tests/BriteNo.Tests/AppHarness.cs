@@ -1,0 +1,72 @@
+using System;
+using System.IO;
+using System.Threading;
+using BriteNo.GameServer;
+
+namespace BriteNo.Tests
+{
+    /// <summary>The server stand-in on free ports and the app on the phone stand-in, with its own data folder.</summary>
+    public sealed class AppHarness : IDisposable
+    {
+        static readonly Random Ports = new Random();
+        public Server Server { get; }
+        public string DataDirectory { get; } = Path.Combine(Path.GetTempPath(), "briteno-test-" + Guid.NewGuid().ToString("N"));
+        public Phone.Phone Phone { get; private set; }
+
+        public AppHarness(bool withServer = true)
+        {
+            if (!withServer)
+            {
+                return;
+            }
+            Server = new Server();
+            // The app finds the lobby socket on the port after the web API's.
+            for (int attempt = 0; ; attempt++)
+            {
+                int port = Ports.Next(20000, 60000);
+                try
+                {
+                    Server.Start(port, port + 1);
+                    break;
+                }
+                catch (Exception) when (attempt < 20)
+                {
+                    Server.Stop();
+                }
+            }
+        }
+
+        /// <summary>Starts (or starts again) the app, as a person opening it on the phone.</summary>
+        public string Launch()
+        {
+            Phone?.Dispose();
+            Phone = new Phone.Phone(DataDirectory, Server == null ? null : "127.0.0.1:" + Server.HttpPort);
+            return Phone.Launch();
+        }
+
+        public string Run(string command) => Phone.Run(command);
+
+        /// <summary>Shows the screen until it holds the text (network replies arrive after a command returns).</summary>
+        public string ShowUntil(string text, int timeoutMs = 10000)
+        {
+            string screen = "";
+            for (int waited = 0; waited <= timeoutMs; waited += 100)
+            {
+                screen = Run("show");
+                if (screen.Contains(text))
+                {
+                    return screen;
+                }
+                Thread.Sleep(100);
+            }
+            return screen;
+        }
+
+        public void Dispose()
+        {
+            Phone?.Dispose();
+            Server?.Dispose();
+            try { Directory.Delete(DataDirectory, true); } catch (IOException) { }
+        }
+    }
+}
