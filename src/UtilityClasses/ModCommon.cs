@@ -7,7 +7,7 @@ namespace BriteNo.UtilityClasses
     /// <summary>
     /// The app-wide helpers and session state that every page shares.
     /// </summary>
-    public static class ModCommon
+    public static partial class ModCommon
     {
         /// <summary>The game's web API, from the app's settings.</summary>
         public static string BaseURL => "http://" + SettingsImplementationChanges.APIServer + "/api/";
