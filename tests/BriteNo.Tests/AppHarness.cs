@@ -65,6 +65,8 @@ namespace BriteNo.Tests
         public void Dispose()
         {
             Phone?.Dispose();
+            // The phone ends the app's process; here the session's socket is closed by hand.
+            App.objMainUserViewModel?.CloseSocketConnection();
             Server?.Dispose();
             try { Directory.Delete(DataDirectory, true); } catch (IOException) { }
         }
