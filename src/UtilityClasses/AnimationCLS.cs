@@ -5,7 +5,7 @@ namespace BriteNo.UtilityClasses
     /// <summary>
     /// The images that popups and lobby rows share.
     /// </summary>
-    public static class AnimationCLS
+    public static partial class AnimationCLS
     {
         public static ImageSource Icon_PopupBackground { get; } = "PopupBackground";
         public static ImageSource Icon_PopupHeader { get; } = "PopupHeader";

@@ -1,13 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
-using Microcharts;
 using BriteNo.LanguageHelpers;
 using BriteNo.UtilityClasses;
 using BriteNo.ViewModels;
 using BriteNo.ViewModels.Profile;
 using Rg.Plugins.Popup.Animations;
-using SkiaSharp;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

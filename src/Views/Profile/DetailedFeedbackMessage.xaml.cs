@@ -3,7 +3,6 @@ using Rg.Plugins.Popup.Animations;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using System.Net.Http;
-using BriteNo.Services;
 using BriteNo.UtilityClasses;
 using BriteNo.ViewModels.Profile;
 
