@@ -6,7 +6,6 @@ using TouchEffect.EventArgs;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using BriteNo.ViewModels.Lobby;
-using BriteNo.Views.Bet;
 
 namespace BriteNo.Views.Lobby
 {

@@ -1,18 +1,10 @@
-using Lottie.Forms;
-using BriteNo.VM.Menu;
 using Rg.Plugins.Popup.Extensions;
-using BriteNo.Helper;
-using BriteNo.Resources;
-using BriteNo.Views.Dialogs;
-using Plugin.Settings;
 using System;
 using System.Collections.Generic;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using BriteNo.ViewModels;
-using BriteNo.VM.Buy_In_Levels;
-using BriteNo.Views.Poker_Trainer;
 using BriteNo.Views.Menu;
 
 namespace BriteNo.Views.Menu
@@ -20,6 +12,10 @@ namespace BriteNo.Views.Menu
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class MainLobbyFilters : ContentView
     {
+        /// <summary>Debug switch of OnPropertyChanged: when set, it reads whether the panel has the focus.</summary>
+        bool myfag;
+        /// <summary>Raised when the panel asks its page to close it and reload the lobby.</summary>
+        public event EventHandler ItemClicked_Reset;
         public MainLobbyFilters()
         {
             // Named elements such as GameTypeMenu stay null until this runs.
