@@ -1,0 +1,89 @@
+// Stands in for the game's servers: the cash-game lobby's API (ring tables by filter, the home tab's
+// tournaments, the player's active tables and their count, banners, rewards), from data/cashlobby.json.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Newtonsoft.Json.Linq;
+
+namespace BriteNo.GameServer
+{
+    public partial class Server
+    {
+        JObject cashLobby;
+
+        void AddcashlobbyMethods()
+        {
+            cashLobby = ReadJson<JObject>("cashlobby.json") ?? new JObject();
+            ApiMethods["GetRingGameTablesNew"] = GetRingGameTablesNew;
+            ApiMethods["GetHomeTabTourney"] = b => new JObject { ["MTTList"] = new JArray(Tournaments().Where(t => SameMoney(b, (string)t["MoneyType"]))) };
+            ApiMethods["GetMyActiveTableData"] = GetMyActiveTableData;
+            ApiMethods["ActiveTblListCount"] = b => ((JArray)GetMyActiveTableData(b)["TableListAll"]).Count(t => !(bool)t["IsWatcher"])
+                                                    + ((JArray)GetMyActiveTableData(b)["MTTList"]).Count;
+            ApiMethods["GetBannerList"] = b => new JObject { ["Banners"] = cashLobby["Banners"]?[Skin(b)] ?? new JArray() };
+            ApiMethods["GetRewards"] = b => cashLobby["Rewards"]?[Skin(b)];
+        }
+
+        IEnumerable<JObject> RingTables() => (cashLobby["RingTables"] as JArray ?? new JArray()).Cast<JObject>();
+        IEnumerable<JObject> Tournaments() => (cashLobby["Tournaments"] as JArray ?? new JArray()).Cast<JObject>();
+        static string Skin(JObject b) => (string)(b["SkinID"] ?? b["SkinId"]) ?? "1";
+        bool IsPlayMoneyPlayer(JObject b)
+        {
+            int id = (int?)(b["UserId"] ?? b["PlayerID"]) ?? 0;
+            lock (accounts) return accounts.FirstOrDefault(a => a.UserId == id)?.IsPlayMoney ?? false;
+        }
+        bool SameMoney(JObject b, string moneyType) => (moneyType == "P") == IsPlayMoneyPlayer(b);
+
+        /// <summary>A copy of a table with its table server: this server's socket port.</summary>
+        JObject WithServer(JObject table)
+        {
+            var copy = (JObject)table.DeepClone();
+            copy["TableServer"] = "127.0.0.1:" + SocketPort;
+            return copy;
+        }
+
+        /// <summary>The ring tables that pass every filter the lobby sent; an empty list means "any".</summary>
+        object GetRingGameTablesNew(JObject b)
+        {
+            bool On(string field) => string.Equals((string)b[field], "True", StringComparison.OrdinalIgnoreCase);
+            bool Any(string field, string value)
+            {
+                var list = (b[field] as JArray)?.Select(v => (string)v).ToList();
+                return list == null || list.Count == 0 || list.Contains(value, StringComparer.OrdinalIgnoreCase);
+            }
+            string money = (string)b["MoneyType"] ?? "R";
+            var tables = RingTables().Where(t =>
+                (string)t["MoneyType"] == money
+                && Any("GameTableType", (string)t["GameTableType"]) && Any("GameSpeed", (string)t["GameSpeed"])
+                && Any("Limit", (string)t["StakeType"]) && Any("Players", (string)t["Maxplayers"]) && Any("Stakes", (string)t["Stakes"])
+                && (!On("HF") || (int)t["TotalPlayers"] < (int)t["Maxplayers"])
+                && (!On("HE") || (int)t["TotalPlayers"] > 0)
+                && (!On("PT") || (bool)t["IsPassword"])
+                && (!On("Anonym") || (bool)t["IsAnonymous"])
+                && (!On("BB") || (bool)t["IsBadBeatJackpot"]));
+            return new JObject { ["RingGameTables"] = new JArray(tables.Select(WithServer)) };
+        }
+
+        /// <summary>The player's seats and watched tables (from "Seats") and the running tournaments they play.</summary>
+        JObject GetMyActiveTableData(JObject b)
+        {
+            int user = (int?)b["UserId"] ?? 0;
+            var seats = (cashLobby["Seats"] as JArray ?? new JArray()).Where(s => (int)s["UserId"] == user);
+            var tables = seats.Select(s => RingTables().FirstOrDefault(t => (string)t["tableid"] == (string)s["tableid"]) is JObject t
+                                           ? WithServer(t).Also(c => c["IsWatcher"] = s["IsWatcher"]) : null).Where(t => t != null);
+            var mtts = Tournaments().Where(t => t["UserIds"]?.Any(u => (int)u == user) == true).Select(t => new JObject
+            {
+                ["TournamentID"] = (int)t["Tournamentid"], ["TournamentName"] = t["TournamentName"], ["TournamentType"] = t["TourType"],
+                ["GameID"] = t["GameID"], ["GameType"] = t["GameType"], ["tableid"] = t["tableid"], ["TableName"] = t["TournamentName"],
+                ["MoneyType"] = t["MoneyType"], ["Limit"] = t["StakeType"], ["Maxplayers"] = t["Maxplayers"], ["IP"] = "127.0.0.1",
+                ["Port"] = SocketPort, ["CurrentLevel"] = t["CurrentLevel"], ["LevelTime"] = t["LevelTime"], ["StartDate"] = t["TourStart"],
+                ["ReBuyChips"] = t["ReBuyChips"], ["AddonChips"] = t["AddonChips"],
+            });
+            return new JObject { ["TableListAll"] = new JArray(tables), ["MTTList"] = new JArray(mtts) };
+        }
+    }
+
+    static class JObjectExtensions
+    {
+        public static JObject Also(this JObject o, Action<JObject> change) { change(o); return o; }
+    }
+}
