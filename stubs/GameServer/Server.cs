@@ -36,6 +36,7 @@ namespace BriteNo.GameServer
             AddApiMethods();
             AddLobbyCommands();
             AddProfileMethods();
+            AddcashlobbyMethods();
         }
 
         T ReadJson<T>(string fileName) where T : class
