@@ -16,6 +16,9 @@ namespace Rg.Plugins.Popup.Pages
         public static readonly BindableProperty AnimationProperty =
             BindableProperty.Create(nameof(Animation), typeof(IPopupAnimation), typeof(PopupPage));
 
+        /// <summary>Back is not taken by the popup unless it says so: the popup stack then closes it.</summary>
+        protected override bool OnBackButtonPressed() => false;
+
         public bool CloseWhenBackgroundIsClicked
         {
             get => (bool)GetValue(CloseWhenBackgroundIsClickedProperty);
