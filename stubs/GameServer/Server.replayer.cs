@@ -1,0 +1,53 @@
+// Stands in for the game's servers: the hand replayer's web API (the game list of its filter, and the recorded hands
+// of a player, GetHandVisualizerData). Seed data: data/replayer.json.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using Newtonsoft.Json.Linq;
+
+namespace BriteNo.GameServer
+{
+    public partial class Server
+    {
+        JObject replayerData;
+
+        void AddreplayerMethods()
+        {
+            replayerData = ReadJson<JObject>("replayer.json") ?? new JObject();
+            ApiMethods["GetGameList"] = body => new { ObjGameListDetails = replayerData["Games"] ?? new JArray() };
+            ApiMethods["GetHandVisualizerData"] = GetHandVisualizerData;
+        }
+
+        /// <summary>The hands the user played (with the filter's skin), by date range, game (0 = all), won/lost (neither = all)
+        /// and, when SessionId/TableId are above 0, of that table session only; the newest first.</summary>
+        object GetHandVisualizerData(JObject body)
+        {
+            int userId = (int?)body["UserId"] ?? 0, skinId = (int?)body["SkinID"] ?? 0, gameId = (int?)body["GameID"] ?? 0;
+            int sessionId = (int?)body["SessionId"] ?? 0, tableId = (int?)body["TableId"] ?? 0;
+            bool won = (bool?)body["WonHands"] ?? false, lost = (bool?)body["LostHands"] ?? false;
+            DateTime? from = ParseDate((string)body["StartDate"]), to = ParseDate((string)body["EndDate"]);
+            var hands = ((JArray)replayerData["Hands"] ?? new JArray()).OfType<JObject>().Where(h =>
+            {
+                DateTime played = (DateTime)h["Played"];
+                bool iWon = (int)h["WinnerUserId"] == userId;
+                return h["UserIds"].Values<int>().Contains(userId)
+                    && (skinId == 0 || (int)h["SkinID"] == skinId)
+                    && (gameId == 0 || (string)h["GameID"] == gameId.ToString())
+                    && (from == null || played.Date >= from) && (to == null || played.Date <= to)
+                    && (won == lost || (won && iWon) || (lost && !iWon))
+                    && (sessionId <= 0 || (int)h["SessionId"] == sessionId)
+                    && (tableId <= 0 || (int)h["tableid"] == tableId);
+            }).OrderByDescending(h => (DateTime)h["Played"]).Select(h =>
+            {
+                var hand = (JObject)h.DeepClone();
+                foreach (string field in new[] { "UserIds", "WinnerUserId", "SkinID", "SessionId", "Played" }) hand.Remove(field);
+                return hand;
+            }).ToList();
+            return new { ObjHandVisualizerList = hands };
+        }
+
+        static DateTime? ParseDate(string text) =>
+            DateTime.TryParseExact(text ?? "", "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime date) ? date : (DateTime?)null;
+    }
+}
