@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Threading.Tasks;
 using BriteNo.Models;
 using BriteNo.Views;
 using Rg.Plugins.Popup.Extensions;
@@ -12,7 +13,8 @@ using Newtonsoft.Json;
 using Xamarin.Essentials;
 using System.Net.Http;
 using System.Text;
-using Plugin.Settings;
+using BriteNo.ViewModels.CommanPages;
+using BriteNo.Views.GameTableVisualizer;
 
 namespace BriteNo.Views.CocossharpGameTable.POPUPPAGES
 {
@@ -21,6 +23,180 @@ namespace BriteNo.Views.CocossharpGameTable.POPUPPAGES
     {
         int PlayerID;
         int VirtualTableID;
+        public bool IsPageOpen;
+        CommonPagesViewModel vm;
+        bool IsEndDateCalendar;
+
+        /// <summary>
+        /// The hand replayer's search: dates, game type, won/lost/all hands (or the current table's session);
+        /// the hands found are listed and a tapped one is replayed.
+        /// </summary>
+        public SelectHandForVisualizer()
+        {
+            InitializeComponent();
+            vm = new CommonPagesViewModel();
+            BindingContext = vm;
+            hand_List.ItemTemplate = new DataTemplate(CreateHandCell);
+            lblText.Text = MultilingualResource.ResourceManager.GetString("LabelSelectHand", App.MultiLangCultureInfo);
+            SetDate(DateTime.Today.AddDays(-30), false);
+            SetDate(DateTime.Today, true);
+            vm.SelectedGameName = App.translateExtension.TranslateTextValue("AllGamesConst");
+            SelectHandsType(false, false);
+            EnableFilter();
+        }
+
+        /// <summary>Opened from the menu: every filter can be changed and the search covers all tables.</summary>
+        public void EnableFilter()
+        {
+            vm.EnableVisualizerFilters = true;
+            vm.CurrentSessionId = 0;
+            vm.CurrentTableId = 0;
+        }
+
+        /// <summary>Opened from a table ("1", table id, session id): the filters are locked and that session's hands are searched.</summary>
+        public void GetVisualizerSessionData(string[] TableDetails)
+        {
+            try
+            {
+                vm.EnableVisualizerFilters = false;
+                vm.CurrentTableId = Convert.ToInt32(TableDetails[1]);
+                vm.CurrentSessionId = Convert.ToInt32(TableDetails[2]);
+                OnSearch_TouchCompleted(null, null);
+            }
+            catch (Exception ex)
+            {
+                ModCommon.TraceLog("Error SelectHandForVisualizer-GetVisualizerSessionData " + ex.Message);
+            }
+        }
+
+        void SetDate(DateTime date, bool endDate)
+        {
+            if (endDate)
+            {
+                vm.V_EndDate = date.ToString("dd MMM yyyy", App.MultiLangCultureInfo);
+                vm.SendEndDate = date.ToString("yyyy-MM-dd");
+            }
+            else
+            {
+                vm.V_StartDate = date.ToString("dd MMM yyyy", App.MultiLangCultureInfo);
+                vm.SendStartDate = date.ToString("yyyy-MM-dd");
+            }
+        }
+
+        void SelectHandsType(bool won, bool lost)
+        {
+            vm.MyWonHands = won;
+            vm.MyLostHands = lost;
+            vm.MyAllHands = !won && !lost;
+            vm.MyWonHandImageSource = won ? "VisualizerWonHandsSelected.png" : "VisualizerWonHands.png";
+            vm.MyLostHandImageSource = lost ? "VisualizerLostHandsSelected.png" : "VisualizerLostHands.png";
+            vm.AllHandsImageSource = vm.MyAllHands ? "VisualizerAllHandsSelected.png" : "VisualizerAllHands.png";
+        }
+
+        void ShowCalendar(bool endDate)
+        {
+            IsEndDateCalendar = endDate;
+            ObjGameTypeList.IsVisible = false;
+            CalendarCtrl.MaxDate = DateTime.Today;
+            CalendarCtrl.SelectedDate = DateTime.ParseExact(endDate ? vm.SendEndDate : vm.SendStartDate, "yyyy-MM-dd", null);
+            CalendarCtrl.IsVisible = !CalendarCtrl.IsVisible;
+        }
+
+        private void OnShowCalendar(object sender, EventArgs e) => ShowCalendar(false);
+        private void OnShowCalendarForEndDate(object sender, EventArgs e) => ShowCalendar(true);
+
+        private void StartDate_DateClicked(object sender, DateTimeEventArgs e)
+        {
+            try
+            {
+                SetDate(e.DateTime, IsEndDateCalendar);
+                // The range stays ordered: a start after the end moves the end, and the other way round.
+                if (string.CompareOrdinal(vm.SendStartDate, vm.SendEndDate) > 0)
+                {
+                    SetDate(e.DateTime, !IsEndDateCalendar);
+                }
+                CalendarCtrl.IsVisible = false;
+            }
+            catch (Exception ex)
+            {
+                ModCommon.TraceLog("Error SelectHandForVisualizer-StartDate_DateClicked " + ex.Message);
+            }
+        }
+
+        private void OnShowGameTypeList(object sender, EventArgs e)
+        {
+            CalendarCtrl.IsVisible = false;
+            ObjGameTypeList.IsVisible = !ObjGameTypeList.IsVisible;
+        }
+
+        private void ObjGameTypeList_OnSelectGameType(GameList objGameList)
+        {
+            vm.SelectedGameName = objGameList.DisplayString;
+            vm.SelectedGameId = objGameList.GameId;
+            ObjGameTypeList.IsVisible = false;
+        }
+
+        private void OnWonHandsTap(object sender, EventArgs e) => SelectHandsType(true, false);
+        private void OnLostHandsTap(object sender, EventArgs e) => SelectHandsType(false, true);
+        private void OnAllHandsTap(object sender, EventArgs e) => SelectHandsType(false, false);
+
+        private async void OnSearch_TouchCompleted(object sender, EventArgs e)
+        {
+            try
+            {
+                CalendarCtrl.IsVisible = ObjGameTypeList.IsVisible = false;
+                vm.IsShowLoader = true;
+                HandVisualizerData data = await vm.GetHandVisualizerData();
+                ModCommon.ObjHandVisualizerList = data?.ObjHandVisualizerList ?? new List<HandVisualizerDataList>();
+                hand_List.ItemsSource = ModCommon.ObjHandVisualizerList;
+                lblRange.Text = vm.V_StartDate + " - " + vm.V_EndDate;
+                if (ModCommon.ObjHandVisualizerList.Count == 0)
+                {
+                    CustomToast.ShortMessage(App.translateExtension.TranslateTextValue("TMsgNoHandFound"));
+                }
+            }
+            catch (Exception ex)
+            {
+                ModCommon.TraceLog("Error SelectHandForVisualizer-OnSearch_TouchCompleted " + ex.Message);
+            }
+            finally
+            {
+                vm.IsShowLoader = false;
+            }
+        }
+
+        /// <summary>Replays the tapped hand on the replayer table; previous/next there walk ModCommon.ObjHandVisualizerList.</summary>
+        private async void Handle_ItemTapped(object sender, ItemTappedEventArgs e)
+        {
+            try
+            {
+                if (!(e.Item is HandVisualizerDataList hand))
+                    return;
+                hand_List.SelectedItem = null;
+                var objVisualizer = new GameTableHandVisualizer { VisualizerOpenFromTable = vm.CurrentTableId > 0 };
+                await ClosePopup();
+                await Application.Current.MainPage.Navigation.PushModalAsync(objVisualizer, false);
+                objVisualizer.VisualizerDetails(hand);
+            }
+            catch (Exception ex)
+            {
+                ModCommon.TraceLog("Error SelectHandForVisualizer-Handle_ItemTapped " + ex.Message);
+            }
+        }
+
+        private async void OnBtnClosePopup(object sender, EventArgs e) => await ClosePopup();
+
+        async Task ClosePopup()
+        {
+            IsPageOpen = false;
+            await Rg.Plugins.Popup.Services.PopupNavigation.Instance.RemovePageAsync(this);
+        }
+
+        protected override bool OnBackButtonPressed()
+        {
+            OnBtnClosePopup(null, null);
+            return true;
+        }
         /// <summary>
         /// Fills the popup with the given hand rows; each row gets its cells from CreateHandCell,
         /// and the range text is shown as given.
@@ -33,7 +209,7 @@ namespace BriteNo.Views.CocossharpGameTable.POPUPPAGES
             hand_List.ItemTemplate = new DataTemplate(CreateHandCell);
             PlayerID = playerID;
             VirtualTableID = virtualTableID;
-            lblText.Text = MultilingualResource.ResourceManager.GetString("LabelSelectHand",LocalizationResourcesManager.Instance.Culture);
+            lblText.Text = MultilingualResource.ResourceManager.GetString("LabelSelectHand",App.MultiLangCultureInfo);
             hand_List.ItemsSource = lobbyHand;
             lblRange.Text = range;
         }
