@@ -37,6 +37,7 @@ namespace BriteNo.GameServer
             AddLobbyCommands();
             AddProfileMethods();
             AddcashlobbyMethods();
+            AddreplayerMethods();
         }
 
         T ReadJson<T>(string fileName) where T : class
