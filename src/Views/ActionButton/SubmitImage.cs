@@ -1,3 +1,5 @@
+using System;
+using System.Globalization;
 using TouchEffect;
 using Xamarin.Forms;
 
@@ -15,8 +17,9 @@ namespace BriteNo.Views.ActionButton
         public static readonly BindableProperty LabelTextProperty = BindableProperty.Create(nameof(LabelText), typeof(string), typeof(SubmitImage), "",
             propertyChanged: (bindable, oldValue, newValue) => ((SubmitImage)bindable).ObjLabel.Text = (string)newValue);
 
-        public static readonly BindableProperty LabelFontSizeProperty = BindableProperty.Create(nameof(LabelFontSize), typeof(double), typeof(SubmitImage), 17.0,
-            propertyChanged: (bindable, oldValue, newValue) => ((SubmitImage)bindable).ObjLabel.FontSize = (double)newValue);
+        /// <summary>The text's size, given as a number in text ("15").</summary>
+        public static readonly BindableProperty LabelFontSizeProperty = BindableProperty.Create(nameof(LabelFontSize), typeof(string), typeof(SubmitImage), "17",
+            propertyChanged: (bindable, oldValue, newValue) => ((SubmitImage)bindable).ObjLabel.FontSize = Convert.ToDouble(newValue, CultureInfo.InvariantCulture));
 
         readonly Image ObjImage = new Image { Aspect = Aspect.Fill };
         readonly Label ObjLabel = new Label { HorizontalOptions = LayoutOptions.Center, VerticalOptions = LayoutOptions.Center, FontSize = 17 };
@@ -39,9 +42,9 @@ namespace BriteNo.Views.ActionButton
             set { SetValue(LabelTextProperty, value); }
         }
 
-        public double LabelFontSize
+        public string LabelFontSize
         {
-            get { return (double)GetValue(LabelFontSizeProperty); }
+            get { return (string)GetValue(LabelFontSizeProperty); }
             set { SetValue(LabelFontSizeProperty, value); }
         }
     }
