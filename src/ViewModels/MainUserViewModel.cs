@@ -13,7 +13,7 @@ namespace BriteNo.ViewModels
     /// The logged-in player's session (App.objMainUserViewModel): who the player is, the balances, and
     /// the lobby socket that keeps the session and carries what the lobby server sends.
     /// </summary>
-    public class MainUserViewModel : ChangePropertyClass
+    public partial class MainUserViewModel : ChangePropertyClass
     {
         public event Action<string> DisplayAdminMessages;
 

@@ -9,7 +9,6 @@ using static BriteNo.ViewModels.Cashier.CashierViewModel;
 
 namespace BriteNo.Views.Cashier
 {
-    [global::Xamarin.Forms.Xaml.XamlFilePathAttribute("D:\\Xamarin\\BRITENO\\POKEROOM\\BriteNo\\BriteNo\\Views\\Cashier\\BankListPopup.xaml")]
     [global::Xamarin.Forms.Xaml.XamlCompilationAttribute(global::Xamarin.Forms.Xaml.XamlCompilationOptions.Compile)]
     public partial class BankListPopup : global::Rg.Plugins.Popup.Pages.PopupPage
     {

@@ -1,37 +1,23 @@
-using BriteNo.FrameWork;
 using System;
-using BriteNo.DataService;
 using BriteNo.Models;
-using BriteNo.Supporting_File;
 using BriteNo.UtilityClasses;
 using BriteNo.ViewModels.Cashier;
 using BriteNo.ViewModels.Common;
 using BriteNo.Views.CommanPages;
 using BriteNo.Views.CustomAlerts;
-using BriteNo.Views.CustomClass;
-using BriteNo.CommanPages;
 using BriteNo.Views.Cashier;
-using SkiaSharp;
-using SkiaSharp.Views.Forms;
 using System.Diagnostics;
 using System.IO;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
-using Plugin.Badge.Abstractions;
-using Plugin.IconBadge;
-using TouchEffect.Controls;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using static BriteNo.FrameWork.Behaviors;
 using System.Security.Permissions;
-using Permission = Xamarin.Essentials.Permissions;
-using PermissionStatus = Xamarin.Essentials.PermissionStatus;
 using TouchEffect.EventArgs;
 using Rg.Plugins.Popup.Extensions;
 using Rg.Plugins.Popup.Services;
 using BriteNo.Views.CocossharpGameTable.POPUPPAGES;
-using BriteNo.CocossharpGameTable.POPUPPAGES;
 
 namespace BriteNo.Views.Cashier
 {
@@ -418,12 +404,6 @@ namespace BriteNo.Views.Cashier
             {
                 ModCommon.TraceLog("Error Cashier-OnShowWithdrawConfirmPopup " + e.Message);
             }
-        }
-        private async Task WithdrawConfirmation_PopupClose()
-        {
-            vm.IsShowSavedBankEdit = true;
-            vm.CashWExplblRowHeight = GridLength.Auto;
-
         }
         private async Task WithdrawConfirmation_PopupConfirm()
         {

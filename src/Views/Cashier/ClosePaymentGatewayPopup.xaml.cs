@@ -1,4 +1,3 @@
-using BriteNo.Helpers;
 using BriteNo.UtilityClasses;
 
 

@@ -23,18 +23,10 @@ namespace BriteNo.Views.Cashier {
 				vm.WithdrawMsg = "";
 				vm.IsShowWithdrawMsg = false;
 				vm.IsShowLoadrPage = false;
+				vm.IsShowSavedBankEdit = true;
+				vm.CashWExplblRowHeight = GridLength.Auto;
 			} catch (Exception ex) {
 				ModCommon.TraceLog ("Error Cashier-WithdrawConfirmation_PopupClose " + ex.Message.ToString ());
-			}
-		}
-
-		private async Task WithdrawConfirmation_PopupConfirm ()
-		{
-			try {
-				vm.IsShowLoadrPage = true;
-				vm.IsShowLoadrPage = false;
-			} catch (Exception ex) {
-				ModCommon.TraceLog ("Error Cashier-WithdrawConfirmation_PopupConfirm " + ex.Message.ToString ());
 			}
 		}
 

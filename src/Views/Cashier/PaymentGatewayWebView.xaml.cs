@@ -8,8 +8,6 @@ using BriteNo.UtilityClasses;
 using Newtonsoft.Json;
 using BriteNo.WebCall;
 using Xamarin.Forms;
-using BriteNo.Views.POPUPPAGES;
-using static BriteNo.UtilityClasses.Enum;
 using BriteNo.Views.CocossharpGameTable.POPUPPAGES;
 using System.Collections.ObjectModel;
 

@@ -11,6 +11,11 @@ using RoundedBox = RoundedBoxView.Forms.Plugin.Abstractions.RoundedBoxView;
 namespace BriteNo.Views.Cashier
 {
 	public partial class UploadKYCDocument : PopupPage {
+		Grid MainGrid;
+		Label lblKycPopup, LblSubmitButton, KycNote1;
+		Image ImgClosePopup, KYCDocument1, KYCDocument2, SubmitButton;
+		NativeEntry lblPanNo, lblAdharNo, txt_FirstName, txt_LastName;
+		ActivityIndicator LoginPageLoder;
 
 		[global::System.CodeDom.Compiler.GeneratedCodeAttribute ("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
 		private void InitializeComponent ()
@@ -19,19 +24,6 @@ namespace BriteNo.Views.Cashier
 			resourceLoadingQuery.AssemblyName = typeof (global::BriteNo.Views.Cashier.UploadKYCDocument).GetTypeInfo ().Assembly.GetName ();
 			resourceLoadingQuery.ResourcePath = "Views/Cashier/UploadKYCDocument.xaml";
 			resourceLoadingQuery.Instance = this;
-			// If the XAML can be supplied at runtime, that path builds the page instead and this
-			// method returns before any element below is created.
-			if (global::Xamarin.Forms.Internals.ResourceLoader.CanProvideContentFor (resourceLoadingQuery)) {
-				__InitComponentRuntime ();
-				return;
-			}
-			// This is a second way of supplying XAML at runtime. When it applies, the hand-built
-			// tree below is skipped in the same way.
-			if (global::Xamarin.Forms.Xaml.Internals.XamlLoader.XamlFileProvider != null && global::Xamarin.Forms.Xaml.Internals.XamlLoader.XamlFileProvider (this.GetType ()) != null) {
-				__InitComponentRuntime ();
-				return;
-			}
-
 			// ProvideValue is passed a null service provider, so TranslateExtension must resolve
 			// the key without one.
 			string Translate (string key)
@@ -368,7 +360,7 @@ namespace BriteNo.Views.Cashier
 			popupGrid.Children.Add (loader);
 
 			mainGrid.Children.Add (popupGrid);
-			mainLayout.Children.Add (mainGrid);
+			mainLayout.Children.Add (mainGrid, (Constraint)null);
 
 			// An existing name scope on the page is reused, and a new one is made only if there is
 			// none.
