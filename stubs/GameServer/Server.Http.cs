@@ -147,6 +147,7 @@ namespace BriteNo.GameServer
                                              $"<body><h1>{WebUtility.HtmlEncode(name)}</h1><p>{WebUtility.HtmlEncode(text)}</p></body></html>\n");
                 return (404, "text/html", "<!DOCTYPE html>\n<html><head><title>Not found</title></head><body><h1>Not found</h1></body></html>\n");
             }
+            if (path.StartsWith("/pay/", StringComparison.OrdinalIgnoreCase)) return PayPage(path.Substring(5));
             Record($"HTTP {method} {target}");
             return (404, json, JsonConvert.SerializeObject(Fail("Unknown method")));
         }
