@@ -35,6 +35,7 @@ namespace BriteNo.GameServer
                                                    ?? new Dictionary<string, string>(), StringComparer.OrdinalIgnoreCase);
             AddApiMethods();
             AddLobbyCommands();
+            AddhometabMethods();
         }
 
         T ReadJson<T>(string fileName) where T : class
