@@ -12,7 +12,6 @@ namespace BriteNo.UtilityClasses
     {
         public static bool IsVersionChecked;
         public static bool IsGameTableOpen;
-        public static string CurrentVersion = "";
         public static bool isCheckedLocationPermission;
         /// <summary>Reports the player's position to the lobby server while the lobby is open (MainLobby).</summary>
         public static SharedTimer SendPlayerLocationTimer;

@@ -35,6 +35,8 @@ namespace BriteNo.GameServer
                                                    ?? new Dictionary<string, string>(), StringComparer.OrdinalIgnoreCase);
             AddApiMethods();
             AddLobbyCommands();
+            AddProfileMethods();
+            AddcashlobbyMethods();
             AddhometabMethods();
         }
 

@@ -1,5 +1,5 @@
-// Stands in for the game's servers: what the home tab asks for (notification banner, rewards page,
-// daily login rewards), from data/hometab.json.
+// Stands in for the game's servers: what the home tab asks for (notification banner, daily login rewards),
+// from data/hometab.json; its rewards page (GetRewards) is served with the cash lobby's calls.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -17,9 +17,7 @@ namespace BriteNo.GameServer
         void AddhometabMethods()
         {
             homeTab = ReadJson<JObject>("hometab.json") ?? new JObject();
-            foreach (var page in (JObject)homeTab["Pages"] ?? new JObject()) pages[page.Key] = (string)page.Value;
             ApiMethods["GetNotificationBanner"] = GetNotificationBanner;
-            ApiMethods["GetRewards"] = GetRewards;
             ApiMethods["GetDailyLoginRewardsList"] = GetDailyLoginRewardsList;
             ApiMethods["SaveDailyRewardsChips"] = SaveDailyRewardsChips;
         }
@@ -32,13 +30,6 @@ namespace BriteNo.GameServer
         {
             var banner = OfSkin("NotificationBanners", body).LastOrDefault();
             return banner == null ? null : new { Title = (string)banner["Title"], Message = (string)banner["Message"], BannerImage = (string)banner["BannerImage"] };
-        }
-
-        /// <summary>The skin's rewards page: its title, its address on this server and its version.</summary>
-        object GetRewards(JObject body)
-        {
-            var reward = OfSkin("Rewards", body).LastOrDefault();
-            return reward == null ? null : new { Title = (string)reward["Title"], PageLink = $"http://127.0.0.1:{HttpPort}/pages/{reward["Page"]}", Version = (int)reward["Version"] };
         }
 
         object GetDailyLoginRewardsList(JObject body) =>

@@ -18,15 +18,11 @@ namespace BriteNo.Tests
         }
 
         [Fact]
-        public void BannerAndRewardsComeForTheSkinOnly()
+        public void BannerComesForTheSkinOnly()
         {
             using var app = new AppHarness();
             Assert.Equal("Sunday Freeroll", (string)Call(app.Server, "GetNotificationBanner", new { SkinId = 1, UserId = 0 })["Title"]);
             Assert.Equal(JTokenType.Null, Call(app.Server, "GetNotificationBanner", new { SkinId = 9, UserId = 0 }).Type);
-            JToken reward = Call(app.Server, "GetRewards", new { SkinId = 1, UserId = 0 });
-            Assert.Equal(2, (int)reward["Version"]);
-            using var http = new HttpClient();
-            Assert.Contains("VIP points", http.GetStringAsync((string)reward["PageLink"]).Result);
         }
 
         [Fact]
