@@ -6,15 +6,8 @@ using Rg.Plugins.Popup.Services;
 namespace BriteNo.Views.IPhone {
     
     
-    [global::Xamarin.Forms.Xaml.XamlFilePathAttribute("..\\..\\Views\\IPhone\\IPhoneMenuOption.xaml")]
     [global::Xamarin.Forms.Xaml.XamlCompilationAttribute(global::Xamarin.Forms.Xaml.XamlCompilationOptions.Compile)]
     public partial class IPhoneMenuOption : global::Xamarin.Forms.ContentView {
-        
-        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
-        private global::Xamarin.Forms.Grid MainLobbyAllFilters;
-        
-        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
-        private global::RoundedBoxView.Forms.Plugin.Abstractions.RoundedBoxView round;
         
         public event global::BriteNo.Views.Menu.GlobalMenunDelegate OnMenuClicked;
 
@@ -51,13 +44,6 @@ namespace BriteNo.Views.IPhone {
                       ModCommon.TraceLog("Error IPhoneMenuOption OnLogoutClick " + ex.Message.ToString());
                   }
               });
-        }
-        
-        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
-        private void InitializeComponent() {
-            global::Xamarin.Forms.Xaml.Extensions.LoadFromXaml(this, typeof(IPhoneMenuOption));
-            MainLobbyAllFilters = global::Xamarin.Forms.NameScopeExtensions.FindByName<global::Xamarin.Forms.Grid>(this, "MainLobbyAllFilters");
-            round = global::Xamarin.Forms.NameScopeExtensions.FindByName<global::RoundedBoxView.Forms.Plugin.Abstractions.RoundedBoxView>(this, "round");
         }
     }
 }
