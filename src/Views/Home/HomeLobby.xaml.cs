@@ -1,8 +1,6 @@
 #pragma warning disable CS0105
 
 using Microsoft.Win32.SafeHandles;
-using BriteNo.Consts;
-using BriteNo.Models.GlobalTournaments;
 using BriteNo.UtilityClasses;
 using BriteNo.ViewModels;
 using BriteNo.ViewModels.Lobby;
