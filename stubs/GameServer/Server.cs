@@ -39,6 +39,7 @@ namespace BriteNo.GameServer
             AddcashlobbyMethods();
             AddreplayerMethods();
             AddCashierMethods();
+            AddhometabMethods();
         }
 
         T ReadJson<T>(string fileName) where T : class
