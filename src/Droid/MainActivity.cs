@@ -6,6 +6,7 @@ using BriteNo.Models;
 
 [assembly: Xamarin.Forms.Dependency(typeof(BriteNo.Droid.CloseApplication))]
 [assembly: Xamarin.Forms.Dependency(typeof(BriteNo.Droid.ToastMessage))]
+[assembly: Xamarin.Forms.Dependency(typeof(BriteNo.Droid.AppVersion))]
 namespace BriteNo.Droid
 {
     [Activity(Label = "BriteNo", Icon = "@mipmap/icon", Theme = "@style/MainTheme", MainLauncher = true, ScreenOrientation = ScreenOrientation.Portrait,
@@ -37,6 +38,15 @@ namespace BriteNo.Droid
         public void ShowToast(string message, bool isLong, string position)
         {
             Toast.MakeText(MainActivity.Instance, message, isLong ? ToastLength.Long : ToastLength.Short).Show();
+        }
+    }
+
+    /// <summary>The version of the installed app.</summary>
+    public class AppVersion : AppVersionBuild
+    {
+        public string GetVersionNumber()
+        {
+            return typeof(MainActivity).Assembly.GetName().Version.ToString();
         }
     }
 }

@@ -5,6 +5,8 @@ using System.Net.Sockets;
 using System.Threading.Tasks;
 using BriteNo.Models;
 using BriteNo.UtilityClasses;
+using BriteNo.WebCall;
+using Newtonsoft.Json.Linq;
 using Xamarin.Forms;
 
 namespace BriteNo.ViewModels
@@ -212,6 +214,27 @@ namespace BriteNo.ViewModels
                 };
             }
             ReconnectTimer.Start();
+        }
+
+        /// <summary>
+        /// Asks the web API for the newest version of the app; a newer one than this (ModCommon.CurrentVersion)
+        /// shows the update popup, which a forced update doesn't let the player close.
+        /// </summary>
+        public async void GetVersion()
+        {
+            try
+            {
+                string resultData = await WebServiceCall.GetDataFromAPI("GetAppVersion", new CommonFilter { SkinId = SkinID, UserId = UserId });
+                JObject reply = JObject.Parse(resultData);
+                if (new Version((string)reply["LatestVersion"]) > new Version(ModCommon.CurrentVersion))
+                {
+                    MessagingCenter.Send((App)Application.Current, "UpdateAppVesion", (bool)reply["IsForceUpdate"] ? "FORCE" : "UPDATE");
+                }
+            }
+            catch (Exception ex)
+            {
+                ModCommon.TraceLog("Error MainUserViewModel-GetVersion " + ex.Message);
+            }
         }
 
         /// <summary>Tells the lobby server that the player leaves.</summary>
