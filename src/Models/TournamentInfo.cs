@@ -21,5 +21,38 @@ namespace BriteNo.Models
         public string LevelTime { get; set; }
         public string ReBuyChips { get; set; }
         public string AddonChips { get; set; }
+        // The lobby row and the registration popup: what the tournament is, costs and shows.
+        public long TourID { get; set; }
+        public string Password { get; set; }
+        public string TourName { get; set; }
+        public string ColorCode { get; set; }
+        public string HeaderImageURL { get; set; }
+        public string ShowGameType { get; set; }
+        public string Status { get; set; }
+        public string StartAndTime { get; set; }
+        public string Players { get; set; }
+        public string WinningAmt { get; set; }
+        public string BuyInPts { get; set; }
+        public string BuyIn { get; set; }
+        public string TourneyChips { get; set; }
+        public string VipPoints { get; set; }
+        public string IsFreeRoll { get; set; }
+        public string AcceptTicket { get; set; }
+        public string GenericTicket { get; set; }
+        public string SpecificTicket { get; set; }
+        public string IsAllowRegWithVIPPoints { get; set; }
+        public string IsAllowRegWithTournyChip { get; set; }
+        public int ReBuys { get; set; }
+        public int AddOns { get; set; }
+        public bool IsSTT { get; set; }
+        public bool IsGuaranteed { get; set; }
+        public bool IsFull { get; set; }
+        public bool IsLateReg { get; set; }
+        public bool IsPassword { get; set; }
+        public bool IsTourbo { get; set; }
+        public bool IsFast { get; set; }
+        public bool IsReEntry { get; set; }
+        public bool IsBounty { get; set; }
+        public bool IsDoubleUp { get; set; }
     }
 }

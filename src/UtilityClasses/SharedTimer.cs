@@ -43,5 +43,12 @@ namespace BriteNo.UtilityClasses
             ObjTimer?.Dispose();
             ObjTimer = null;
         }
+
+        /// <summary>Stops the timer and lets go of the action, so the page it calls back can be collected.</summary>
+        public void ReleaseMemory()
+        {
+            Stop();
+            Started = null;
+        }
     }
 }

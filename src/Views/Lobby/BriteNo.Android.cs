@@ -368,7 +368,7 @@ namespace BriteNo.Views.Lobby {
             TourneyList1.SetValue(global::Xamarin.Forms.ListView.HasUnevenRowsProperty, true);
             TourneyList1.SetValue(global::Xamarin.Forms.View.MarginProperty, new global::Xamarin.Forms.Thickness(2D, 10D, 2D, 0D));
             global::Xamarin.Forms.DataTemplate __GeneratedXF_DataTemplate1_LoadTemplate = __GeneratedXF_DataTemplate1;
-            TourneyListTemplateHost __FallbackTemplateHosting = new TourneyListTemplateHost();
+            gs __FallbackTemplateHosting = new gs();
             __FallbackTemplateHosting.parentValues = new object[] {
                 __GeneratedXF_DataTemplate1,
                 TourneyList1,
@@ -394,7 +394,7 @@ namespace BriteNo.Views.Lobby {
             global::Xamarin.Forms.BindingBase __GeneratedXF_BindingBase6 = new global::Xamarin.Forms.Binding("RefreshCommand");
             TourneyList2.SetBinding(global::Xamarin.Forms.ListView.RefreshCommandProperty, __GeneratedXF_BindingBase6);
             global::Xamarin.Forms.DataTemplate __GeneratedXF_DataTemplate2_LoadTemplate = __GeneratedXF_DataTemplate2;
-            TourneyFlowTemplateHost __FallbackTemplateHosting0 = new TourneyFlowTemplateHost();
+            TourneyCellTemplate __FallbackTemplateHosting0 = new TourneyCellTemplate();
             __FallbackTemplateHosting0.parentValues = new object[] {
                 __GeneratedXF_DataTemplate2,
                 TourneyList2,
@@ -519,7 +519,7 @@ namespace BriteNo.Views.Lobby {
             global::Xamarin.Forms.BindingBase __GeneratedXF_BindingBase14 = new global::Xamarin.Forms.Binding("IsVisibleGestureAnimation");
             IconSwipeDownGesture.SetBinding(global::Xamarin.Forms.VisualElement.IsVisibleProperty, __GeneratedXF_BindingBase14);
             MainGrid.Children.Add(IconSwipeDownGesture);
-            __RelativeLayout.Children.Add(MainGrid);
+            ((global::System.Collections.Generic.ICollection<global::Xamarin.Forms.View>)__RelativeLayout.Children).Add(MainGrid);
             root.SetValue(global::Xamarin.Forms.ContentPage.ContentProperty, __RelativeLayout);
         }
     }

@@ -1,9 +1,7 @@
 using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using BriteNo.ServiceClasses;
 using BriteNo.Views;
-using BriteNo.CustomControls;
 using BriteNo.UtilityClasses;
 using BriteNo.Models;
 namespace BriteNo.Views.Menu
