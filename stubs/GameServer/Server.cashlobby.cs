@@ -15,7 +15,6 @@ namespace BriteNo.GameServer
         {
             cashLobby = ReadJson<JObject>("cashlobby.json") ?? new JObject();
             ApiMethods["GetRingGameTablesNew"] = GetRingGameTablesNew;
-            ApiMethods["GetHomeTabTourney"] = b => new JObject { ["MTTList"] = new JArray(Tournaments().Where(t => SameMoney(b, (string)t["MoneyType"]))) };
             ApiMethods["GetMyActiveTableData"] = GetMyActiveTableData;
             ApiMethods["ActiveTblListCount"] = b => ((JArray)GetMyActiveTableData(b)["TableListAll"]).Count(t => !(bool)t["IsWatcher"])
                                                     + ((JArray)GetMyActiveTableData(b)["MTTList"]).Count;

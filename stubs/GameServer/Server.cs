@@ -40,6 +40,7 @@ namespace BriteNo.GameServer
             AddreplayerMethods();
             AddCashierMethods();
             AddhometabMethods();
+            AddtourneyMethods();
         }
 
         T ReadJson<T>(string fileName) where T : class
