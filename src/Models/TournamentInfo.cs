@@ -34,14 +34,14 @@ namespace BriteNo.Models
         public string WinningAmt { get; set; }
         public string BuyInPts { get; set; }
         public string BuyIn { get; set; }
-        public string TourneyChips { get; set; }
-        public string VipPoints { get; set; }
+        public double TourneyChips { get; set; }
+        public double VipPoints { get; set; }
         public string IsFreeRoll { get; set; }
         public string AcceptTicket { get; set; }
         public string GenericTicket { get; set; }
         public string SpecificTicket { get; set; }
-        public string IsAllowRegWithVIPPoints { get; set; }
-        public string IsAllowRegWithTournyChip { get; set; }
+        public bool IsAllowRegWithVIPPoints { get; set; }
+        public bool IsAllowRegWithTournyChip { get; set; }
         public int ReBuys { get; set; }
         public int AddOns { get; set; }
         public bool IsSTT { get; set; }

@@ -134,7 +134,7 @@ namespace BriteNo.GameServer
                     var regs = registrations[(long)t["TourID"]];
                     if (regs.ContainsKey(a.UserId)) { Fail("You are already registered."); return; }
                     if ((string)RegStatus(t, a.UserId)["REGALWD"] != "Y") { Fail("Registration is closed."); return; }
-                    double Cost(string field) => double.Parse((string)t[field] ?? "0", CultureInfo.InvariantCulture);
+                    double Cost(string field) => (double?)t[field] ?? 0;
                     switch (how)
                     {
                         case "O":
@@ -145,11 +145,11 @@ namespace BriteNo.GameServer
                             a.PlayerChip -= Fee(t);
                             break;
                         case "TC":
-                            if ((string)t["IsAllowRegWithTournyChip"] != "Y" || a.PlayerTourneyChips < Cost("TourneyChips")) { Fail("Insufficient tournament chips."); return; }
+                            if ((bool?)t["IsAllowRegWithTournyChip"] != true || a.PlayerTourneyChips < Cost("TourneyChips")) { Fail("Insufficient tournament chips."); return; }
                             a.PlayerTourneyChips -= Cost("TourneyChips");
                             break;
                         case "VP":
-                            if ((string)t["IsAllowRegWithVIPPoints"] != "Y" || a.VIPChips < Cost("VipPoints")) { Fail("Insufficient VIP points."); return; }
+                            if ((bool?)t["IsAllowRegWithVIPPoints"] != true || a.VIPChips < Cost("VipPoints")) { Fail("Insufficient VIP points."); return; }
                             a.VIPChips -= Cost("VipPoints");
                             break;
                         case "TK":
@@ -182,7 +182,7 @@ namespace BriteNo.GameServer
                         return;
                     }
                     registrations[(long)t["TourID"]].Remove(a.UserId);
-                    double Cost(string field) => double.Parse((string)t[field] ?? "0", CultureInfo.InvariantCulture);
+                    double Cost(string field) => (double?)t[field] ?? 0;
                     if (how == "RM") a.PlayerChip += Fee(t);
                     else if (how == "TC") a.PlayerTourneyChips += Cost("TourneyChips");
                     else if (how == "VP") a.VIPChips += Cost("VipPoints");

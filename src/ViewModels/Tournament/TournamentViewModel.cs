@@ -12,7 +12,8 @@ namespace BriteNo.ViewModels.Tournament
     public class TournamentViewModel : ChangePropertyClass
     {
         long _TourID;
-        string _BuyIn, _TourneyChips, _VipPoints, _TicketName, _RegisterTicketNote, _BountyType, _BountyFees, _BountyPool, _BountyDesc, _BountyPlayer;
+        string _BuyIn, _TicketName, _RegisterTicketNote, _BountyType, _BountyFees, _BountyPool, _BountyDesc, _BountyPlayer;
+        double _TourneyChips, _VipPoints;
         bool _IsEnableButton = true;
 
         public TournamentViewModel(long tourId)
@@ -22,8 +23,8 @@ namespace BriteNo.ViewModels.Tournament
 
         public long TourID { get => _TourID; set => SetProperty(ref _TourID, value); }
         public string BuyIn { get => _BuyIn; set => SetProperty(ref _BuyIn, value); }
-        public string TourneyChips { get => _TourneyChips; set => SetProperty(ref _TourneyChips, value); }
-        public string VipPoints { get => _VipPoints; set => SetProperty(ref _VipPoints, value); }
+        public double TourneyChips { get => _TourneyChips; set => SetProperty(ref _TourneyChips, value); }
+        public double VipPoints { get => _VipPoints; set => SetProperty(ref _VipPoints, value); }
         public string TicketName { get => _TicketName; set => SetProperty(ref _TicketName, value); }
         public string RegisterTicketNote { get => _RegisterTicketNote; set => SetProperty(ref _RegisterTicketNote, value); }
         public string BountyType { get => _BountyType; set => SetProperty(ref _BountyType, value); }

@@ -2,10 +2,8 @@ namespace BriteNo.Views.GlobalTournaments {
     using Xamarin.Forms;
     using Xamarin.Forms.Xaml;
     using System;
-    using Microcharts;
     using BriteNo.LanguageHelpers;
     using BriteNo.UtilityClasses;
-    using SkiaSharp;
     using System.Diagnostics;
     using System.Linq;
     using Rg.Plugins.Popup.Pages;

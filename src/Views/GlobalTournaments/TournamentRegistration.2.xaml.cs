@@ -6,30 +6,21 @@ using Rg.Plugins.Popup.Services;
 using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using static BriteNo.SingletonClasses;
 using static BriteNo.UtilityClasses.AnimationCLS;
-using BriteNo.Models.Lobby;
-using BriteNo.ViewModel.Lobby;
 using BriteNo.ViewModels.Lobby;
-using BriteNo.Models.GlobalTournaments;
 using BriteNo.LanguageHelpers;
 using BriteNo.UtilityClasses;
 using BriteNo.Views.ActionButton;
 
 namespace BriteNo.Views.GlobalTournaments
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class TournamentRegistration : Rg.Plugins.Popup.Pages.PopupPage
     {
-        /// <summary>
-        /// Popup for picking how to pay a tournament buy-in. Unbound labels bind to the page's
-        /// BindingContext, so it must expose BuyIn, TourneyChips, VipPoints, TicketName and
-        /// RegisterTicketNote.
-        /// </summary>
-        public TournamentRegistration()
-        {
-            InitializeComponent();
-        }
+        Label TournamentFeesLbl, lblTbuyIn, lblTAvailable, LblPayCash, LblTournyChips, LblVIPPoints, LblUseTickets, LblTicketName, LblAvailableTicket;
+        Image ImgClosePopup, PopupBG, PayCashBtn1, PayCashBtn2, TourneyChipsBtn1, TourneyChipsBtn2, VIPPointsBtn1, VIPPointsBtn2, UseTicketsBtn1, UseTicketsBtn2, IconSort;
+        BoxView PicketBtn, Bx_Note;
+        Picker TicketPicker;
+        SubmitImage BtnDeposit, BtnCancel, BtnOk;
 
         /// <summary>
         /// Builds the page in code. Each pay option stacks two radio images, opacity 1 and 0, in
@@ -337,7 +328,7 @@ namespace BriteNo.Views.GlobalTournaments
             Place(LblAvailableTicket, 7, 1, 1, 3);
 
             outerGrid.Children.Add(contentGrid);
-            mainLayout.Children.Add(outerGrid);
+            ((System.Collections.Generic.ICollection<View>)mainLayout.Children).Add(outerGrid);
             Content = mainLayout;
         }
     }

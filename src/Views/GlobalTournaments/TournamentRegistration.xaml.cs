@@ -3,12 +3,8 @@ namespace BriteNo.Views.GlobalTournaments
     using BriteNo.Models;
     using BriteNo.UtilityClasses;
     using BriteNo.ViewModels;
-    using BriteNo.ViewModels.PokerTable;
-    using BriteNo.ViewModels.Account;
-    using BriteNo.ViewModels.ClientCommunication;
     using BriteNo.ViewModels.Lobby;
     using BriteNo.ViewModels.Tournament;
-    using BriteNo.ViewModels.Wallet;
     using Rg.Plugins.Popup.Extensions;
     using Rg.Plugins.Popup.Pages;
     using Rg.Plugins.Popup.Services;

@@ -1,4 +1,3 @@
-using BriteNo.Services;
 using BriteNo.UtilityClasses;
 using BriteNo.ViewModels.Tournament;
 using Rg.Plugins.Popup.Services;
