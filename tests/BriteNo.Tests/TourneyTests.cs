@@ -74,12 +74,41 @@ namespace BriteNo.Tests
             Assert.StartsWith("CREDITINFO\t24978", reader.ReadLine());
             writer.WriteLine("REGISTERPLAYER\t303\tplayer1\t\tR\t127.0.0.1\tRM\tAndroid");
             Assert.StartsWith("REGISTERPLAYER\tFAILED\t303", reader.ReadLine());
-            Assert.Equal("1/6", Lobby(server, 101).Single(t => t.TourID == 303).Players);
+            Assert.Equal("1/2", Lobby(server, 101).Single(t => t.TourID == 303).Players);
 
             writer.WriteLine("UNREGISTERPLAYER\t303\tM");
             Assert.Equal("UNREGISTERPLAYER\tOK\t303", reader.ReadLine());
             writer.WriteLine("CREDITINFO");
             Assert.StartsWith("CREDITINFO\t25000", reader.ReadLine());
+        }
+
+        static (StreamReader, StreamWriter) Login(Server server, string user, string password)
+        {
+            var client = new TcpClient("127.0.0.1", server.SocketPort);
+            var reader = new StreamReader(client.GetStream());
+            var writer = new StreamWriter(client.GetStream()) { AutoFlush = true, NewLine = "\n" };
+            writer.WriteLine($"PLAYERLOGIN\t{user}\t{password}");
+            Assert.StartsWith("PLAYERLOGIN\tOK", reader.ReadLine());
+            return (reader, writer);
+        }
+
+        [Fact]
+        public void AFullSitAndGoStartsAndEachPlayerIsToldToOpenItsTable()
+        {
+            using var server = new Server();
+            server.Start(0, 0);
+            var (r1, w1) = Login(server, "player1", "pass123");
+            var (r2, w2) = Login(server, "player2", "pass456");
+            w1.WriteLine("REGISTERPLAYER\t303\tplayer1\t\tR\t127.0.0.1\tVP\tAndroid");
+            Assert.Equal("REGISTERPLAYER\tOK\t303", r1.ReadLine());
+            w2.WriteLine("REGISTERPLAYER\t303\tplayer2\t\tR\t127.0.0.1\tTC\tAndroid");
+            Assert.Equal("REGISTERPLAYER\tOK\t303", r2.ReadLine());
+            string expected = $"OPENTOURNAMENTTABLE\t303\tTexas Sit & Go\t303~Texas Sit & Go~1~NLH~2~NL~127.0.0.1~{server.SocketPort}~1";
+            Assert.Equal(expected, r1.ReadLine());
+            Assert.Equal(expected, r2.ReadLine());
+            Assert.Equal("Running", Lobby(server, 101).Single(t => t.TourID == 303).Status);
+            w1.WriteLine("UNREGISTERPLAYER\t303\tM");
+            Assert.StartsWith("UNREGISTERPLAYER\tFAILED\t303", r1.ReadLine());
         }
     }
 }
