@@ -2,8 +2,9 @@ using Xamarin.Forms;
 
 namespace BriteNo.NativeControls
 {
-    /// <summary>A label that the Android renderer (NativeLabelRenderer) draws in the monospace typeface.</summary>
+    /// <summary>A Label whose typeface the Android NativeLabelStyleRenderer picks by CustomeFontName.</summary>
     public class NativeLabel : Label
     {
+        public string CustomeFontName { get; set; }
     }
 }

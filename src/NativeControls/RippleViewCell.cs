@@ -2,7 +2,7 @@ using Xamarin.Forms;
 
 namespace BriteNo.NativeControls
 {
-    /// <summary>A list row that shows a ripple when tapped (drawn by the platform's ViewCell renderer).</summary>
+    /// <summary>A list row that shows a ripple when tapped (the platform's cell renderer draws it).</summary>
     public class RippleViewCell : ViewCell
     {
     }
