@@ -41,6 +41,7 @@ namespace BriteNo.GameServer
             AddCashierMethods();
             AddhometabMethods();
             AddSessionMethods();
+            AddtourneyMethods();
         }
 
         T ReadJson<T>(string fileName) where T : class
