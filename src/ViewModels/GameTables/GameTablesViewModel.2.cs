@@ -10,15 +10,10 @@ using Microsoft.CSharp.RuntimeBinder;
 using Binder = Microsoft.CSharp.RuntimeBinder.Binder;
 using BriteNo;
 using BriteNo.Models;
-using BriteNo.Resources;
 using BriteNo.UtilityClasses;
-using BriteNo.ViewModels.IncomingMessages;
-using BriteNo.Views.Dashboard;
 using BriteNo.Views.GameTables;
-using BriteNo.Views.Popups;
 
 using Rg.Plugins.Popup.Services;
-using Plugin.SimpleAudioPlayer;
 namespace BriteNo.ViewModels.GameTables
 {
     public partial class GameTablesViewModel : BriteNo.Models.Table

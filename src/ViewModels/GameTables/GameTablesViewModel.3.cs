@@ -1,8 +1,5 @@
-using BriteNo.Enums;
 using BriteNo.Models;
 using BriteNo.UtilityClasses;
-using BriteNo.ViewModels.ScratchCards;
-using BriteNo.Views.ControlViews;
 using BriteNo.Views.GameTables;
 using System;
 using System.Collections.Concurrent;

@@ -4,8 +4,6 @@ using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using Newtonsoft.Json;
 using BriteNo.Models;
-using BriteNo.Models.Messages;
-using BriteNo.Models.Messages.Response;
 using BriteNo.UtilityClasses;
 using Xamarin.Essentials;
 using Xamarin.Forms;

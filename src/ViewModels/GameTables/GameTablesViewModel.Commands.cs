@@ -4,8 +4,6 @@ using System.Threading.Tasks;
 using BriteNo.Models;
 using BriteNo.UtilityClasses;
 using BriteNo.Views.GameTables;
-using SkiaSharp;
-using Touch;
 using Xamarin.Forms;
 
 namespace BriteNo.ViewModels.GameTables

@@ -1,29 +1,13 @@
 using BriteNo.Models;
-using BriteNo.Networking.ApiClient;
 using BriteNo.UtilityClasses;
 using System;
 using Xamarin.Forms;
-using BriteNo.DataService;
-using BriteNo.Common;
 using Xamarin.Essentials;
 using BriteNo.Views.GameTables;
-using Plugin.SimpleAudioPlayer;
-using Plugin.Settings;
-using BriteNo.Views.Popups;
 using Rg.Plugins.Popup.Services;
-using BriteNo.Common.MenuPopupMoreOption;
 using System.Windows.Input;
-using Plugin.Permissions.Abstractions;
-using BriteNo.Views.Tournament;
-using BriteNo.Views.Social;
-using BriteNo.Common.Enums;
-using BriteNo.Views.Wallet;
-using BriteNo.ViewModels.Wallet;
-using BriteNo.Views.History;
 using BriteNo.Views.Lobby;
 using BriteNo.ViewModels.Lobby;
-using BriteNo.Views.Notification;
-using BriteNo.Views.PurchaseIAP;
 
 namespace BriteNo.ViewModels.GameTables
 {

@@ -3,14 +3,12 @@ using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using System.Threading.Tasks;
-using LanmeRen.Views.GameTables.SubViews;
 using Rg.Plugins.Popup.Services;
 using BriteNo.Views.CocossharpGameTable.POPUPPAGES;
 using BriteNo.UtilityClasses;
 using BriteNo.Models;
 using BriteNo.Views.GameTables.SubViews;
 using BriteNo.ViewModels.GameTables;
-using BriteNo.Resources.Resx;
 using BriteNo.Views.CommanPages;
 
 namespace BriteNo.Views.GameTables

@@ -4,19 +4,14 @@ namespace BriteNo.Views.GameTables
 	using System.Timers;
 	using Xamarin.Forms;
 
-	using BriteNo.Droid;
 	using BriteNo.ViewModels;
 	using Xamarin.Essentials;
 	using System.Threading.Tasks;
 	using System.IO;
-	using SkiaSharp;
-	using SkiaSharp.Views.Forms;
-	using Lottie.Forms;
 	using TouchEffect;
 	using BriteNo.UtilityClasses;
 	using BriteNo.Views.GameTables.SubViews;
 	using BriteNo.Views.CocossharpGameTable.POPUPPAGES;
-	using BriteNo.Views.CocossharpVoiceGameTable.POPUPPAGES;
 	using Rg.Plugins.Popup.Pages;
 	using BriteNo.Models;
 
@@ -282,9 +277,6 @@ namespace BriteNo.Views.GameTables
 
 		#region PUBLIC METHODS
 
-		public async void CloseMenuControl()
-		{
-		}
 
 
 

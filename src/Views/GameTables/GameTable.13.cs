@@ -1,27 +1,19 @@
-using Com.RG.OutlineText;
 using DLToolkit.Forms.Controls;
 using System.Diagnostics;
 using Point = Xamarin.Forms.Point;
 using System.Linq;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using BriteNo.Controls;
-using BriteNo.ManuPopups;
 using BriteNo.Models;
 using BriteNo.UtilityClasses;
 using BriteNo.ViewModels.GameTables;
 using BriteNo.Views.GameTables;
-using BriteNo.Views.Support;
-using ProgressRing.Forms.Plugin;
 using Newtonsoft.Json;
 using System;
 using System.Threading.Tasks;
 using RoundedBoxView.Forms.Plugin.Abstractions;
 using Xamarin.Forms.Shapes;
 using Timer = System.Timers.Timer;
-using BriteNo.Controls.GesturesControl;
-using BriteNo.Helpers;
-using BriteNo.Database;
 
 namespace BriteNo.Views.GameTables
 {

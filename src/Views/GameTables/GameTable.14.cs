@@ -2,7 +2,6 @@ using BriteNo.Models;
 using BriteNo.UtilityClasses;
 using BriteNo.ViewModels;
 using BriteNo.Views.GameTables.SubViews;
-using BriteNo.Views.SubView.CashierView;
 using RoundedBoxView.Forms.Plugin.Abstractions;
 using Rg.Plugins.Popup.Services;
 using System;
@@ -15,16 +14,6 @@ using Xamarin.Forms;
 using Xamarin.Forms.PlatformConfiguration;
 using Xamarin.Forms.PlatformConfiguration.iOSSpecific;
 using Xamarin.Forms.Xaml;
-using static BriteNo.Views.GameTables.GameCommands;
-using static BriteNo.Views.GameTables.SubViews.CSTIndicatorAnimation;
-using static BriteNo.Views.GameTables.SubViews.CSTWinnersView;
-using SkiaSharp;
-using SkiaSharp.Views.Forms;
-using TouchEffect.Effects;
-using Xamarin.Forms.Extensions;
-using ProgressRing.Forms.Plugin;
-using Microcharts;
-using static SkiaSharp.SKPath;
 using Rg.Plugins.Popup.Extensions;
 
 namespace BriteNo.Views.GameTables
@@ -220,175 +209,6 @@ namespace BriteNo.Views.GameTables
         }
         #endregion "---------------"
 
-        #region "-----OnCSTGameTableAction-----"
-        /// <summary>
-        /// This runs when it is this player's turn. strKeycommand is indexed positionally up to 16,
-        /// so a shorter command throws, and the outer catch logs it.
-        /// </summary>
-        private async Task OnCSTGameTableAction(CmdEventArgs e)
-        {
-            try
-            {
-                string[] strKeycommand = e.objCommandDetails;
-                // The raw command is kept so the bet bar can be rebuilt later from the same
-                // values.
-                TempArryForBetbarchange = e.objCommandDetails;
-
-
-                objBaseGameTableAction?.NotifyPlayerControl(0, "HIDECONTROL", new String[] { "" });
-
-                // A stored pre-play choice, or fold-to-any-bet, is only run when IsPrePlay accepts
-                // it for the buttons in index 2 and the value in index 16. Otherwise the normal
-                // action buttons are shown.
-                if ((!string.IsNullOrEmpty(PlayerPrePlayButton.PreplayActionType)  || (slideUp.IsFoldToAnyBet)) && this.IsPrePlay(strKeycommand[2], strKeycommand[16]))
-                {
-                        if (ModCommon.isPrintLogs == "Y") { ModCommon.TraceLog(string.Format("PREPLAY CALLED Btns={0} , HandNumber= {1} ", strKeycommand[2], objGameTablesViewModel.HandNumber.ToString())); }
-
-                        objBaseGameTablePrePlayeAction?.NotifyPlayerControl(0, "HIDEPREPLAY", new String[] { "HIDEPREPLAY" });
-
-                        this.ShowHideBetBar(false);
-
-                        // The pre-play click touches UI, so it must run on the main thread. It is
-                        // called directly when already there and queued otherwise.
-                        if (MainThread.IsMainThread) { PlayerPrePlayButton.OnButtonClickClicked(PlayerPrePlayButton.PreplayActionType, PlayerPrePlayButton.PreplayActionValue); }
-                        else { MainThread.BeginInvokeOnMainThread(() => PlayerPrePlayButton.OnButtonClickClicked(PlayerPrePlayButton.PreplayActionType, PlayerPrePlayButton.PreplayActionValue)); }
-                }
-                else
-                {
-                    //SHOW ACTION BUTTONS IF ONLINE FOR THIS GAME TYPE.
-                    try
-                    {
-                        // The buttons are stored before the bet-bar update, so they are saved even
-                        // if that update throws into the inner catch.
-                        this.ActionButtons = strKeycommand[2];            //SAVE ACTION BUTTONS IN GAME TABLE.
-                    // Bet-bar values are only changed for stake type "BL". Any failure here is
-                    // logged and does not stop the buttons from showing.
-                    if (objTable.StakeType == "BL")
-                    {
-                            BetBar.ChangeBetBarValues(strKeycommand[2], strKeycommand[16], strKeycommand[6], objGameTablesViewModel.IsPreFlopTable, objGameTablesViewModel.BigBlind, objTable.StakeType, strKeycommand[10]);
-                            PlayerPREPOSTActionButton.ChangeBetBarValues(strKeycommand[2], strKeycommand[16], strKeycommand[6], objGameTablesViewModel.IsPreFlopTable, objGameTablesViewModel.BigBlind, objTable.StakeType, strKeycommand[10]);
-                        }
-                    }
-                    catch (Exception Ex)
-                    {
-                        ModCommon.TraceLog("Error GameTable - No BetBar " + string.Join(",", e.objCommandDetails) + Ex.Message.ToString() + Ex.StackTrace);
-                    }
-                    //SHOW ACTION BUTTONS
-
-                    long MinBet = (IsTourney ? Convert.ToInt32(strKeycommand[14]) : Convert.ToInt32(strKeycommand[15])) - 5000;
-                    // The action panel gets the buttons, the index-16 value, the derived minimum
-                    // bet and the current hand number.
-                    objBaseGameTableAction?.NotifyPlayerControl(0,"ACTION", new string[] { strKeycommand[2], strKeycommand[16], MinBet.ToString(), objGameTablesViewModel.HandNumber.ToString() });
-
-                    objBaseGameTablePrePlayeAction?.NotifyPlayerControl(0, "HIDEPREPLAY", new String[] { "HIDEPREPLAY" });
-                    {
-                        AddRemovePanGesture(false);
-                    }
-                }
-            
-                // The flag is reset on both paths, so the next turn starts with no action
-                // recorded.
-                IsActionTaken = false;
-                await Task.CompletedTask;
-            }
-            catch (Exception Exg)
-            {
-                ModCommon.TraceLog("Error GameTable -  No Action buttons " + string.Join(",", e.objCommandDetails) + Exg.Message.ToString() + Exg.StackTrace);
-            }
-        }
-        #endregion "------------"
-
-        #region "----OnSeatTakenAction for Hand ...send Event to Game Table Hall View..... object click on the table"
-        /// <summary>
-        /// Async void, so callers cannot await it, and exceptions only reach the catch below.
-        /// </summary>
-        private async void OnSeatTakenAction(bool FromTable = false)
-        {
-           try
-            {
-                MessagingCenter.Send<string>("GameTable", "SendHandsFromTable");       //send hands to Hall screen....
-                MessagingCenter.Send<string>("ActiveTable", "ActiveTab");       //Set the first tab as active
-
-                // The starting command is JT when the table is set to show as full, and SD
-                // otherwise.
-                string JoinTableCommand = ModCommon.TableSettings.IsShowTableAsFull ? Cmd.jsonJT : Cmd.jsonSD;            //SD is for Show Table Details..(Normal)
-
-                if (FromTable)
-                {
-                    // From the table, grey or private tables always get SD.
-                    if (objTable.TableColor == "Grey" || this.objTable.PrivateTable == "Y")
-                        { JoinTableCommand = Cmd.jsonSD; }      //3. If a table is
-                    //a. color - grey
-                    //b.Private table - set "Y"
-                    //then only sent SD
-                    //else send JT
-
-
-                    if (ModCommon.TableSettings.IsShowTableAsFull)   //If the Sitting OB is set then it should always send SD else JT
-                    {
-                        // When shown as full, JT is sent only if a seated player control is
-                        // active. Otherwise it is SD.
-                        if (objTable.TableColor == "Grey" || this.objTable.PrivateTable == "Y" )  //Show as Full table and color is grey
-                        {
-                            JoinTableCommand = Cmd.jsonSD;  
-                        }
-                        else    //Check if any Player is Active...
-                        {
-                            // FirstOrDefault on a key-value sequence returns a default pair with a
-                            // null Value when nothing matches, which is what the null check relies
-                            // on.
-                            KeyValuePair<string, object> activePlayer = objGameTablesViewModel.PlayersInfoOnTable.Where(p => p.Value is CSTSeatPlayerDetailsControl && (p.Value as CSTSeatPlayerDetailsControl).SeatPlayer.isActive).FirstOrDefault();
-                            if (activePlayer.Value != null)
-                            {
-                                JoinTableCommand = Cmd.jsonJT;
-                            }
-                            else
-                            {
-                                JoinTableCommand = Cmd.jsonSD;
-                            }
-                        }
-                    }
-                }
-                // Tourney, bounty-tourney and Holdem-on-9 tables always send TJ, overriding the
-                // choice above.
-                KeyStoneUtility.SendCommand((this.objTable.IsTourney || this.objTable.IsBountyTourney || this.objTable.IsHoldemOn9) ? Cmd.TJ : JoinTableCommand, this.objTable.TableID.ToString());
-
-                if (!_isCurrencyPopupShown)
-                {
-                    // The currency request goes out only once per popup state and never for grey
-                    // tables.
-                    if (objTable.TableColor != "Grey")
-                    {
-                        KeyStoneUtility.SendCommand(Cmd.cgn, objTable.TableID.ToString());    // Cmd.cgn is currency command..so only second cmd param is used...
-                        objBaseGameTable?.NotifyPlayerControl(0, "KEYSENDCOMMAND", new string[] { JoinTableCommand , "CGN"});
-                    }
-                }
-            }
-            catch (Exception e)
-            {
-                ModCommon.TraceLog("Error Open Cashier page first time " + e.Message.ToString() + e.StackTrace);
-            }
-        }
-        #endregion  "---------"
-
-        #region "------------"
-        async Task JoinTable()
-        {
-            try
-            {
-                        // The animation starts before the seat request is sent.
-                        objGameTablesViewModel.StartAnimation();
-                        KeyStoneUtility.SendCommand(Cmd.jsonST, new string[] { this.objTable.TableID.ToString() });
-            }
-            catch (Exception e)
-            {
-                ModCommon.TraceLog("Error GameTable JoinTable " + e.Message.ToString() + e.StackTrace);
-            }
-            return;
-        }
-        const string ELEMENT_NAME_10MIN_SIT_OUT = "L10MIN";
-        public bool IfSitOutBtnClick = false;
-        #endregion "---------Join Table-----"
     }
 
 }

@@ -3,12 +3,6 @@ using Rg.Plugins.Popup.Extensions;
 using System.Runtime.CompilerServices;
 using BriteNo.UtilityClasses;
 using Xamarin.Forms;
-using BriteNo.DynamicPopups;
-using BriteNo.ViewModels.SeatViewsModel;
-using BriteNo.CommonSources.FCMPushNotificationsTrigger.Models;
-using BriteNo.UserInterface;
-using BriteNo.LocalSQLite.Table;
-using BriteNo.LocalSQLiteData;
 using BriteNo.Views.GameTables.SubViews;
 namespace BriteNo.Views.GameTables
 {

@@ -8,16 +8,8 @@ using DLToolkit.Forms.Controls;
 using XamForms.Controls;
 using Xamarin.Essentials;
 using Rg.Plugins.Popup.Pages;
-using Plugin.SimpleAudioPlayer;
-using BriteNo.Views.TableTips;
-using System.Runtime.Remoting.Contexts;
 using Newtonsoft.Json;
-using Plugin.Badge.Abstractions;
-using Plugin.Media.Abstractions;
-using BriteNo.Views.Login;
-using Xamarin.RangeSlider;
 using Rectangle = Xamarin.Forms.Rectangle;
-using Plugin.Media;
 
 namespace BriteNo.Views.GameTables
 {

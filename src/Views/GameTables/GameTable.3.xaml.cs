@@ -1,17 +1,8 @@
-using BriteNo.Audios;
-using BriteNo.Common;
 using BriteNo.Models;
-using BriteNo.Sockets;
-using BriteNo.Styles;
 using BriteNo.UtilityClasses;
-using BriteNo.Views.Tournament;
-using BriteNo.Views.ViewModels;
-using SkiaSharp;
-using SkiaSharp.Views.Forms;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
-using TouchTracking;
 using Xamarin.Forms;
 using Xamarin.Forms.PlatformConfiguration.AndroidSpecific;
 using static BriteNo.Views.GameTables.GameTable;

@@ -1,6 +1,4 @@
 using System;
-using BriteNo.Common.Helpers;
-using BriteNo.Models.GameTables;
 using BriteNo.UtilityClasses;
 using BriteNo.ViewModels.GameTables;
 using Rg.Plugins.Popup.Extensions;

@@ -1,11 +1,6 @@
 using Newtonsoft.Json;
-using Plugin.Share;
-using BriteNo.Behaviour;
 using BriteNo.Models;
-using BriteNo.Strings;
 using BriteNo.UtilityClasses;
-using BriteNo.ViewModels.GamePlay;
-using BriteNo.Views.Common;
 using BriteNo.Views.Profile;
 using System;
 using System.Diagnostics;

@@ -1,4 +1,3 @@
-using BriteNo.Constants;
 using BriteNo.Models;
 using BriteNo.UtilityClasses;
 using System;

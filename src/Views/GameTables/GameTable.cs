@@ -1,10 +1,4 @@
 using System;
-using BriteNo.Clients;
-using BriteNo.Models.BasicInfo;
-using BriteNo.Scanning;
-using BriteNo.Services;
-using BriteNo.ViewModels.Poker.Texas;
-using BriteNo.Views.Scanning;
 using Xamarin.Forms;
 
 namespace BriteNo.Views.GameTables

@@ -4,48 +4,22 @@ using System.Net.NetworkInformation;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
-using BriteNo.GenericClasses;
-using BriteNo.Constants;
-using BriteNo.ApiServices;
-using BriteNo.Services;
 
-using BriteNo.Controles.RepeatButton;
-using BriteNo.Controles.Timer;
 
 using BriteNo.ViewModels;
-using BriteNo.ViewModels.TablesViewModels;
 
 using BriteNo.Models;
 using System.ComponentModel.Design;
-using BriteNo.Views.Error;
-using BriteNo.Views.GameTables.CreateTable;
-using BriteNo.Views.PopupPages;
 using Rg.Plugins.Popup.Extensions;
 using Rg.Plugins.Popup.Services;
-using BriteNo.Views.GameTables.Service;
-using BriteNo.Views.GameTables.GameTables.Service;
-using BriteNo.Views.GameTables.Tables.tSitInRequest;
-using BriteNo.Views.GameTables.Service.Standup;
 
-using Plugin.SimpleAudioPlayer;
-using BriteNo.Views.PopupPages.GameTable;
-using BriteNo.Views.GameTables.ExtensionRequest;
-using BriteNo.PokerAnalysis;
-using static Android.Icu.Util.LocaleData;
-using BriteNo.Views.PopupPages.Tables.TableExtension;
-using BriteNo.Views.PopupPages.BriteNo.Views.PopupPages;
-using TouchEffect.Effects;
 
 
 #if __IOS__
 	using BriteNo.Views.GameTables.GameTables.iOS;
 	using BriteNo.Views.GameTables.Tables.iOS;
 #else
-using Lottie.Forms;
 
-using BriteNo.Views.PopupPages.TableGameFishSlider;
-using BriteNo.Views.GameTables.GameTables.Android;
-using BriteNo.Views.GameTables.Tables.Android;
 #endif
 
 namespace BriteNo.Views.GameTables

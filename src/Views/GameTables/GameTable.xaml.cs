@@ -1,13 +1,6 @@
 using Newtonsoft.Json.Linq;
-using BriteNo.Models.BaseModule;
-using BriteNo.Models.Command;
-using BriteNo.Models.PopUps;
-using BriteNo.Models.ShowCard;
 using BriteNo.UtilityClasses;
 using BriteNo.ViewModels.GameTables;
-using BriteNo.Views.ChatMessage;
-using BriteNo.Views.MasterViews;
-using BriteNo.ViewSubClasses;
 using Rg.Plugins.Popup.Extensions;
 using System;
 using System.Diagnostics;

@@ -1,6 +1,4 @@
-using Mobile.Views.ImageViews;
 using Newtonsoft.Json;
-using BriteNo.Classes.GameEngine.WebSockets;
 using BriteNo.UtilityClasses;
 using System;
 using System.Collections.Generic;

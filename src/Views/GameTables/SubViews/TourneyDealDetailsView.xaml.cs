@@ -1,4 +1,3 @@
-using BriteNo.Controllers;
 using BriteNo.UtilityClasses;
 using System;
 using System.Collections.ObjectModel;

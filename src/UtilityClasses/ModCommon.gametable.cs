@@ -1,0 +1,75 @@
+using System;
+using System.Collections.Generic;
+using BriteNo.Views.Lobby;
+
+namespace BriteNo.UtilityClasses
+{
+    public static partial class ModCommon
+    {
+        /// <summary>The open tables, by table id (or "tournamentid-tableid"), with their page.</summary>
+        public static Dictionary<string, object> ActiveGameList = new Dictionary<string, object>();
+        public static int MaxTableOpenCount = 4;
+        /// <summary>True while the game tab shows a table.</summary>
+        public static bool IsGameTableOpen;
+        /// <summary>The channel through which the lobby pages hand a table to open to MultiGameTable.</summary>
+        public static ObjInvokeGameTable ImplemultiTable;
+        /// <summary>"Y" when a seated player may reload an amount below the table's minimum.</summary>
+        public static string allowBelowMinRealodCredit = "Y";
+
+        /// <summary>The table server ("ip:port") of each game, as the lobby data last gave it.</summary>
+        static readonly Dictionary<GameType, string> TableServers = new Dictionary<GameType, string>();
+
+        /// <summary>Remembers the table server the lobby named for a game ("ip:port").</summary>
+        public static void SetTableServer(string GameID, string TableServer)
+        {
+            try
+            {
+                if (!string.IsNullOrEmpty(TableServer) && int.TryParse(GameID, out int id))
+                {
+                    TableServers[(GameType)id] = TableServer;
+                }
+            }
+            catch (Exception ex)
+            {
+                TraceLog("Error ModCommon-SetTableServer " + ex.Message);
+            }
+        }
+
+        /// <summary>The table server of a game as { ip, port }; any known server when the game has none of its own.</summary>
+        public static string[] GetServerIPPort(GameType gameType)
+        {
+            string server;
+            if (!TableServers.TryGetValue(gameType, out server))
+            {
+                foreach (var item in TableServers.Values) { server = item; break; }
+            }
+            if (string.IsNullOrEmpty(server))
+            {
+                throw new InvalidOperationException("No table server known for game " + gameType);
+            }
+            return server.Split(':');
+        }
+
+        /// <summary>An amount shortened with K/M/B: 1500 → "1.5K".</summary>
+        public static string ToKMB(double num)
+        {
+            return (string)new BigNumberToKMBConverter().Convert(num, typeof(string), null, App.CustCultureInfo);
+        }
+
+        /// <summary>A ToKMB text made safe to show: empty or "NaN" becomes "0".</summary>
+        public static string ToValidKMB(string value)
+        {
+            return string.IsNullOrEmpty(value) || value == "NaN" ? "0" : value;
+        }
+
+        /// <summary>The image name of a deck card: 0–51 as rank*4+suit ... shown in the chosen deck.</summary>
+        public static string GetDeckCard(int card)
+        {
+            if (card < 0 || card > 51)
+            {
+                return Models.GameTableCard.BLANKIMAGE;
+            }
+            return SettingsImplementationChanges.CARDDECK + "_" + card;
+        }
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+using Xamarin.Forms;
+
+namespace BriteNo.Views.GameTables.SubViews
+{
+    public class CSTGameTableBetBarControl : ContentView
+    {
+    }
+}

@@ -1,0 +1,5 @@
+namespace BriteNo.Views.GameTables.SubViews
+{
+    /// <summary>The slide-up settings panel closed.</summary>
+    public delegate void SlideUpMenuCloseEvent();
+}
