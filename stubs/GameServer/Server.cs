@@ -38,6 +38,7 @@ namespace BriteNo.GameServer
             AddProfileMethods();
             AddcashlobbyMethods();
             AddreplayerMethods();
+            AddgametableMethods();
         }
 
         T ReadJson<T>(string fileName) where T : class
