@@ -1,0 +1,152 @@
+using System;
+using System.Collections.Concurrent;
+using System.Linq;
+using System.Linq.Expressions;
+using System.Threading;
+using BriteNo.GameServer;
+using BriteNo.Models;
+using BriteNo.UtilityClasses;
+using BriteNo.ViewModels.GameTables;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace BriteNo.Tests
+{
+    /// <summary>
+    /// The table's command rules, through GameTablesViewModel fed by the table socket. (The table
+    /// page itself opens from the lobby shell, which isn't in the build yet.)
+    /// </summary>
+    [Collection("GameTable")]
+    public class GameTableTests
+    {
+        static AppHarness LoggedIn(string user, string password)
+        {
+            var app = new AppHarness();
+            app.Launch();
+            app.Run("tap lblConfirm");
+            app.Run("type txt_UserName " + user);
+            app.Run("type txt_Password " + password);
+            app.Run("tap Btn_Login");
+            Assert.True(SpinWait.SpinUntil(() => App.objMainUserViewModel.UserId == app.Server.FindAccount(user).UserId, TimeSpan.FromSeconds(10)));
+            return app;
+        }
+
+        /// <summary>The lobby's row of a ring table, with the table server the lobby names.</summary>
+        static ModelLobbyData LobbyRow(Server server, string tableName)
+        {
+            var reply = (JObject)server.ApiMethods["GetRingGameTablesNew"](new JObject { ["MoneyType"] = "R", ["UserId"] = 101 });
+            return reply["RingGameTables"].First(t => (string)t["TableName"] == tableName).ToObject<ModelLobbyData>();
+        }
+
+        /// <summary>A table view model with no-op table callbacks (the page's part), its commands released.</summary>
+        static GameTablesViewModel Table(ModelLobbyData row, ConcurrentQueue<CmdEventArgs> playerCommands)
+        {
+            ModCommon.SetTableServer(row.GameID, row.TableServer);
+            var vm = new GameTablesViewModel(row);
+            foreach (var field in typeof(GameTablesViewModel).GetFields().Where(f => typeof(Delegate).IsAssignableFrom(f.FieldType)))
+            {
+                var parameters = field.FieldType.GetMethod("Invoke").GetParameters().Select(p => Expression.Parameter(p.ParameterType)).ToArray();
+                field.SetValue(vm, Expression.Lambda(field.FieldType, Expression.Empty(), parameters).Compile());
+            }
+            vm.UpdateGameTablePlayerCommands += e => playerCommands.Enqueue((CmdEventArgs)e);
+            vm.SetAnimationDuration(false);
+            return vm;
+        }
+
+        /// <summary>Hands lines to the view model as the socket does and waits until it has run them (some hold the queue for an animation).</summary>
+        static void Feed(GameTablesViewModel vm, string lines)
+        {
+            Assert.True(System.Threading.Tasks.Task.Run(() => vm.ObjAsyncSocketClient_CommandReceivedAsync(lines)).Wait(TimeSpan.FromSeconds(5)));
+            Assert.True(SpinWait.SpinUntil(() => vm.MessageQueue.IsEmpty && !vm.IsAnimating, TimeSpan.FromSeconds(5)));
+            Thread.Sleep(100);   // the last line taken from the queue is still being handled
+        }
+
+        [Fact]
+        public void CommandsSetTheSeatSessionHandAndPot()
+        {
+            using var app = LoggedIn("player1", "pass123");
+            var row = LobbyRow(app.Server, "Istanbul");
+            row.TableServer = "127.0.0.1:1";   // nothing listens: the lines below come from the test
+            var seen = new ConcurrentQueue<CmdEventArgs>();
+            var vm = Table(row, seen);
+            Assert.False(vm.objAsyncSocketClient.Connected);
+            Assert.Equal(-1, vm.MySeatNo);
+            Assert.Equal(1, vm.SmallBlind);
+            Assert.Equal(2, vm.BigBlind);
+
+            Feed(vm, "SESSION\t4711\nTHISHAND\t9\r\nPOTAMT\t12.5\n\n");
+            Assert.Equal(4711, vm.SessionID);
+            Assert.Equal(9, vm.HandNumber);
+            Assert.Equal(12.5, vm.PotValue);
+
+            Feed(vm, "PLAYERS\t1\tPlayer One\t4\tplayer1\tFalse\t100\t-1 -1\tPLAYING\n");
+            Assert.Equal(4, vm.MySeatNo);
+            Assert.Contains(seen, e => e.command == "SETDETAILS" && e.playerSeatNo == 4);
+
+            Feed(vm, "PLAYERSTATUS\t2\tCALL\nREFOLD\t1\t6\nWINNER\tplayer1\tPlayer One\t4\t30#Flush\t1\t9\t30\t\t\t\t\t\n");
+            Assert.Contains(seen, e => e.command == "CALLOUT" && e.playerSeatNo == 2 && e.objCommandDetails[0] == "CALL");
+            Assert.Contains(seen, e => e.command == "HIDECARDSFOLD" && e.playerSeatNo == 6);
+            Assert.Contains(seen, e => e.command == "CALLOUT" && e.playerSeatNo == 4 && e.objCommandDetails.SequenceEqual(new[] { "WINNER", "30" }));
+            Assert.Equal(1, vm.TotalWinnerCount);
+
+            Feed(vm, "WINNER\tplayer2\tP2\t1\t15#Straight\t1\t10\t30\t\t\t\t\tSPLIT:1,4\n");
+            Assert.Contains(seen, e => e.command == "CALLOUT" && e.playerSeatNo == 1 && e.objCommandDetails[0] == "SPLIT");
+            Assert.Contains(seen, e => e.command == "CALLOUT" && e.playerSeatNo == 4 && e.objCommandDetails[0] == "SPLIT");
+
+            Feed(vm, "SWAPSEATANDROID\t1\tplayer1\tPlayer One\t4\n");
+            Assert.Equal(-1, vm.MySeatNo);
+        }
+
+        [Fact]
+        public void AWatcherSitsWithABuyInFromTheBalanceAndPlaysAHandAgainstTheRobot()
+        {
+            using var app = LoggedIn("player1", "pass123");
+            var row = LobbyRow(app.Server, "Istanbul");
+            Assert.Equal("127.0.0.1:" + app.Server.SocketPort, row.TableServer);
+            var seen = new ConcurrentQueue<CmdEventArgs>();
+            var vm = Table(row, seen);
+            Assert.True(vm.objAsyncSocketClient.Connected);
+            Assert.True(app.Server.WaitForReceived(l => l.Contains("JOINTBL\tplayer1\t1\t1\tR\tNL\t9"), TimeSpan.FromSeconds(10)));
+            Assert.True(SpinWait.SpinUntil(() => vm.SessionID > 0, TimeSpan.FromSeconds(10)));
+
+            // What the credit form's SEATONTABLE sends (GameTable.13): release the reservation, then LOGIN with the buy-in.
+            vm.objAsyncSocketClient.SendCommand.Execute("RESERVE\tplayer1\t3\n");
+            vm.objAsyncSocketClient.SendCommand.Execute(string.Format("UNRESERVE\t{0}\t{1}\nLOGIN\t{0}\t{1}\t{2}\t{3}\t{4}\t{5}\t{6}\t{7}\t{8}\n",
+                "player1", 3, vm.GameID, vm.tableid, 100, vm.MoneyType, vm.MinStake, vm.MaxStake, vm.Min_Limit));
+            Assert.True(SpinWait.SpinUntil(() => vm.MySeatNo == 3, TimeSpan.FromSeconds(10)));
+            Assert.Equal(24900, app.Server.FindAccount("player1").PlayerChip);
+            Assert.True(SpinWait.SpinUntil(() => App.objMainUserViewModel.PlayerChip == 24900, TimeSpan.FromSeconds(10)));   // CREDITINFO after the seat
+
+            // The dealer deals against the robot; the user checks or calls whenever it is his turn.
+            var deadline = DateTime.UtcNow.AddSeconds(30);
+            while (!seen.Any(e => e.command == "CALLOUT" && (e.objCommandDetails[0] == "WINNER" || e.objCommandDetails[0] == "SPLIT")) && DateTime.UtcNow < deadline)
+            {
+                var turn = seen.LastOrDefault(e => e.command == "PLAYERACTION");
+                if (turn != null && turn.playerSeatNo == 3 && !seen.Reverse().TakeWhile(e => e != turn).Any())
+                    vm.objAsyncSocketClient.SendCommand.Execute(turn.objCommandDetails[2] == "F,K,B" ? "CHECK\tplayer1\t1\n" : "CALL\tplayer1\t1\t0\n");
+                Thread.Sleep(100);
+            }
+            Assert.True(vm.HandNumber >= 1);
+            Assert.Contains(seen, e => e.command == "CALLOUT" && e.objCommandDetails[0] == "WINNER" || e.command == "CALLOUT" && e.objCommandDetails[0] == "SPLIT");
+
+            // Leaving the table gives the chips on it back to the balance.
+            Thread.Sleep(300);
+            vm.objAsyncSocketClient.SendCommand.Execute(string.Format("LOGGEDOUTPLAYER\t{0}\t{1}\t{2}\t{3}\n", vm.GameID, vm.tableid, "player1", vm.MySeatNo));
+            Assert.True(SpinWait.SpinUntil(() => vm.MySeatNo == -1, TimeSpan.FromSeconds(10)));
+            double balance = app.Server.FindAccount("player1").PlayerChip;
+            Assert.InRange(balance, 24990, 25010);   // one hand of blinds 1/2 checked down
+        }
+
+        [Fact]
+        public void TheDealerRanksHands()
+        {
+            int C(string card) => "shdc".IndexOf(card[1]) * 13 + "23456789TJQKA".IndexOf(card[0]);
+            long Score(string cards) => Server.HandScore(cards.Split(' ').Select(C).ToList());
+            Assert.True(Score("As Ks Qs Js Ts 2d 3c") > Score("9h 9d 9c 9s 2d 3c 4h"));      // straight flush > four of a kind
+            Assert.True(Score("2h 2d 2c 3s 3d 7c 8h") > Score("Ah Kh 9h 5h 2h 3c 4d"));      // full house > flush
+            Assert.True(Score("Ah 2d 3c 4s 5d 9c Jh") > Score("Ah Ad Kc Ks 2d 9c Jh"));       // the wheel beats two pair
+            Assert.True(Score("Ah Ad Kc Qs 2d 9c Jh") > Score("Kh Kd Ac Qs 2d 9c Jh"));       // higher pair
+            Assert.Equal(Score("Ah Ad Kc Qs 2d 9c Jh"), Score("As Ac Kd Qh 2c 9s Jd"));       // same hand in other suits: split
+        }
+    }
+}
