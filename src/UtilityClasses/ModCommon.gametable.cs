@@ -62,7 +62,7 @@ namespace BriteNo.UtilityClasses
             return string.IsNullOrEmpty(value) || value == "NaN" ? "0" : value;
         }
 
-        /// <summary>The image name of a deck card: 0–51 as rank*4+suit ... shown in the chosen deck.</summary>
+        /// <summary>The image of a deck card (0–51: suit * 13 + rank, rank 0 = "2" … 12 = "A") in the deck the player chose; no card for any other number.</summary>
         public static string GetDeckCard(int card)
         {
             if (card < 0 || card > 51)
