@@ -19,7 +19,7 @@ namespace BriteNo.UtilityClasses
                 double angle = Math.PI / 2 + 2 * Math.PI * (position - 1) / count;   // 1 straight down, then clockwise
                 places[position] = new PlayerChipCoOrdinates
                 {
-                    X = Math.Round(-Math.Cos(angle) * SeatRadiusX * share * App.DisplayScaleX, 1),
+                    X = Math.Round(Math.Cos(angle) * SeatRadiusX * share * App.DisplayScaleX, 1),
                     Y = Math.Round(Math.Sin(angle) * SeatRadiusY * share * App.DisplayScaleY, 1),
                 };
             }
