@@ -38,5 +38,9 @@ namespace BriteNo.Models
         /// <summary>The tournament table server of a tournament row, "ip" and "port".</summary>
         public string TourneyIP { get; set; }
         public string TourneyPORT { get; set; }
+        /// <summary>The tournament a tournament table belongs to, its name and its current blinds "small/big".</summary>
+        public string Tournamentid { get; set; }
+        public string TournamentName { get; set; }
+        public string CurrentLevel { get; set; }
     }
 }

@@ -6,6 +6,13 @@ namespace BriteNo.UtilityClasses
 {
     public static partial class AnimationCLS
     {
+        /// <summary>The emojis a player can throw at another seat: key (as the table's EMOJI command names it) → sprite image.</summary>
+        public static Dictionary<string, string> objEmojiSpriteBtn { get; } = new Dictionary<string, string>
+        {
+            ["1"] = "emoji_beer.png", ["2"] = "emoji_rose.png", ["3"] = "emoji_kiss.png", ["4"] = "emoji_tomato.png",
+            ["5"] = "emoji_egg.png", ["6"] = "emoji_bomb.png", ["7"] = "emoji_cake.png", ["8"] = "emoji_thumbsup.png",
+        };
+
         // The seats sit on an oval around the table's centre, position 1 at the bottom (the
         // player's own place) and the rest clockwise; offsets are from the centre, in layout units.
         const double SeatRadiusX = 150, SeatRadiusY = 250;

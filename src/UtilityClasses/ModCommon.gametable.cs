@@ -16,6 +16,17 @@ namespace BriteNo.UtilityClasses
         /// <summary>"Y" when a seated player may reload an amount below the table's minimum.</summary>
         public static string allowBelowMinRealodCredit = "Y";
 
+        /// <summary>Chat rules of the session: the user is banned from chat; "Y": seated players may not chat; "N": watchers may not.</summary>
+        public static bool IsChatBan;
+        public static string BlockTableChat = "N";
+        public static string AllowWatcherChat = "Y";
+
+        /// <summary>The name plate image in a note colour ("#RRGGBB").</summary>
+        public static string GetColorImageBG(string colorValue) => "name_chips_" + colorValue.TrimStart('#').ToLowerInvariant() + ".png";
+
+        /// <summary>Writes an event to the trace with its level ("I" information, "E" error).</summary>
+        public static void LogEvents(string message, string level) => TraceLog(level + " " + message);
+
         /// <summary>The table server ("ip:port") of each game, as the lobby data last gave it.</summary>
         static readonly Dictionary<GameType, string> TableServers = new Dictionary<GameType, string>();
 

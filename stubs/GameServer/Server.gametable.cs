@@ -53,7 +53,9 @@ namespace BriteNo.GameServer
             LobbyCommands["BACK"] = (c, f) => AtTable(c, t => SitOut(t, SeatOf(t, c.Account?.UserEmail), false));
             LobbyCommands["RELOADCREDIT"] = (c, f) => AtTable(c, t => Reload(t, SeatOf(t, c.Account?.UserEmail), Number(f, 2)));
             LobbyCommands["CHAT"] = (c, f) => AtTable(c, t => TableSend(t, "CHAT", Field(f, 1), Field(f, 2)));
-            foreach (var ignored in new[] { "AUTOPOSTBLINDON", "AUTOPOSTBLINDOFF", "AUTOMUCK", "STRADDLE", "MYAVATAR", "EMOJI" })
+            // EMOJI email toSeat key → EMOJI email toSeat key fromSeat to the whole table
+            LobbyCommands["EMOJI"] = (c, f) => AtTable(c, t => { var s = SeatOf(t, c.Account?.UserEmail); if (s != null) TableSend(t, "EMOJI", s.Email, Field(f, 2), Field(f, 3), s.No.ToString()); });
+            foreach (var ignored in new[] { "AUTOPOSTBLINDON", "AUTOPOSTBLINDOFF", "AUTOMUCK", "STRADDLE", "MYAVATAR", "RELOADCHK", "RELOADCHKFALSE" })
                 LobbyCommands[ignored] = (c, f) => { };
         }
 

@@ -1,4 +1,5 @@
 using System;
+using Xamarin.Forms;
 
 namespace BriteNo.ViewModels.GameTables
 {
@@ -31,5 +32,16 @@ namespace BriteNo.ViewModels.GameTables
         public string TourenyName { get { return _TourenyName; } set { SetProperty(ref _TourenyName, value); } }
         public string TourenyWinAmt { get { return _TourenyWinAmt; } set { SetProperty(ref _TourenyWinAmt, value); } }
         public string TourenyTicketPrice { get { return _TourenyTicketPrice; } set { SetProperty(ref _TourenyTicketPrice, value); } }
+        /// <summary>The navigation of the table page, for pages the table opens.</summary>
+        public INavigation Navigation { get; set; }
+
+        /// <summary>The table page lets go of this view model: nothing is handed to it any more.</summary>
+        public void UnsubscribeTable()
+        {
+            UpdateGameTable = null;
+            UpdateGameTableMove = null;
+            UpdateGameTableAllCommands = null;
+            UpdateGameTablePlayerCommands = null;
+        }
     }
 }

@@ -1,6 +1,7 @@
 namespace BriteNo.Views.GameTables
 {
 	using System;
+	using BriteNo.Droid;
 	using System.Timers;
 	using Xamarin.Forms;
 
@@ -521,10 +522,7 @@ namespace BriteNo.Views.GameTables
 
 				// Detaching the view model events stops the view model from calling into this page
 				// after release.
-				this.objGameTablesViewModel.UpdateGameTable -= ObjGameTablesViewModel_UpdateGameTable;
-				this.objGameTablesViewModel.UpdateGameTableMove -= ObjGameTablesViewModel_UpdateGameTableMove;
-				this.objGameTablesViewModel.UpdateGameTableAllCommands -= ObjBaseGameTableAllCommandAction_UpdatePlayerControl;
-				this.objGameTablesViewModel.UpdateGameTablePlayerCommands -= ObjBaseGamePlayerAllCommandAction_UpdatePlayerControl;
+				this.objGameTablesViewModel.UnsubscribeTable();
 
 				// Each popup below follows the same order: detach its handlers, dispose it, then
 				// null the field. A second release call skips anything already released.

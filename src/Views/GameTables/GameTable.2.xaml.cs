@@ -242,7 +242,7 @@ namespace BriteNo.Views.GameTables
             // The signature matches an animation's finished callback. The final value and the
             // cancelled flag are ignored, so the pot-to-winner completion runs whether or not the
             // animation was cancelled.
-            OnCompleteMovePotToWinner();
+            OnCompleteMovePotToWinner(v, c);
         }
 
         //HandlePotMovement 2
@@ -306,7 +306,7 @@ namespace BriteNo.Views.GameTables
         {
             // As with the main pot, both callback arguments are ignored, so the side pot
             // completion runs even when the animation was cancelled.
-            OnCompleteMoveSidePotToWinner();
+            OnCompleteMoveSidePotToWinner(v, c);
         }
 
         #endregion

@@ -24,16 +24,16 @@ namespace BriteNo.Views.GameTables.SubViews
             ColumnDefinitions.Add(new ColumnDefinition());
             ColumnDefinitions.Add(new ColumnDefinition());
             ColumnDefinitions.Add(new ColumnDefinition());
-            btnFold = AddButton(0, "ActionBtn_Red.png");
-            btnCheckCall = AddButton(1, "ActionBtn_Blue.png");
-            btnBetRaise = AddButton(2, "ActionBtn_Green.png");
+            btnFold = AddButton(0, "ActionBtn_Red.png", "btnFold");
+            btnCheckCall = AddButton(1, "ActionBtn_Blue.png", "btnCheckCall");
+            btnBetRaise = AddButton(2, "ActionBtn_Green.png", "btnBetRaise");
             btnFold.ButtonType = "FOLD";
             btnFold.ButtonText = App.translateExtension.TranslateTextValue("lblFold");
         }
 
-        CSTButtonBetBar AddButton(int column, string image)
+        CSTButtonBetBar AddButton(int column, string image, string name)
         {
-            var button = new CSTButtonBetBar { ImageSource = image, HorizontalOptions = LayoutOptions.Center };
+            var button = new CSTButtonBetBar { ImageSource = image, HorizontalOptions = LayoutOptions.Center, StyleId = name };
             button.OnButtonClickClicked += (type, value) =>
             {
                 IsVisible = false;

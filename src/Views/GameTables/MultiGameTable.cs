@@ -1,0 +1,124 @@
+using System;
+using System.Linq;
+using BriteNo.Models;
+using BriteNo.UtilityClasses;
+using BriteNo.Views.Lobby;
+using Xamarin.Forms;
+
+namespace BriteNo.Views.GameTables
+{
+    /// <summary>
+    /// The game tab: holds the open tables (ModCommon.ActiveGameList, shown in the strip of
+    /// App.PlayerCardsList) and shows one of them. The lobby pages hand it a table through
+    /// ObjInvokeGameTable.UpdateMultiTable (their row, or a Table); an open table comes to the
+    /// front again, a new one is opened, up to ModCommon.MaxTableOpenCount. "SwitchGameTable"
+    /// (from the strip) shows another open table, "CloseTableFromActiveList" closes one.
+    /// </summary>
+    public class MultiGameTable : ContentPage
+    {
+        readonly ObjInvokeGameTable objInvokeGameTable;
+        GameTable CurrentTable;
+
+        public MultiGameTable(ObjInvokeGameTable ObjInvoke)
+        {
+            Title = App.translateExtension.TranslateTextValue("lblGameTables");
+            objInvokeGameTable = ObjInvoke;
+            objInvokeGameTable.UpdateMultiTable += OpenGameTable;
+            var back = new Button { Text = App.translateExtension.TranslateTextValue("lblLobby"), StyleId = "btnBackToLobby", HorizontalOptions = LayoutOptions.Center };
+            back.Clicked += (s, e) => MessagingCenter.Send((App)Application.Current, "ShowTableGameTable", false);
+            var show = new Button { Text = App.translateExtension.TranslateTextValue("lblOpenTables"), StyleId = "btnShowTable", HorizontalOptions = LayoutOptions.Center };
+            show.Clicked += (s, e) => ShowGameTable(CurrentTable?.RefererID ?? ModCommon.ActiveGameList.Keys.FirstOrDefault());
+            Content = new StackLayout { VerticalOptions = LayoutOptions.Center, Children = { show, back } };
+            MessagingCenter.Subscribe<App, string>((App)Application.Current, "SwitchGameTable", (sender, TableID) => ShowGameTable(TableID));
+            MessagingCenter.Subscribe<App, string>((App)Application.Current, "CloseTableFromActiveList", (sender, TableID) => CloseGameTable(TableID));
+            MessagingCenter.Subscribe<App, string>((App)Application.Current, "GameTableClosed", (sender, TableID) => OnGameTableClosed(TableID));
+        }
+
+        /// <summary>The lobby handed over a table to open (a lobby row or a Table).</summary>
+        void OpenGameTable(dynamic tableData)
+        {
+            object data = tableData;
+            Device.BeginInvokeOnMainThread(() =>
+            {
+                try
+                {
+                    if (!(data is Table table))
+                    {
+                        ModCommon.TraceLog("Error MultiGameTable-OpenGameTable: not a table " + data);
+                        return;
+                    }
+                    string key = string.IsNullOrEmpty(table.Tournamentid) ? table.tableid : table.Tournamentid + "-" + table.tableid;
+                    if (ModCommon.ActiveGameList.ContainsKey(key))
+                    {
+                        ShowGameTable(key);
+                        return;
+                    }
+                    if (ModCommon.ActiveGameList.Count >= ModCommon.MaxTableOpenCount)
+                    {
+                        CustomToast.LongMessage(SettingsImplementationChanges.Lang == "es" ?
+                            "¡¡¡Puedes jugar " + ModCommon.MaxTableOpenCount + " mesas a la vez!!!" :
+                            "You can play " + ModCommon.MaxTableOpenCount + " tables at a time!!!");
+                        return;
+                    }
+                    // The table server is the one the lobby row names.
+                    if (data is ModelLobbyData row)
+                    {
+                        ModCommon.SetTableServer(row.GameID, row.TableServer);
+                    }
+                    ModCommon.IsGameTableOpen = true;
+                    var page = new GameTable(table);
+                    ModCommon.ActiveGameList[page.RefererID ?? key] = page;
+                    ShowGameTable(page.RefererID ?? key);
+                }
+                catch (Exception ex)
+                {
+                    ModCommon.TraceLog("Error MultiGameTable-OpenGameTable " + ex.Message + ex.StackTrace);
+                }
+            });
+        }
+
+        /// <summary>Brings an open table to the front (the one shown before steps back).</summary>
+        async void ShowGameTable(string TableID)
+        {
+            try
+            {
+                if (TableID == null || !ModCommon.ActiveGameList.TryGetValue(TableID, out object found) || !(found is GameTable page)) return;
+                ModCommon.IsGameTableOpen = true;
+                foreach (var card in App.PlayerCardsList) card.IsSelected = card.TableID == TableID;
+                if (CurrentTable == page && Navigation.ModalStack.Contains(page)) return;
+                if (CurrentTable != null && Navigation.ModalStack.LastOrDefault() == CurrentTable) await Navigation.PopModalAsync(false);
+                CurrentTable = page;
+                await Navigation.PushModalAsync(page, false);
+            }
+            catch (Exception ex)
+            {
+                ModCommon.TraceLog("Error MultiGameTable-ShowGameTable " + ex.Message);
+            }
+        }
+
+        /// <summary>Leaves a table from the active-tables list.</summary>
+        void CloseGameTable(string TableID)
+        {
+            if (TableID != null && ModCommon.ActiveGameList.TryGetValue(TableID, out object found) && found is GameTable page)
+                page.OnExitTable(true);
+        }
+
+        /// <summary>A table was left: another open table comes to the front, or the lobby when none is left.</summary>
+        void OnGameTableClosed(string TableID)
+        {
+            try
+            {
+                if (CurrentTable?.RefererID == TableID) CurrentTable = null;
+                ModCommon.IsGameTableOpen = ModCommon.ActiveGameList.Count > 0;
+                if (ModCommon.IsGameTableOpen)
+                    ShowGameTable(ModCommon.ActiveGameList.Keys.First());
+                else
+                    MessagingCenter.Send((App)Application.Current, "ShowTableGameTable", false);
+            }
+            catch (Exception ex)
+            {
+                ModCommon.TraceLog("Error MultiGameTable-OnGameTableClosed " + ex.Message);
+            }
+        }
+    }
+}
