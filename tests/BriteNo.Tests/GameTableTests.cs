@@ -7,6 +7,11 @@ using BriteNo.GameServer;
 using BriteNo.Models;
 using BriteNo.UtilityClasses;
 using BriteNo.ViewModels.GameTables;
+using BriteNo.Views.CocossharpGameTable.POPUPPAGES;
+using BriteNo.Views.GameTables;
+using BriteNo.Views.GameTables.SubViews;
+using Rg.Plugins.Popup.Services;
+using Xamarin.Forms;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -135,6 +140,104 @@ namespace BriteNo.Tests
             Assert.True(SpinWait.SpinUntil(() => vm.MySeatNo == -1, TimeSpan.FromSeconds(10)));
             double balance = app.Server.FindAccount("player1").PlayerChip;
             Assert.InRange(balance, 24990, 25010);   // one hand of blinds 1/2 checked down
+        }
+
+        /// <summary>Runs on the phone's UI thread and waits for it.</summary>
+        static T OnUi<T>(Func<T> work)
+        {
+            T result = default; Exception error = null; bool done = false;
+            Device.BeginInvokeOnMainThread(() => { try { result = work(); } catch (Exception ex) { error = ex; } done = true; });
+            Assert.True(SpinWait.SpinUntil(() => done, TimeSpan.FromSeconds(10)));
+            if (error != null) throw error;
+            return result;
+        }
+
+        /// <summary>The buy-in popup as the table opens it (GameTable.OpenCreditPopup) for a free seat.</summary>
+        static ConcurrentQueue<string[]> OpenBuyIn(AppHarness app, double balance)
+        {
+            var sent = new ConcurrentQueue<string[]>();
+            OnUi(() =>
+            {
+                var form = new CreditForm(30);
+                form.PopupCommand += command => { sent.Enqueue(command); return System.Threading.Tasks.Task.CompletedTask; };
+                form.IsShowSeatButton(true);
+                form.IsSeated = false;
+                form.ObjCreditBox = new AskCreditData { SeatNo = 3, Credit = balance, Min_Limit = 40, Max_Limit = 200, TableCredit = 0, BigBlind = 2 };
+                return PopupNavigation.Instance.PushAsync(form);
+            });
+            return sent;
+        }
+
+        [Fact]
+        public void TheBuyInTakesTheTablesMaximumOrTheWholeSmallerBalance()
+        {
+            using var app = LoggedIn("player1", "pass123");
+            var sent = OpenBuyIn(app, 25000);
+            string screen = app.ShowUntil("CreditForm");
+            Assert.Contains("lblStakes \"40/200", screen);
+            Assert.Contains("lblMax \"200\"", screen);
+            app.Run("tap btnMax");
+            Assert.True(SpinWait.SpinUntil(() => sent.Count > 0, TimeSpan.FromSeconds(5)));
+            Assert.Equal(new[] { "SEATONTABLE", "player1", "200", "3" }, sent.First());
+            Assert.DoesNotContain("CreditForm", app.Run("show"));
+
+            sent = OpenBuyIn(app, 120);
+            app.ShowUntil("CreditForm");
+            app.Run("tap btnMax");
+            Assert.True(SpinWait.SpinUntil(() => sent.Count > 0, TimeSpan.FromSeconds(5)));
+            Assert.Equal("120", sent.First()[2]);
+        }
+
+        [Fact]
+        public void TheExitPopupAsksTheTableToExit()
+        {
+            using var app = LoggedIn("player1", "pass123");
+            var sent = new ConcurrentQueue<string[]>();
+            OnUi(() =>
+            {
+                var popup = new TableExitPopup();
+                popup.PopupCommand += command => { sent.Enqueue(command); return System.Threading.Tasks.Task.CompletedTask; };
+                return PopupNavigation.Instance.PushAsync(popup);
+            });
+            app.ShowUntil("TableExitPopup");
+            app.Run("tap ImgExit");
+            Assert.True(SpinWait.SpinUntil(() => sent.Count > 0, TimeSpan.FromSeconds(5)));
+            Assert.Equal(new[] { "EXITTABLE" }, sent.First());
+        }
+
+        [Fact]
+        public void SeatsAndActionButtonsFollowTheTablesCommands()
+        {
+            using var app = LoggedIn("player1", "pass123");
+            var table = new BaseGameTable(1, "Istanbul");
+            var (seat, buttons, taps) = OnUi(() =>
+            {
+                var s = new CSTPlayerControl { PlayerSeatPosition = 3 };
+                var b = new CSTActionButtons();
+                var t = new ConcurrentQueue<string>();
+                s.SetBaseTableEvent(table);
+                b.SetBaseTableEvent(table);
+                b.OnButtonClickEvent += (type, value) => t.Enqueue(type + " " + value);
+                return (s, b, t);
+            });
+            table.NotifyPlayerControl(3, "SETDETAILS", "PLAYERS\t1\tPlayer One\t3\tplayer1\tTrue\t150\t10 42\tPLAYING".Split('\t'));
+            Assert.True(SpinWait.SpinUntil(() => seat.OBJPlayerModel.PlayerName == "Player One", TimeSpan.FromSeconds(5)));
+            Assert.True(seat.OBJPlayerModel.IsDealer);
+            Assert.Equal(150, seat.OBJPlayerModel.PlayerCredit);
+            Assert.Equal("10 42", seat.CardCodes);
+            table.NotifyPlayerControl(5, "PLAYERCREDIT", new[] { "CREDIT", "player2", "5", "80" });
+            table.NotifyPlayerControl(3, "PLAYERCREDIT", new[] { "CREDIT", "player1", "3", "148" });
+            Assert.True(SpinWait.SpinUntil(() => seat.OBJPlayerModel.PlayerCredit == 148, TimeSpan.FromSeconds(5)));
+
+            table.NotifyPlayerControl(0, "ACTION", new[] { "F,L,R", "2,4,148" });
+            Assert.True(SpinWait.SpinUntil(() => OnUi(() => buttons.IsVisible), TimeSpan.FromSeconds(5)));
+            OnUi(() => { ((TapGestureRecognizer)((View)buttons.Children[1]).GestureRecognizers[0]).SendTapped((View)buttons.Children[1]); return 0; });
+            Assert.True(SpinWait.SpinUntil(() => taps.Count > 0, TimeSpan.FromSeconds(5)));
+            Assert.Equal("CALL 2", taps.First());
+            Assert.False(OnUi(() => buttons.IsVisible));
+
+            table.NotifyPlayerControl(3, "CLEARDETAILS", new[] { "0" });
+            Assert.True(SpinWait.SpinUntil(() => seat.OBJPlayerModel.PlayerName == "", TimeSpan.FromSeconds(5)));
         }
 
         [Fact]
