@@ -170,7 +170,7 @@ namespace BriteNo.Views.GameTables
 
             imgSlider = new Image { Source = "slideup.png", HorizontalOptions = LayoutOptions.Center, VerticalOptions = LayoutOptions.End, HeightRequest = 20 };
             PlayerMenuControl = new CSTPlayerMenuControl { IsVisible = false, VerticalOptions = LayoutOptions.End };
-            var exit = new Button { Text = App.translateExtension.TranslateTextValue("lblExitTable"), StyleId = "btnExitTable" };
+            var exit = new Button { Text = App.translateExtension.TranslateTextValue("lblTableExit"), StyleId = "btnExitTable" };
             exit.Clicked += (s, e) => { PlayerMenuControl.IsVisible = false; ShowPopupPage(ObjTableExitPopup, true); };
             PlayerMenuControl.Children.Add(exit);
             var menu = new Button { Text = "≡", StyleId = "btnTableMenu", HorizontalOptions = LayoutOptions.Start, VerticalOptions = LayoutOptions.Start, WidthRequest = 44 };
