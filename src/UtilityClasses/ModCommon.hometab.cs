@@ -11,14 +11,11 @@ namespace BriteNo.UtilityClasses
     public static partial class ModCommon
     {
         public static bool IsVersionChecked;
-        public static bool IsGameTableOpen;
         public static bool isCheckedLocationPermission;
         /// <summary>Reports the player's position to the lobby server while the lobby is open (MainLobby).</summary>
         public static SharedTimer SendPlayerLocationTimer;
         /// <summary>The player's running tournaments that wait to be offered in the tournament popup.</summary>
         public static List<AutoPopupTournamentClass> RunningTourneyList = new List<AutoPopupTournamentClass>();
-        /// <summary>The tables open on this phone, by table id ("tourney id-table id" for tournaments).</summary>
-        public static Dictionary<string, object> ActiveGameList = new Dictionary<string, object>();
         static GamePageLoadingPopup ObjGamePageLoadingPopup;
 
         /// <summary>The lobby starts with no open table, no queued tournament and the version not yet checked.</summary>

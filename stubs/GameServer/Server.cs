@@ -42,6 +42,7 @@ namespace BriteNo.GameServer
             AddhometabMethods();
             AddSessionMethods();
             AddtourneyMethods();
+            AddgametableMethods();
         }
 
         T ReadJson<T>(string fileName) where T : class
