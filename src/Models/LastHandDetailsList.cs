@@ -27,6 +27,9 @@ namespace BriteNo.Models
         public string OpenRITCard3 { get; set; }
         public string OpenRITCard4 { get; set; }
         public string OpenRITCard5 { get; set; }
+        public string StartDate { get; set; }
+        public string Blinds { get; set; }
+        public ObservableCollection<HandAction> HandActions { get; set; } = new ObservableCollection<HandAction>();
         public ObservableCollection<OtherPlayerDetails> otherPlayerDetails { get; set; } = new ObservableCollection<OtherPlayerDetails>();
     }
 }

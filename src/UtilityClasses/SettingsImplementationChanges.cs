@@ -79,5 +79,27 @@ namespace BriteNo.UtilityClasses
         public static string PostRange2 { get => GetString(nameof(PostRange2), "50"); set => SetString(nameof(PostRange2), value); }
         public static string PostRange3 { get => GetString(nameof(PostRange3), "75"); set => SetString(nameof(PostRange3), value); }
         public static string PostRange4 { get => GetString(nameof(PostRange4), "100"); set => SetString(nameof(PostRange4), value); }
+
+        // The table's quick bet buttons (CSTBetActionButtons): the pot fraction each one bets.
+        public static string ActionBtnBetValueInPot1 { get => GetString(nameof(ActionBtnBetValueInPot1), "1/2 Pot"); set => SetString(nameof(ActionBtnBetValueInPot1), value); }
+        public static string ActionBtnBetValueInPot2 { get => GetString(nameof(ActionBtnBetValueInPot2), "2/3 Pot"); set => SetString(nameof(ActionBtnBetValueInPot2), value); }
+        public static string ActionBtnBetValueInPot3 { get => GetString(nameof(ActionBtnBetValueInPot3), "Pot"); set => SetString(nameof(ActionBtnBetValueInPot3), value); }
+
+        // The user's notes on other players (colour, tag, mute) by player id, kept as JSON.
+        public static string PlayerNoteData { get => GetString(nameof(PlayerNoteData), ""); set { SetString(nameof(PlayerNoteData), value); objPlayerNote = null; } }
+        static System.Collections.Generic.Dictionary<int, BriteNo.Models.PlayerNoteDetails> objPlayerNote;
+        public static System.Collections.Generic.Dictionary<int, BriteNo.Models.PlayerNoteDetails> ObjPlayerNote
+        {
+            get
+            {
+                if (objPlayerNote == null)
+                {
+                    try { objPlayerNote = Newtonsoft.Json.JsonConvert.DeserializeObject<System.Collections.Generic.Dictionary<int, BriteNo.Models.PlayerNoteDetails>>(PlayerNoteData); }
+                    catch (System.Exception ex) { ModCommon.TraceLog("Error SettingsImplementationChanges-ObjPlayerNote " + ex.Message); }
+                    if (objPlayerNote == null) objPlayerNote = new System.Collections.Generic.Dictionary<int, BriteNo.Models.PlayerNoteDetails>();
+                }
+                return objPlayerNote;
+            }
+        }
     }
 }

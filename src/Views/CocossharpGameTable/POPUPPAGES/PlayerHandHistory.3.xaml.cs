@@ -1,17 +1,14 @@
 using System;
 
-using BriteNo.Localization;
 
 using Rg.Plugins.Popup.Services;
 
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
-using static BriteNo.CommonLists;
 
 namespace BriteNo.Views.CocossharpGameTable.POPUPPAGES
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class PlayerHandHistory : Rg.Plugins.Popup.Pages.PopupPage, IDisposable
     {
         public PlayerHandHistory()
@@ -119,17 +116,5 @@ namespace BriteNo.Views.CocossharpGameTable.POPUPPAGES
 
             return grid;
         });
-
-        /// <summary>
-        /// Looks in the page's own resources first, then the application's. If the key is in
-        /// neither, the Application indexer throws KeyNotFoundException. If the entry is not an
-        /// IValueConverter, the cast throws InvalidCastException.
-        /// </summary>
-        private IValueConverter FindConverter(string key)
-        {
-            if (Resources != null && Resources.TryGetValue(key, out var value))
-                return (IValueConverter)value;
-            return (IValueConverter)Application.Current.Resources[key];
-        }
     }
 }

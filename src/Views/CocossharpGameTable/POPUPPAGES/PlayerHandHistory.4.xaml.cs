@@ -4,10 +4,8 @@ using BriteNo.LanguageHelpers;
 using BriteNo.Models;
 using BriteNo.NativeControls;
 using BriteNo.UtilityClasses;
-using BriteNo.Views.CocossharpGameTable.Sound;
 using Rg.Plugins.Popup.Extensions;
 using Rg.Plugins.Popup.Pages;
-using SkiaSharp.Views.Forms;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
@@ -15,7 +13,6 @@ using Xamarin.Forms.Xaml;
 
 namespace BriteNo.Views.CocossharpGameTable.POPUPPAGES
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class PlayerHandHistory : PopupPage, IDisposable
     {
         /// <summary>

@@ -3,15 +3,11 @@ using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
-using BuildMyCards;
-using BriteNo.NativeCards;
 
 using BriteNo.LanguageHelpers;
 using System.Resources;
 
-using static BriteNo.Models.ViewModels.PageModels.HandHistoryModelNew;
 using BriteNo.NativeControls;
-using BriteNo.Views.CocossharpGameTable.PopUpPages;
 
 using Rg.Plugins.Popup.Animations;
 using Rg.Plugins.Popup.Enums;

@@ -15,6 +15,14 @@ namespace BriteNo.Views.CocossharpGameTable.POPUPPAGES {
 
     public partial class ShowOtherProfileData : global::Rg.Plugins.Popup.Pages.PopupPage, IDisposable {
 
+        private Image ImgClosePopup;
+        private Image BG_PlayerAvatar;
+        private Image ImgPlayerAvatar;
+        private NativeEntry ColorNote;
+        private Image Tick1, Tick2, Tick3, Tick4, Tick5, Tick6;
+        private CSTCheckBox chkMutePlayer;
+        private FlowListView EmojiItemList;
+
         /// <summary>
         /// Builds the popup in code: a full-size outer grid with 5/90/5 star margins holds the
         /// content grid, which sits in a RelativeLayout inside a ScrollView, so the popup can
@@ -262,17 +270,7 @@ namespace BriteNo.Views.CocossharpGameTable.POPUPPAGES {
             var relativeLayout = new RelativeLayout();
             var scrollView = new ScrollView();
 
-            var emojiTemplateLoader = new sq();
-            var emojiTemplate = new DataTemplate(emojiTemplateLoader.LoadDataTemplate);
-            emojiTemplateLoader.parentValues = new object[] {
-                emojiTemplate,
-                EmojiItemList,
-                contentGrid,
-                outerGrid,
-                relativeLayout,
-                scrollView,
-                this };
-            emojiTemplateLoader.root = this;
+            var emojiTemplate = CreateEmojiItemTemplate();
             EmojiItemList.SetValue(FlowListView.FlowColumnTemplateProperty, emojiTemplate);
             AddToGrid(contentGrid, EmojiItemList, 8, 1, 2, 3);
 

@@ -103,34 +103,6 @@ namespace BriteNo.Views.CocossharpGameTable.POPUPPAGES
             }
         }
 
-        public async Task GetPlayerCodeData()
-        {
-            try
-            {
-                // An empty PlayerNoteData string means nothing has been saved yet, so the
-                // dictionary is not searched.
-                if (SettingsImplementationChanges.PlayerNoteData != string.Empty)
-                {
-                    foreach (var d in SettingsImplementationChanges.ObjPlayerNote)
-                    {
-                        // Keys are converted to int before comparing. The loop does not break, so
-                        // the last matching entry wins.
-                        if (Convert.ToInt32(d.Key) == vm.lblUserId)
-                        {
-                            IsExists = true;
-                            vm.IsPlayerMute = d.Value.IsMutePlayer;
-                            vm.TagText = d.Value.PlayerTagText;
-                            vm.NoteColorCode = d.Value.PlayerColorCode;
-                        }
-                    }
-                }
-            }
-            catch (Exception ex)
-            {
-                ModCommon.TraceLog("Error ShowOtherProfileData GetPlayerCodeData " + ex.Message.ToString() + ex.StackTrace);
-            }
-        }
-
         public void OnSaveColorCode()
         {
             try
@@ -558,9 +530,5 @@ namespace BriteNo.Views.CocossharpGameTable.POPUPPAGES
             disposed = true;
         }
 
-        void OnReportAbuse(TouchView sender, TouchCompletedEventArgs args)
-        {
-
-        }
     }
 }

@@ -6,9 +6,7 @@ using BriteNo.UtilityClasses;
 using Rg.Plugins.Popup.Services;
 using BriteNo.Models;
 using BriteNo.ViewModels.GameTables;
-using BriteNo.Services;
 using System.Linq;
-using static BriteNo.UtilityClasses.ImageResourceCLS;
 using BriteNo.Effects;
 using System.Runtime.InteropServices;
 
