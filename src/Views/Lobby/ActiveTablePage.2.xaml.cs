@@ -1,26 +1,26 @@
 using System;
 using DLToolkit.Forms.Controls;
 using BriteNo.LanguageHelpers;
-using BriteNo.Services;
 using BriteNo.UtilityClasses;
-using BriteNo.Views.CViews;
-using BriteNo.Views.Clubs;
 using BriteNo.Views.IPhone;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 namespace BriteNo.Views.Lobby
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ActiveTablePage : ContentPage, IDisposable
     {
-        /// <summary>
-        /// Layout only; the constructor wires no binding context.
-        /// </summary>
-        public ActiveTablePage()
-        {
-            InitializeComponent();
-        }
+        private Grid grdActiveTab;
+        private Image ImgActiveTabBG;
+        private Image ImgWatcherTabBG;
+        private Label lblActiveTab;
+        private Label lblWatcherTab;
+        private Label lblActiveTable;
+        private FlowListView ActiveTableList;
+        private BoxView FrameTourn;
+        private BriteNo.Views.Menu.MenuOption MenuOption;
+        private IPhoneMenuOption IPhoneMenuOption;
+        private ActivityIndicator LoginPageLoder;
 
         /// <summary>
         /// Builds the whole page in code; row stars 4/8/86/2 and column stars 5/45/20/25/5 each sum
@@ -249,7 +249,7 @@ namespace BriteNo.Views.Lobby
             LoginPageLoder.SetBinding(VisualElement.IsVisibleProperty, "IsBusy");
             grdActiveTab.Children.Add(LoginPageLoder);
 
-            mainLayout.Children.Add(grdActiveTab);
+            ((System.Collections.Generic.ICollection<View>)mainLayout.Children).Add(grdActiveTab);
             Content = mainLayout;
         }
     }

@@ -5,21 +5,6 @@ namespace BriteNo.Views.Lobby {
     
     public partial class ActiveTablePage : global::Xamarin.Forms.ContentPage, global::System.IDisposable {
         
-        private void __InitComponentRuntime() {
-            global::Xamarin.Forms.Xaml.Extensions.LoadFromXaml(this, typeof(global::BriteNo.Views.Lobby.ActiveTablePage));
-            grdActiveTab = global::Xamarin.Forms.NameScopeExtensions.FindByName<global::Xamarin.Forms.Grid>(this, "grdActiveTab");
-            ImgActiveTabBG = global::Xamarin.Forms.NameScopeExtensions.FindByName<global::Xamarin.Forms.Image>(this, "ImgActiveTabBG");
-            ImgWatcherTabBG = global::Xamarin.Forms.NameScopeExtensions.FindByName<global::Xamarin.Forms.Image>(this, "ImgWatcherTabBG");
-            lblActiveTab = global::Xamarin.Forms.NameScopeExtensions.FindByName<global::Xamarin.Forms.Label>(this, "lblActiveTab");
-            lblWatcherTab = global::Xamarin.Forms.NameScopeExtensions.FindByName<global::Xamarin.Forms.Label>(this, "lblWatcherTab");
-            lblActiveTable = global::Xamarin.Forms.NameScopeExtensions.FindByName<global::Xamarin.Forms.Label>(this, "lblActiveTable");
-            ActiveTableList = global::Xamarin.Forms.NameScopeExtensions.FindByName<global::DLToolkit.Forms.Controls.FlowListView>(this, "ActiveTableList");
-            FrameTourn = global::Xamarin.Forms.NameScopeExtensions.FindByName<global::Xamarin.Forms.BoxView>(this, "FrameTourn");
-            MenuOption = global::Xamarin.Forms.NameScopeExtensions.FindByName<global::BriteNo.Views.Menu.MenuOption>(this, "MenuOption");
-            IPhoneMenuOption = global::Xamarin.Forms.NameScopeExtensions.FindByName<global::BriteNo.Views.IPhone.IPhoneMenuOption>(this, "IPhoneMenuOption");
-            LoginPageLoder = global::Xamarin.Forms.NameScopeExtensions.FindByName<global::Xamarin.Forms.ActivityIndicator>(this, "LoginPageLoder");
-        }
-        
         private async void OpenTableFromActive() {
             try {
                 global::BriteNo.UtilityClasses.ModCommon.ImplemultiTable.NotifyMultiGameTableControl(TableData);

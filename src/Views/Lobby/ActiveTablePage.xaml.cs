@@ -2,7 +2,6 @@ using System;
 using System.Runtime.InteropServices;
 using System.Threading.Tasks;
 using Microsoft.Win32.SafeHandles;
-using BriteNo.Interfaces.ImplInterfaces;
 using BriteNo.Models;
 using BriteNo.ViewModels.Lobby;
 using BriteNo.UtilityClasses;
@@ -172,11 +171,6 @@ namespace BriteNo.Views.Lobby
                 ModCommon.TraceLog("Error OnImageBGTap " + ex.Message);
             }
         }
-        public async void OnCloseTable(object sender, EventArgs args)
-        {
-            await CloseWatcherTable((object)sender);
-
-        }
 
         protected override void OnAppearing()
         {
@@ -233,7 +227,7 @@ namespace BriteNo.Views.Lobby
                     IsTapped = true;
                     // The loading screen is awaited before table handling starts.
                     await ModCommon.ShowGamePageLoading();
-                    OnTableTap();
+                    OpenTableFromActive();
                 }
             }
             catch (Exception ex)
@@ -242,119 +236,6 @@ namespace BriteNo.Views.Lobby
                 ModCommon.TraceLog("Error ActiveTables-Handle_ItemTapped " + ex.Message);
             }
         }
-        public async Task OnTableTap()
-        {
-            // All table handling runs on the main thread, because it navigates and changes the
-            // main grid.
-            Device.BeginInvokeOnMainThread(async () =>
-            {
-                try
-                {
-                    await AgoraLocalViewModel.CheckAndExitCameraChannel();
-                    var client = new GameConnectionViewModel();
-                    ModCommon.TileStatusType TableStatus;
-                    WaitingListViewModel ObjWaitngList;
-                    // Watcher items are recognised by their string form containing
-                    // "TableTournamentTileModel". Every other item is cast to TableTileViewModel,
-                    // and the cast throws if it is anything else.
-                    string strData = TableData.ToString();
-                    if (strData.Contains("TableTournamentTileModel"))
-                    {
-                        TableStatus = ModCommon.TileStatusType.TABLE_WATCHER;
-                        var objTournamentData = (TableTournamentTileModel)TableData;
-                        TableID = objTournamentData.TableId;
-                        // The waiting-list object is looked up with an empty second argument.
-                        ObjWaitngList = ModCommon.GetWaitingListObjectOnLobby(TableID, "");
-
-                        // A new connection is started when the client is not connected, or always
-                        // for super-node users. Otherwise the game view opens at once.
-                        if (!client.IsConnected || ModCommon.ObjLoginViewModel.IsSuperNode)
-                        {
-                            // For non-super-node users, orientation decides the layout. In
-                            // portrait the game view is added to the main grid, otherwise it is
-                            // pushed as a modal page.
-                            if (!ModCommon.ObjLoginViewModel.IsSuperNode)
-                                ModCommon.WaitingListGridVisible = HomePage.IsPortrait();
-                            // The game view opens only after the connection reports success
-                            // without a waiting list.
-                            async void action()
-                            {
-
-                                await AgoraLocalViewModel.CheckAndExitCameraChannel();
-                                Device.InvokeOnMainThreadAsync(async () =>
-                                {
-                                var Pokergame = new PokerGameAfterWait(TableID, TableStatus, ObjWaitngList);
-                                    if (!ModCommon.WaitingListGridVisible)
-                                        await Navigation.PushModalAsync(Pokergame);
-                                    else
-                                        ModCommon.MainGrid.Children.Add(Pokergame);
-                                });
-                            }
-                            // The handler is attached before StartConnection, so a success raised
-                            // during the connection is not missed.
-                            client.OnSuccessWithoutWaitingList += action;
-                            await client.StartConnection();
-                        }
-                        else
-                        {
-
-                            Device.InvokeOnMainThreadAsync(async () =>
-                            {
-                                var Pokergame = new PokerGameAfterWait(TableID, TableStatus, ObjWaitngList);
-                                if (!ModCommon.WaitingListGridVisible)
-                                    await Navigation.PushModalAsync(Pokergame);
-                                else
-                                    ModCommon.MainGrid.Children.Add(Pokergame);
-                            });
-                        }
-                    }
-                    else
-                    {
-                        var objData = (TableTileViewModel)TableData;
-                        // Tables whose jackpot indicator is Standard, Mini or GrandPlus open the
-                        // related tournament instead of the table.
-                        if (objData.JackpotIndicator == ImgJackpotIndicator.Standard.ToString() || objData.JackpotIndicator == ImgJackpotIndicator.Mini.ToString() || objData.JackpotIndicator == ImgJackpotIndicator.GrandPlus.ToString())
-                        {
-                            // These two values are set before StartMegaTournament is called, which
-                            // marks the start as coming from this tab for that table.
-                            ModCommon.IsFromActiveTabNavigation = true;
-                            ModCommon.FilterViewTableTournID = objData.TableId;
-                            await ModCommon.StartMegaTournament();
-                        }
-                        else
-                        {
-                            // Seated tables open in Play status, and watcher tables open in
-                            // TABLE_WATCHER status.
-                            TableStatus = ModCommon.TileStatusType.Play;
-                            TableID = objData.TableId;
-                            ObjWaitngList = ModCommon.GetWaitingListObjectOnLobby(TableID,"");
-                            
-                            async void action()
-                            {
-
-                                Device.InvokeOnMainThreadAsync(async () =>
-                                {
-                                    await AgoraLocalViewModel.CheckAndExitCameraChannel();
-                               var Pokergame = new PokerGameAfterWait(TableID, TableStatus,ObjWaitngList);
-                                    if (!ModCommon.WaitingListGridVisible)
-                                        await Navigation.PushModalAsync(Pokergame);
-                                    else
-                                        ModCommon.MainGrid.Children.Add(Pokergame);
-                                });
-                            }
-                            client.OnSuccessWithoutWaitingList += action;
-                            await client.StartConnection();
-                        }
-                    }
-                }
-                catch (Exception ex)
-                {
-                    ModCommon.TraceLog("Error ActiveTable-Handle_ItemTapped " + ex.Message);
-                }
-            });
-
-        }
-
         /// <summary>
         /// The tab handlers only switch the shown collection and do not reload data.
         /// </summary>
