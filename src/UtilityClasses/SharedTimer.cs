@@ -1,47 +1,50 @@
 using System;
-using System.Threading;
+using Xamarin.Forms;
 
 namespace BriteNo.UtilityClasses
 {
     /// <summary>
-    /// A timer that runs its action every interval once started; Start again after Stop restarts it, and
-    /// Start while it runs changes nothing.
+    /// A restartable timer on the UI thread: Start runs the callback after each interval until
+    /// Stop; starting again restarts the count.
     /// </summary>
     public class SharedTimer
     {
-        readonly TimeSpan Interval;
-        readonly Action Callback;
-        Timer ObjTimer;
+        private readonly TimeSpan interval;
+        private readonly Action callback;
+        private int generation;
 
         public event Action Started;
 
         public SharedTimer(TimeSpan interval, Action callback)
         {
-            Interval = interval;
-            Callback = callback;
+            this.interval = interval;
+            this.callback = callback;
         }
 
         public SharedTimer Start()
         {
-            try
+            int current = ++generation;
+            Device.StartTimer(interval, () =>
             {
-                if (ObjTimer == null)
-                {
-                    ObjTimer = new Timer(state => Callback(), null, Interval, Interval);
-                    Started?.Invoke();
-                }
-            }
-            catch (Exception ex)
-            {
-                ModCommon.TraceLog("Error SharedTimer-Start " + ex.Message);
-            }
+                if (current != generation) return false;
+                try { callback?.Invoke(); }
+                catch (Exception ex) { ModCommon.TraceLog("Error SharedTimer-Start " + ex.Message); }
+                return current == generation;
+            });
+            Started?.Invoke();
             return this;
         }
 
         public void Stop()
         {
-            ObjTimer?.Dispose();
-            ObjTimer = null;
+            generation++;
+        }
+
+        /// <summary>Stops the timer and lets go of the handlers, so the page it calls back can be collected.</summary>
+        public void ReleaseMemory()
+        {
+            Stop();
+            Started = null;
         }
     }
 }

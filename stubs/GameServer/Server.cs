@@ -40,6 +40,9 @@ namespace BriteNo.GameServer
             AddreplayerMethods();
             AddCashierMethods();
             AddhometabMethods();
+            AddSessionMethods();
+            AddtourneyMethods();
+            AddgametableMethods();
         }
 
         T ReadJson<T>(string fileName) where T : class

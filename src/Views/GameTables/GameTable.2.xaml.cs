@@ -8,16 +8,8 @@ using DLToolkit.Forms.Controls;
 using XamForms.Controls;
 using Xamarin.Essentials;
 using Rg.Plugins.Popup.Pages;
-using Plugin.SimpleAudioPlayer;
-using BriteNo.Views.TableTips;
-using System.Runtime.Remoting.Contexts;
 using Newtonsoft.Json;
-using Plugin.Badge.Abstractions;
-using Plugin.Media.Abstractions;
-using BriteNo.Views.Login;
-using Xamarin.RangeSlider;
 using Rectangle = Xamarin.Forms.Rectangle;
-using Plugin.Media;
 
 namespace BriteNo.Views.GameTables
 {
@@ -250,7 +242,7 @@ namespace BriteNo.Views.GameTables
             // The signature matches an animation's finished callback. The final value and the
             // cancelled flag are ignored, so the pot-to-winner completion runs whether or not the
             // animation was cancelled.
-            OnCompleteMovePotToWinner();
+            OnCompleteMovePotToWinner(v, c);
         }
 
         //HandlePotMovement 2
@@ -314,7 +306,7 @@ namespace BriteNo.Views.GameTables
         {
             // As with the main pot, both callback arguments are ignored, so the side pot
             // completion runs even when the animation was cancelled.
-            OnCompleteMoveSidePotToWinner();
+            OnCompleteMoveSidePotToWinner(v, c);
         }
 
         #endregion
