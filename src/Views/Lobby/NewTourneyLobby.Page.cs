@@ -6,6 +6,7 @@ using BriteNo.Models;
 using BriteNo.UtilityClasses;
 using BriteNo.ViewModels.Lobby;
 using BriteNo.Views.CocossharpGameTable.POPUPPAGES;
+using BriteNo.Views.GlobalTournaments;
 using Rg.Plugins.Popup.Services;
 
 namespace BriteNo.Views.Lobby
@@ -181,8 +182,7 @@ namespace BriteNo.Views.Lobby
                 if (e.Item is TournamentInfo info && !IsTapped)
                 {
                     IsTapped = true;
-                    if (PopupNavigation.Instance.PopupStack.Count == 0 || !(PopupNavigation.Instance.PopupStack.Last() is TourneyInfo))
-                        await PopupNavigation.Instance.PushAsync(new TourneyInfo { TourneyId = info.TourID.ToString() });
+                    await Navigation.PushModalAsync(new TournamentGameDetails(info.TourID, true, info.Password));
                     IsTapped = false;
                 }
                 if (sender is ListView list) list.SelectedItem = null;
