@@ -1,17 +1,14 @@
 using System;
-using BriteNo.CustomControl;
 using BriteNo.Models;
 using BriteNo.UtilityClasses;
 using BriteNo.Views.CocossharpGameTable.POPUPPAGES;
 using BriteNo.Views.CommanPages;
 using BriteNo.Views.GlobalTournaments;
-using BriteNo.Views.MyGames;
 using BriteNo.Views.Profile;
 using BriteNo.ViewModels.CommanPages;
 
 using Rg.Plugins.Popup.Services;
 using System.Threading.Tasks;
-using BriteNo.RestAPI.ModelClasses;
 using System.Net.Http;
 using Newtonsoft.Json;
 using Xamarin.Forms;
