@@ -104,6 +104,8 @@ namespace BriteNo.ViewModels.Profile
             public string SoundName { get; set; }
             public int ImageOpacity1 { get { return _ImageOpacity1; } set { SetProperty(ref _ImageOpacity1, value); } }
             public int ImageOpacity2 { get { return _ImageOpacity2; } set { SetProperty(ref _ImageOpacity2, value); } }
+            /// <summary>The colour of a chat colour choice (the colour pickers list these rows too).</summary>
+            public string BackColor { get; set; }
         }
 
         bool _IsMuteAll = SettingsImplementationChanges.IsMuteAll, _IsTurnEnd = SettingsImplementationChanges.IsTurnEnd, _IsCardShuffle = SettingsImplementationChanges.IsCardShuffle,
@@ -240,6 +242,266 @@ namespace BriteNo.ViewModels.Profile
             {
                 ModCommon.TraceLog("Error ProfilePageViewModel-BindFeedBackList " + ex.Message);
                 return null;
+            }
+        }
+        #endregion
+
+        #region Game settings
+        string _LoginStatus = SettingsImplementationChanges.APPLOGINSTATUS, _DefaultCreditForSit = SettingsImplementationChanges.DefaultCreditSit,
+               _PreFlop1 = SettingsImplementationChanges.PreFlopBtn1, _PreFlop2 = SettingsImplementationChanges.PreFlopBtn2,
+               _PreFlop3 = SettingsImplementationChanges.PreFlopBtn3, _PreFlop4 = SettingsImplementationChanges.PreFlopBtn4,
+               _PostFlopS1 = SettingsImplementationChanges.PostFlopBtn1, _PostFlopS2 = SettingsImplementationChanges.PostFlopBtn2,
+               _PostFlopS3 = SettingsImplementationChanges.PostFlopBtn3, _PostFlopS4 = SettingsImplementationChanges.PostFlopBtn4,
+               _lblBigBlind1 = SettingsImplementationChanges.PreRange1, _lblBigBlind2 = SettingsImplementationChanges.PreRange2,
+               _lblBigBlind3 = SettingsImplementationChanges.PreRange3, _lblBigBlind4 = SettingsImplementationChanges.PreRange4,
+               _lblPostFlop1 = SettingsImplementationChanges.PostRange1, _lblPostFlop2 = SettingsImplementationChanges.PostRange2,
+               _lblPostFlop3 = SettingsImplementationChanges.PostRange3, _lblPostFlop4 = SettingsImplementationChanges.PostRange4;
+        bool _IsAllIn = SettingsImplementationChanges.IsAllIn, _MuckPostBlindS = SettingsImplementationChanges.IsAutopPostBlind, _MuckBlindS = SettingsImplementationChanges.AUTOMUCK;
+        double _MinVolume = 1, _MaxV = 20;
+        /// <summary>"Online"/"Invisible": how the lobby shows this player.</summary>
+        public string LoginStatus { get { return _LoginStatus; } set { SetProperty(ref _LoginStatus, value); } }
+        /// <summary>"CUSTOMCREDIT", "SITMINILIMIT" or "SITMAXLIMIT": the buy-in a seat offers first.</summary>
+        public string DefaultCreditForSit { get { return _DefaultCreditForSit; } set { SetProperty(ref _DefaultCreditForSit, value); } }
+        public string PreFlop1 { get { return _PreFlop1; } set { SetProperty(ref _PreFlop1, value); } }
+        public string PreFlop2 { get { return _PreFlop2; } set { SetProperty(ref _PreFlop2, value); } }
+        public string PreFlop3 { get { return _PreFlop3; } set { SetProperty(ref _PreFlop3, value); } }
+        public string PreFlop4 { get { return _PreFlop4; } set { SetProperty(ref _PreFlop4, value); } }
+        public string PostFlopS1 { get { return _PostFlopS1; } set { SetProperty(ref _PostFlopS1, value); } }
+        public string PostFlopS2 { get { return _PostFlopS2; } set { SetProperty(ref _PostFlopS2, value); } }
+        public string PostFlopS3 { get { return _PostFlopS3; } set { SetProperty(ref _PostFlopS3, value); } }
+        public string PostFlopS4 { get { return _PostFlopS4; } set { SetProperty(ref _PostFlopS4, value); } }
+        public string lblBigBlind1 { get { return _lblBigBlind1; } set { SetProperty(ref _lblBigBlind1, value); } }
+        public string lblBigBlind2 { get { return _lblBigBlind2; } set { SetProperty(ref _lblBigBlind2, value); } }
+        public string lblBigBlind3 { get { return _lblBigBlind3; } set { SetProperty(ref _lblBigBlind3, value); } }
+        public string lblBigBlind4 { get { return _lblBigBlind4; } set { SetProperty(ref _lblBigBlind4, value); } }
+        public string lblPostFlop1 { get { return _lblPostFlop1; } set { SetProperty(ref _lblPostFlop1, value); } }
+        public string lblPostFlop2 { get { return _lblPostFlop2; } set { SetProperty(ref _lblPostFlop2, value); } }
+        public string lblPostFlop3 { get { return _lblPostFlop3; } set { SetProperty(ref _lblPostFlop3, value); } }
+        public string lblPostFlop4 { get { return _lblPostFlop4; } set { SetProperty(ref _lblPostFlop4, value); } }
+        /// <summary>Ask before an all-in.</summary>
+        public bool IsAllIn { get { return _IsAllIn; } set { SetProperty(ref _IsAllIn, value); } }
+        /// <summary>Post the blinds automatically.</summary>
+        public bool MuckPostBlindS { get { return _MuckPostBlindS; } set { SetProperty(ref _MuckPostBlindS, value); } }
+        /// <summary>Muck losing hands automatically.</summary>
+        public bool MuckBlindS { get { return _MuckBlindS; } set { SetProperty(ref _MuckBlindS, value); } }
+        /// <summary>The range of the pre-flop (big blind) sliders.</summary>
+        public double MinVolume { get { return _MinVolume; } set { SetProperty(ref _MinVolume, value); } }
+        public double MaxV { get { return _MaxV; } set { SetProperty(ref _MaxV, value); } }
+        #endregion
+
+        #region Theme settings
+        string _SelectedTable = SettingsImplementationChanges.TABLENAME, _SelectedFaceCard = SettingsImplementationChanges.CARDDECK, _SelectedBackCard = SettingsImplementationChanges.BACKCARDNAME;
+        public string SelectedTable { get { return _SelectedTable; } set { SetProperty(ref _SelectedTable, value); } }
+        public string SelectedFaceCard { get { return _SelectedFaceCard; } set { SetProperty(ref _SelectedFaceCard, value); } }
+        public string SelectedBackCard { get { return _SelectedBackCard; } set { SetProperty(ref _SelectedBackCard, value); } }
+        public List<TableThemeItem> TableList { get; private set; } = new List<TableThemeItem>();
+        public List<FaceCardItem> CardList { get; private set; } = new List<FaceCardItem>();
+        public List<BackCardItem> BackCardList { get; private set; } = new List<BackCardItem>();
+
+        async Task<List<T>> GetThemeList<T>(string themeType)
+        {
+            SettingsFilter filter = NewSettingsFilter();
+            filter.ThemeType = themeType;
+            string resultData = await WebServiceCall.GetDataFromAPI("GetThemeList", filter);
+            return JsonConvert.DeserializeObject<List<T>>(resultData) ?? new List<T>();
+        }
+
+        /// <summary>The table themes from the server, the chosen one marked.</summary>
+        public async Task ShowTableList()
+        {
+            try
+            {
+                List<TableThemeItem> list = await GetThemeList<TableThemeItem>("TABLE");
+                list.ForEach(x => x.ImageOpacity2 = x.TableName == SelectedTable ? 1 : 0);
+                TableList = list;
+            }
+            catch (Exception ex)
+            {
+                ModCommon.TraceLog("Error ProfilePageViewModel-ShowTableList " + ex.Message);
+            }
+        }
+
+        /// <summary>The card decks from the server, the chosen one marked.</summary>
+        public async Task ShowFaceCardList()
+        {
+            try
+            {
+                List<FaceCardItem> list = await GetThemeList<FaceCardItem>("FACECARD");
+                list.ForEach(x => x.ImageOpacity2 = x.CardName == SelectedFaceCard ? 1 : 0);
+                CardList = list;
+            }
+            catch (Exception ex)
+            {
+                ModCommon.TraceLog("Error ProfilePageViewModel-ShowFaceCardList " + ex.Message);
+            }
+        }
+
+        /// <summary>The card backs from the server, the chosen one marked.</summary>
+        public async Task ShowBackCardList()
+        {
+            try
+            {
+                List<BackCardItem> list = await GetThemeList<BackCardItem>("BACKCARD");
+                list.ForEach(x => x.ImageOpacity2 = x.BackCardName == SelectedBackCard ? 1 : 0);
+                BackCardList = list;
+            }
+            catch (Exception ex)
+            {
+                ModCommon.TraceLog("Error ProfilePageViewModel-ShowBackCardList " + ex.Message);
+            }
+        }
+        #endregion
+
+        #region Chat settings
+        string _SelectedDealerColor = SettingsImplementationChanges.DColor, _SelectedPlayerColor = SettingsImplementationChanges.PColor,
+               _SelectedWinningTextColor = SettingsImplementationChanges.WColor, _SelectedFontColor = SettingsImplementationChanges.FColor,
+               _SelectedThemeColor, _ChatFontSize = SettingsImplementationChanges.ChatFontSize, _ChatFontSizeText = SettingsImplementationChanges.ChatFontSizeText;
+        bool _DisableEmo = SettingsImplementationChanges.DisableEmoticons;
+        public string SelectedDealerColor { get { return _SelectedDealerColor; } set { SetProperty(ref _SelectedDealerColor, value); } }
+        public string SelectedPlayerColor { get { return _SelectedPlayerColor; } set { SetProperty(ref _SelectedPlayerColor, value); } }
+        public string SelectedWinningTextColor { get { return _SelectedWinningTextColor; } set { SetProperty(ref _SelectedWinningTextColor, value); } }
+        public string SelectedFontColor { get { return _SelectedFontColor; } set { SetProperty(ref _SelectedFontColor, value); } }
+        /// <summary>The colour last picked in the winning-text picker.</summary>
+        public string SelectedThemeColor { get { return _SelectedThemeColor; } set { SetProperty(ref _SelectedThemeColor, value); } }
+        public string ChatFontSize { get { return _ChatFontSize; } set { SetProperty(ref _ChatFontSize, value); } }
+        /// <summary>"Small", "Medium" or "Large".</summary>
+        public string ChatFontSizeText { get { return _ChatFontSizeText; } set { SetProperty(ref _ChatFontSizeText, value); } }
+        public bool DisableEmo { get { return _DisableEmo; } set { SetProperty(ref _DisableEmo, value); } }
+        public List<AllSoundType> _ChooseDealerColor = new List<AllSoundType>();
+        public List<AllSoundType> _ChoosePlayerColor = new List<AllSoundType>();
+        public List<AllSoundType> _ChooseWinningTextColor = new List<AllSoundType>();
+
+        /// <summary>The chat colours of one kind ("DEALER", "PLAYER", "WINNINGTEXT") from the server, the saved one marked.</summary>
+        async Task<List<AllSoundType>> GetChatColorList(string colorType, string selectedColor)
+        {
+            try
+            {
+                SettingsFilter filter = NewSettingsFilter();
+                filter.ColorType = colorType;
+                string resultData = await WebServiceCall.GetDataFromAPI("GetChatColorList", filter);
+                List<AllSoundType> list = JsonConvert.DeserializeObject<List<AllSoundType>>(resultData) ?? new List<AllSoundType>();
+                list.ForEach(x => x.ImageOpacity2 = string.Equals(x.BackColor, selectedColor, StringComparison.OrdinalIgnoreCase) ? 1 : 0);
+                return list;
+            }
+            catch (Exception ex)
+            {
+                ModCommon.TraceLog("Error ProfilePageViewModel-GetChatColorList " + ex.Message);
+                return new List<AllSoundType>();
+            }
+        }
+
+        public async Task ShowDealerColorList() { _ChooseDealerColor = await GetChatColorList("DEALER", SettingsImplementationChanges.DColor); }
+        public async Task ShowPlayerColorList() { _ChoosePlayerColor = await GetChatColorList("PLAYER", SettingsImplementationChanges.PColor); }
+        public async Task ShowWinningTextColorList() { _ChooseWinningTextColor = await GetChatColorList("WINNINGTEXT", SettingsImplementationChanges.WColor); }
+        #endregion
+
+        #region Avatar
+        string _AvatarName;
+        public string AvatarName { get { return _AvatarName; } set { SetProperty(ref _AvatarName, value); } }
+        /// <summary>The picture the player picked, to upload as the avatar.</summary>
+        public byte[] ImageArray { get; set; }
+
+        SettingsFilter NewSettingsFilter()
+        {
+            return new SettingsFilter { UserId = App.objMainUserViewModel.UserId, SkinID = App.objMainUserViewModel.SkinID, Lang = SettingsImplementationChanges.Lang };
+        }
+
+        async Task SaveAvatar(string methodName, SettingsFilter filter)
+        {
+            string resultData = await WebServiceCall.GetDataFromAPI(methodName, filter);
+            PlayerProfile result = JsonConvert.DeserializeObject<PlayerProfile>(resultData);
+            if (result != null && result.Status)
+            {
+                ProfileImageSource = result.ProfileImageSource;
+                App.objMainUserViewModel.ProfileImageSource = result.ProfileImageSource;
+            }
+            else
+            {
+                CustomToast.ShortMessage(result?.Message);
+            }
+        }
+
+        /// <summary>Makes the default avatar AvatarName the player's avatar.</summary>
+        public async Task SavePlayerAvatar()
+        {
+            try
+            {
+                SettingsFilter filter = NewSettingsFilter();
+                filter.AvatarName = AvatarName;
+                await SaveAvatar("SavePlayerAvatar", filter);
+            }
+            catch (Exception ex)
+            {
+                CustomToast.ShortMessage(App.translateExtension.TranslateTextValue("lblCouldntConnecttoServer"));
+                ModCommon.TraceLog("Error ProfilePageViewModel-SavePlayerAvatar " + ex.Message);
+            }
+        }
+
+        /// <summary>Uploads the picture in ImageArray as the player's avatar.</summary>
+        public async Task UploadProfileImage()
+        {
+            try
+            {
+                if (ImageArray == null || ImageArray.Length == 0)
+                    return;
+                SettingsFilter filter = NewSettingsFilter();
+                filter.ProfileImage = Convert.ToBase64String(ImageArray);
+                await SaveAvatar("UploadProfileImage", filter);
+            }
+            catch (Exception ex)
+            {
+                CustomToast.ShortMessage(App.translateExtension.TranslateTextValue("lblCouldntConnecttoServer"));
+                ModCommon.TraceLog("Error ProfilePageViewModel-UploadProfileImage " + ex.Message);
+            }
+        }
+        #endregion
+
+        #region Change password
+        string _OldPassword = "", _NewPassword = "", _ConfirmPassword = "";
+        public string OldPassword { get { return _OldPassword; } set { SetProperty(ref _OldPassword, value); } }
+        public string NewPassword { get { return _NewPassword; } set { SetProperty(ref _NewPassword, value); } }
+        public string ConfirmPassword { get { return _ConfirmPassword; } set { SetProperty(ref _ConfirmPassword, value); } }
+        /// <summary>Raised once the server has taken the new password.</summary>
+        public event Action PasswordChanged;
+        public ICommand ChangePassword => new Command(async () => await OnChangePassword());
+
+        /// <summary>A new password has 6 characters or more and differs from the old one; the confirmation repeats it.</summary>
+        public static string CheckNewPassword(string oldPassword, string newPassword, string confirmPassword)
+        {
+            if (string.IsNullOrEmpty(oldPassword) || string.IsNullOrEmpty(newPassword))
+                return "TMsgEnterPassword";
+            if (newPassword.Length < 6)
+                return "TMsgInvalidPass";
+            if (newPassword != confirmPassword)
+                return "TMsgPasswordNotMatch";
+            if (newPassword == oldPassword)
+                return "TMsgSamePassword";
+            return "";
+        }
+
+        async Task OnChangePassword()
+        {
+            try
+            {
+                string error = CheckNewPassword(OldPassword, NewPassword, ConfirmPassword);
+                if (error != "")
+                {
+                    CustomToast.ShortMessage(App.translateExtension.TranslateTextValue(error));
+                    return;
+                }
+                SettingsFilter filter = NewSettingsFilter();
+                filter.OldPassword = OldPassword;
+                filter.NewPassword = NewPassword;
+                string resultData = await WebServiceCall.GetDataFromAPI("ChangePassword", filter);
+                OnSuccesCall result = JsonConvert.DeserializeObject<OnSuccesCall>(resultData);
+                CustomToast.ShortMessage(result?.Message);
+                if (result != null && result.Status)
+                    PasswordChanged?.Invoke();
+            }
+            catch (Exception ex)
+            {
+                CustomToast.ShortMessage(App.translateExtension.TranslateTextValue("lblCouldntConnecttoServer"));
+                ModCommon.TraceLog("Error ProfilePageViewModel-OnChangePassword " + ex.Message);
             }
         }
         #endregion
