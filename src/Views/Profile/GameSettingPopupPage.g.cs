@@ -5,19 +5,7 @@ namespace BriteNo.Views.Profile {
     using Xamarin.Forms.Xaml;
     
     
-    [global::Xamarin.Forms.Xaml.XamlFilePathAttribute("D:\\Xamarin\\BRITENO\\POKEROOM\\BriteNo\\BriteNo\\Views\\Profile\\GameSettingPopupPage.xa" +
-        "ml")]
-    [global::Xamarin.Forms.Xaml.XamlCompilationAttribute(global::Xamarin.Forms.Xaml.XamlCompilationOptions.Compile)]
     public partial class GameSettingPopupPage : global::Rg.Plugins.Popup.Pages.PopupPage {
-        
-        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
-        private global::Xamarin.Forms.Slider PostFlop3Slider;
-        
-        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
-        private global::Xamarin.Forms.Label lbelPostFlop3;
-        
-        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
-        private global::BriteNo.Views.Menu.PostFlopSlide PostFSlide3;
         
         global::BriteNo.ViewModels.Profile.ProfilePageViewModel vm;
         

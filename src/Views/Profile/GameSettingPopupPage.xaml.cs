@@ -5,14 +5,8 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using BriteNo.ViewModels.Profile;
 using BriteNo.UtilityClasses;
-using Plugin.SimpleAudioPlayer;
-using BriteNo.MLingual;
-using BriteNo.Models.Home;
-using BriteNo.APIClasses;
 using BriteNo.Views.Profile;
 using BriteNo.ViewModels;
-using BriteNo.Views.Home;
-using BriteNo.Views.Game;
 namespace BriteNo.Views.Profile
 {
     public partial class GameSettingPopupPage : PopupPage
