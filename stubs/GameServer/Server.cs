@@ -39,6 +39,7 @@ namespace BriteNo.GameServer
             AddcashlobbyMethods();
             AddreplayerMethods();
             AddCashierMethods();
+            AddsettingsMethods();
         }
 
         T ReadJson<T>(string fileName) where T : class

@@ -1,9 +1,4 @@
 using DLToolkit.Forms.Controls;
-using BriteNo.CustomControl;
-using BriteNo.Interface;
-using BriteNo.ModelClass;
-using BriteNo.Resx;
-using BriteNo.ViewModel;
 using Rg.Plugins.Popup.Pages;
 using Rg.Plugins.Popup.Services;
 using System;
@@ -15,33 +10,8 @@ using Xamarin.Forms.Xaml;
 
 namespace BriteNo.Views.Profile
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ThemeSettingPopupPage : PopupPage
     {
-        #region Constructor
-        public ThemeSettingPopupPage()
-        {
-            InitializeComponent();
-            // Falls back to Settings.Backcard when nothing has been saved under "Backcard", so a
-            // first run still looks up a theme.
-            var model = Preferences.Get("Backcard", Settings.Backcard);
-            BackcardImage image = App.BackcardSoureCollection.FirstOrDefault(x => x.ImageName == model);
-            // If the stored name matches no entry in App.BackcardSoureCollection, the label, name
-            // and image stay at their defaults and the card shows empty.
-            if (image != null)
-            {
-                lblbackcard.Text = AppResource.lblbackcard;
-                // Each space becomes a line break, so a two-word name such as "Royal Blue" renders
-                // on two stacked lines in the bold gold label.
-                BackCardDisplayName = Character(image.DisplayName).Replace(" ", Environment.NewLine);
-                BackCardImage = ImageSource.FromResource(image.BackImageSource);
-            }
-            // The page binds to itself, so the template's bindings by name ("BackCardImage",
-            // "ImageOpacity2", "BackCardDisplayName") resolve against these bindable properties.
-            BindingContext = this;
-        }
-        #endregion
-
         #region Bindable Properties
         public ImageSource BackCardImage
         {

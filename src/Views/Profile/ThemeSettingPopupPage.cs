@@ -1,3 +1,4 @@
+using Xamarin.Forms;
 namespace BriteNo.Views.Profile
 {
 	public partial class ThemeSettingPopupPage : global::Rg.Plugins.Popup.Pages.PopupPage

@@ -377,7 +377,7 @@ namespace BriteNo.Views.Profile
             popupGrid.Children.Add(lblSaveButton);
 
             mainGrid.Children.Add(popupGrid);
-            relativeLayout.Children.Add(mainGrid);
+            ((Layout<View>)relativeLayout).Children.Add(mainGrid);
             rootScroll.Content = relativeLayout;
             Content = rootScroll;
         }
