@@ -4,16 +4,9 @@ using System.Linq;
 
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using Plugin.Settings;
 using DLToolkit.Forms.Controls;
-using BriteNo.Models.Lobby.TableList;
-using BriteNo.ViewModels.Lobby.TableList;
 using BriteNo.ViewModels.Lobby;
-using static BriteNo.Views.HomeContentPage;
-using BriteNo.Models.ProfileFrame;
 using BriteNo.UtilityClasses;
-using BriteNo.Models.Lobby.Channel;
-using BriteNo.Models.Profile;
 using BriteNo.ViewModels.Profile;
 
 namespace BriteNo.Views.Menu

@@ -1,3 +1,5 @@
+using TouchEffect.Delegates;
+using Xamarin.Forms;
 namespace BriteNo.Views.Profile {
     
     
@@ -400,7 +402,7 @@ namespace BriteNo.Views.Profile {
             outerlayout.Children.Add(lblSaveButton);
 
             innerOuterMainLayout.Children.Add(outerlayout);
-            MainLayout.Children.Add(innerOuterMainLayout);
+            ((global::Xamarin.Forms.Layout<global::Xamarin.Forms.View>)MainLayout).Children.Add(innerOuterMainLayout);
             this.Content = MainLayout;
         }
     }

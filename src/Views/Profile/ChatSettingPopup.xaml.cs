@@ -4,7 +4,6 @@ using Xamarin.Forms.Xaml;
 using Rg.Plugins.Popup.Pages;
 using BriteNo.UtilityClasses;
 using Rg.Plugins.Popup.Animations;
-using static Rg.Plugins.Popup.Events.AnimationEvents;
 using BriteNo.ViewModels;
 using Rg.Plugins.Popup.Services;
 using BriteNo.ViewModels.Profile;
@@ -161,18 +160,44 @@ namespace BriteNo.Views.Profile
             }
         }
 
-        public async void LoadColorSlide4(object objCommandParameter)
+        public async void LoadColorSlide4(dynamic objCommandParameter)
         {
-
+            try {
+                vm.SelectedFontColor = objCommandParameter;
+            }
+            catch (Exception ex) {
+                global::BriteNo.UtilityClasses.ModCommon.TraceLog("Error ChatSettingPopup-LoadColorSlide4 " + ex.Message.ToString());
+            }
         }
-        public async void LoadColorSlide3(object objCommandParameter)
+        public async void LoadColorSlide3(dynamic objCommandParameter)
         {
+            try {
+                vm.SelectedWinningTextColor = objCommandParameter;
+                ColorPickerSlide3.IsVisible = false;
+            }
+            catch (Exception ex) {
+                global::BriteNo.UtilityClasses.ModCommon.TraceLog("Error ChatSettingPopup-LoadColorSlide3 " + ex.Message.ToString());
+            }
         }
-        public async void LoadColorSlide2(object objCommandParameter)
+        public async void LoadColorSlide2(dynamic objCommandParameter)
         {
+            try {
+                vm.SelectedPlayerColor = objCommandParameter;
+                ColorPickerSlide2.IsVisible = false;
+            }
+            catch (Exception ex) {
+                global::BriteNo.UtilityClasses.ModCommon.TraceLog("Error ChatSettingPopup-LoadColorSlide2 " + ex.Message.ToString());
+            }
         }
-        public async void LoadColorSlide1(object objCommandParameter)
+        public async void LoadColorSlide1(dynamic objCommandParameter)
         {
+            try {
+                vm.SelectedDealerColor = objCommandParameter;
+                ColorPickerSlide1.IsVisible = false;
+            }
+            catch (Exception ex) {
+                global::BriteNo.UtilityClasses.ModCommon.TraceLog("Error ChatSettingPopup-LoadColorSlide1 " + ex.Message.ToString());
+            }
         }
         void FontSizeCommand(object ObjParameter)
         {
