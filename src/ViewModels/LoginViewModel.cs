@@ -12,7 +12,7 @@ namespace BriteNo.ViewModels
     /// <summary>
     /// The login page and the registration page: the account's name and password, and what they send.
     /// </summary>
-    public class LoginViewModel : ChangePropertyClass
+    public partial class LoginViewModel : ChangePropertyClass
     {
         /// <summary>The skin (brand) this app logs in to.</summary>
         const int AppSkinID = 1;
