@@ -1,0 +1,160 @@
+using System;
+using System.Linq;
+using System.Threading;
+using BriteNo.UtilityClasses;
+using BriteNo.ViewModels.MicochartModel;
+using BriteNo.ViewModels.Profile;
+using BriteNo.Views.Profile;
+using Rg.Plugins.Popup.Services;
+using Xamarin.Forms;
+using Xunit;
+
+namespace BriteNo.Tests
+{
+    public class SettingsTests
+    {
+        [Fact]
+        public void TheDayReportGraphsTheMonthUpToToday()
+        {
+            var today = new DateTime(2026, 3, 15);
+            var days = ChartData.GraphDays("D", today.AddMonths(-1), today.AddDays(1));
+            Assert.Equal(new DateTime(2026, 2, 16), days.First());
+            Assert.Equal(today, days.Last());
+            Assert.Equal(28, days.Count);
+        }
+
+        [Fact]
+        public void TheLastSevenDaysReportGraphsSevenDaysEndingToday()
+        {
+            var today = new DateTime(2026, 3, 15);
+            var days = ChartData.GraphDays("L", today.AddDays(-7), today.AddDays(1));
+            Assert.Equal(7, days.Count);
+            Assert.Equal(new DateTime(2026, 3, 9), days.First());
+            Assert.Equal(today, days.Last());
+        }
+
+        [Fact]
+        public void TheMonthReportGraphsFromTheFirstOfTheMonth()
+        {
+            var today = new DateTime(2026, 3, 15);
+            var days = ChartData.GraphDays("M", today.AddMonths(-1), today.AddDays(1));
+            Assert.Equal(new DateTime(2026, 3, 1), days.First());
+            Assert.Equal(15, days.Count);
+        }
+
+        [Fact]
+        public void TheGraphHasADaysBalanceAndZeroForDaysWithoutGames()
+        {
+            var today = new DateTime(2026, 3, 15);
+            var data = new System.Collections.Generic.List<BriteNo.Models.CareerGraphData>
+            {
+                new BriteNo.Models.CareerGraphData { GameDate = today, Balance = 120 },
+                new BriteNo.Models.CareerGraphData { GameDate = today.AddDays(-2), Balance = -40 },
+                new BriteNo.Models.CareerGraphData { GameDate = today.AddDays(-30), Balance = 999 }
+            };
+            var entries = ChartData.GetGraphData(data, "L", today.AddDays(-7), today.AddDays(1))[0].Entries;
+            Assert.Equal(new[] { 0d, 0, 0, 0, -40, 0, 120 }, entries.Select(e => e.Value));
+            Assert.Equal("15", entries.Last().Key);
+        }
+
+        [Theory]
+        [InlineData("pass123", "newpass1", "newpass1", "")]
+        [InlineData("pass123", "short", "short", "TMsgInvalidPass")]
+        [InlineData("pass123", "newpass1", "newpass2", "TMsgPasswordNotMatch")]
+        [InlineData("pass123", "pass123", "pass123", "TMsgSamePassword")]
+        [InlineData("", "newpass1", "newpass1", "TMsgEnterPassword")]
+        public void ANewPasswordIsCheckedBeforeItIsSent(string oldPassword, string newPassword, string confirm, string error)
+        {
+            Assert.Equal(error, ProfilePageViewModel.CheckNewPassword(oldPassword, newPassword, confirm));
+        }
+
+        static AppHarness SettingsOpen(string user, string password)
+        {
+            var app = LoggedIn(user, password);
+            // The profile tab that opens the settings comes with the lobby shell; until then the test opens them.
+            app.Phone.Loop.Invoke(() => { PopupNavigation.Instance.PushAsync(new SettingPopup()); });
+            app.ShowUntil("Switch Account");
+            return app;
+        }
+
+        static AppHarness LoggedIn(string user, string password)
+        {
+            var app = new AppHarness();
+            app.Launch();
+            app.Run("tap lblConfirm");
+            app.Run("type txt_UserName " + user);
+            app.Run("type txt_Password " + password);
+            app.Run("tap Btn_Login");
+            Assert.True(SpinWait.SpinUntil(() => App.objMainUserViewModel.UserId == app.Server.FindAccount(user).UserId, TimeSpan.FromSeconds(10)));
+            return app;
+        }
+
+        [Fact]
+        public void ThePasswordChangesWhenTheOldOneIsRight()
+        {
+            using var app = SettingsOpen("player1", "pass123");
+            app.Run("tap Change Password");
+            Assert.Contains("popup Changepassword", app.Run("show"));
+            app.Run("type OldPassword wrong12");
+            app.Run("type NewPassword secret99");
+            app.Run("type ConfirmPassword secret99");
+            app.Run("tap lblSaveButton");
+            Assert.True(app.Server.WaitForReceived(l => l.StartsWith("API ChangePassword"), TimeSpan.FromSeconds(10)));
+            Assert.Equal("pass123", app.Server.FindAccount("player1").Password);
+
+            app.Run("type OldPassword pass123");
+            app.Run("tap lblSaveButton");
+            Assert.True(SpinWait.SpinUntil(() => app.Server.FindAccount("player1").Password == "secret99", TimeSpan.FromSeconds(10)));
+            Assert.DoesNotContain("popup Changepassword", app.ShowUntil("SettingPopup"));
+        }
+
+        [Fact]
+        public void AnEmailIsBoundWithTheCodeSentToIt()
+        {
+            using var app = SettingsOpen("funplayer", "fun123");
+            app.Run("tap Bind E-mail");
+            app.Run("type EmailAddress fun@example.com");
+            app.Run("tap Btn_SendEmailOTP");
+            Assert.True(SpinWait.SpinUntil(() => app.Server.EmailOTPOf(app.Server.FindAccount("funplayer").UserId) != null, TimeSpan.FromSeconds(10)));
+            app.Run("type EmailOTP " + app.Server.EmailOTPOf(app.Server.FindAccount("funplayer").UserId));
+            app.Run("tap lblSaveButton");
+            Assert.Contains("Email Verified!!", app.ShowUntil("Email Verified!!"));
+            Assert.True(app.Server.FindAccount("funplayer").IsEmailVerified);
+            Assert.Equal("fun@example.com", app.Server.FindAccount("funplayer").EmailId);
+            Assert.True(App.objMainUserViewModel.IsEmailVerified);
+        }
+
+        [Fact]
+        public void GameSettingsAreSavedOnThePhone()
+        {
+            using var app = SettingsOpen("player1", "pass123");
+            app.Run("tap Game");
+            app.Run("tap AutoMuckBtn");
+            app.Run("tap Min");
+            app.Run("tap Disable");
+            app.Run("tap lblSaveButton");
+            Assert.True(SettingsImplementationChanges.AUTOMUCK);
+            Assert.Equal("Disable", SettingsImplementationChanges.PreFlopBtn1);
+        }
+
+        [Fact]
+        public void TheCareerReportShowsTheLastSevenDaysSessionsOfTheGameType()
+        {
+            using var app = LoggedIn("player1", "pass123");
+            // The profile tab's Stats tile comes with the lobby shell; until then the test opens the page.
+            app.Phone.Loop.Invoke(() => { Application.Current.MainPage.Navigation.PushModalAsync(new BriteNo.Views.Career.Career()); });
+            app.ShowUntil("zero_count");
+            app.Run("tap ImgCareerMenu");
+            app.Run("tap Omaha");
+            app.ShowUntil("Omaha");
+            app.Run("tap lblCareerReport");
+            app.Run("tap lblCareerWeek");
+            string screen = app.ShowUntil("S00012");
+            // player1's Omaha sessions were 0, 2, 4, 12 and 40 days ago: the last seven days hold the first three.
+            Assert.Contains("S00010", screen);
+            Assert.Contains("S00012", screen);
+            Assert.DoesNotContain("S00013", screen);
+            Assert.DoesNotContain("S00014", screen);
+        }
+    }
+}
