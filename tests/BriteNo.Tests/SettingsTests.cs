@@ -59,7 +59,7 @@ namespace BriteNo.Tests
 
         [Theory]
         [InlineData("pass123", "newpass1", "newpass1", "")]
-        [InlineData("pass123", "short", "short", "TMsgInvalidPass")]
+        [InlineData("pass123", "short", "short", "TMsgPasswordTooShort")]
         [InlineData("pass123", "newpass1", "newpass2", "TMsgPasswordNotMatch")]
         [InlineData("pass123", "pass123", "pass123", "TMsgSamePassword")]
         [InlineData("", "newpass1", "newpass1", "TMsgEnterPassword")]
@@ -135,6 +135,23 @@ namespace BriteNo.Tests
             app.Run("tap lblSaveButton");
             Assert.True(SettingsImplementationChanges.AUTOMUCK);
             Assert.Equal("Disable", SettingsImplementationChanges.PreFlopBtn1);
+        }
+
+        [Fact]
+        public void ATableThemeIsSavedAndTheOpenTablesAreTold()
+        {
+            using var app = SettingsOpen("player1", "pass123");
+            int told = 0;
+            app.Phone.Loop.Invoke(() => MessagingCenter.Subscribe<App>(this, "ChangeTableTheme", sender => told++));
+            app.Run("tap Theme");
+            app.ShowUntil("Royal Blue");
+            app.Run("tap Royal Blue");
+            app.Run("tap Black");
+            app.Run("tap lblSaveButton");
+            Assert.Equal("GameTable2", SettingsImplementationChanges.TABLENAME);
+            Assert.Equal("backcard4", SettingsImplementationChanges.BACKCARDNAME);
+            Assert.Equal(1, told);
+            app.Phone.Loop.Invoke(() => MessagingCenter.Unsubscribe<App>(this, "ChangeTableTheme"));
         }
 
         [Fact]

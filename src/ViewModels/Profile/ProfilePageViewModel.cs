@@ -471,7 +471,7 @@ namespace BriteNo.ViewModels.Profile
             if (string.IsNullOrEmpty(oldPassword) || string.IsNullOrEmpty(newPassword))
                 return "TMsgEnterPassword";
             if (newPassword.Length < 6)
-                return "TMsgInvalidPass";
+                return "TMsgPasswordTooShort";
             if (newPassword != confirmPassword)
                 return "TMsgPasswordNotMatch";
             if (newPassword == oldPassword)
