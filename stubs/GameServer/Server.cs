@@ -39,6 +39,9 @@ namespace BriteNo.GameServer
             AddcashlobbyMethods();
             AddreplayerMethods();
             AddCashierMethods();
+            AddhometabMethods();
+            AddSessionMethods();
+            AddtourneyMethods();
             AddsettingsMethods();
         }
 
