@@ -138,6 +138,22 @@ namespace BriteNo.Tests
         }
 
         [Fact]
+        public void TheProfilePageOpensTheAvatarChoiceAndAnAvatarIsSaved()
+        {
+            using var app = LoggedIn("player1", "pass123");
+            // The lobby shell's profile tab comes later; until then the test opens the page.
+            app.Phone.Loop.Invoke(() => { Application.Current.MainPage.Navigation.PushModalAsync(new ProfilePage()); });
+            app.Run("tap ImgPlayerAvatar");
+            Assert.Contains("popup SetPlayerAvatarPopup", app.Run("show"));
+            var vm = new ProfilePageViewModel { AvatarName = "DefaultAvatar6" };
+            app.Phone.Loop.Invoke(() => { vm.SavePlayerAvatar(); });
+            Assert.True(SpinWait.SpinUntil(() => App.objMainUserViewModel.ProfileImageSource == "DefaultAvatar6", TimeSpan.FromSeconds(10)));
+            Assert.Equal("DefaultAvatar6", app.Server.FindAccount("player1").ProfileImageSource);
+            app.Run("tap ImgClosePopup");
+            Assert.Contains("ImgPlayerAvatar DefaultAvatar6", app.ShowUntil("ImgPlayerAvatar DefaultAvatar6"));
+        }
+
+        [Fact]
         public void ATableThemeIsSavedAndTheOpenTablesAreTold()
         {
             using var app = SettingsOpen("player1", "pass123");
