@@ -42,6 +42,7 @@ namespace BriteNo.GameServer
             AddhometabMethods();
             AddSessionMethods();
             AddtourneyMethods();
+            AddgametableMethods();
             AddsettingsMethods();
         }
 

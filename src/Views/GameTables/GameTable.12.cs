@@ -1,22 +1,18 @@
 namespace BriteNo.Views.GameTables
 {
 	using System;
+	using BriteNo.Droid;
 	using System.Timers;
 	using Xamarin.Forms;
 
-	using BriteNo.Droid;
 	using BriteNo.ViewModels;
 	using Xamarin.Essentials;
 	using System.Threading.Tasks;
 	using System.IO;
-	using SkiaSharp;
-	using SkiaSharp.Views.Forms;
-	using Lottie.Forms;
 	using TouchEffect;
 	using BriteNo.UtilityClasses;
 	using BriteNo.Views.GameTables.SubViews;
 	using BriteNo.Views.CocossharpGameTable.POPUPPAGES;
-	using BriteNo.Views.CocossharpVoiceGameTable.POPUPPAGES;
 	using Rg.Plugins.Popup.Pages;
 	using BriteNo.Models;
 
@@ -282,9 +278,6 @@ namespace BriteNo.Views.GameTables
 
 		#region PUBLIC METHODS
 
-		public async void CloseMenuControl()
-		{
-		}
 
 
 
@@ -529,10 +522,7 @@ namespace BriteNo.Views.GameTables
 
 				// Detaching the view model events stops the view model from calling into this page
 				// after release.
-				this.objGameTablesViewModel.UpdateGameTable -= ObjGameTablesViewModel_UpdateGameTable;
-				this.objGameTablesViewModel.UpdateGameTableMove -= ObjGameTablesViewModel_UpdateGameTableMove;
-				this.objGameTablesViewModel.UpdateGameTableAllCommands -= ObjBaseGameTableAllCommandAction_UpdatePlayerControl;
-				this.objGameTablesViewModel.UpdateGameTablePlayerCommands -= ObjBaseGamePlayerAllCommandAction_UpdatePlayerControl;
+				this.objGameTablesViewModel.UnsubscribeTable();
 
 				// Each popup below follows the same order: detach its handlers, dispose it, then
 				// null the field. A second release call skips anything already released.
