@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using BriteNo.CustomCells;
 using BriteNo.Models;
 using BriteNo.UtilityClasses;

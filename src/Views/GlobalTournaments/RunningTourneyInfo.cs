@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using BriteNo.Models;
 using BriteNo.UtilityClasses;
 using Rg.Plugins.Popup.Pages;

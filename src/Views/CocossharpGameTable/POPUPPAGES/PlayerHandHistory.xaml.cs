@@ -365,7 +365,7 @@ namespace BriteNo.Views.CocossharpGameTable.POPUPPAGES
             contentGrid.Children.Add(PageLoader);
 
             rootGrid.Children.Add(contentGrid);
-            mainLayout.Children.Add(rootGrid);
+            mainLayout.Children.Add(rootGrid, (Constraint)null);
             Content = mainLayout;
         }
     }

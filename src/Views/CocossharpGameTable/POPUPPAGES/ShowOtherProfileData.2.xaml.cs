@@ -293,7 +293,7 @@ namespace BriteNo.Views.CocossharpGameTable.POPUPPAGES {
             RegisterElementName(nameScope, "EmojiItemList", EmojiItemList);
 
             outerGrid.Children.Add(contentGrid);
-            relativeLayout.Children.Add(outerGrid);
+            relativeLayout.Children.Add(outerGrid, (Constraint)null);
             scrollView.Content = relativeLayout;
             Content = scrollView;
         }

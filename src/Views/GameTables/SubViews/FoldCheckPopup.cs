@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using BriteNo.UtilityClasses;
 using BriteNo.Views.CocossharpGameTable.POPUPPAGES;
 using Rg.Plugins.Popup.Pages;

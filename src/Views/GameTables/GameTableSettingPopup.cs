@@ -1,11 +1,12 @@
 using System;
+using System.Linq;
 using BriteNo.UtilityClasses;
 using BriteNo.Views.GameTables.SubViews;
 using Rg.Plugins.Popup.Pages;
 using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
 
-namespace BriteNo.Views.CocossharpGameTable.POPUPPAGES
+namespace BriteNo.Views.GameTables
 {
     /// <summary>
     /// The table's own settings from its menu: auto-muck, auto-post blinds, auto-reload of the
