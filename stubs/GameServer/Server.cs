@@ -44,6 +44,7 @@ namespace BriteNo.GameServer
             AddtourneyMethods();
             AddgametableMethods();
             AddsettingsMethods();
+            AddtablepopupsMethods();
         }
 
         T ReadJson<T>(string fileName) where T : class

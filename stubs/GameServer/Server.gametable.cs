@@ -75,6 +75,7 @@ namespace BriteNo.GameServer
         void TableSend(GameTableState t, params string[] fields)
         {
             string line = string.Join("\t", fields);
+            RecordTableLine(t, line);
             foreach (var c in t.Watchers.ToList()) { if (c.IsClosed) t.Watchers.Remove(c); else c.Send(line); }
         }
 
@@ -116,7 +117,7 @@ namespace BriteNo.GameServer
 
         string PlayersLine(GameTableState t, TableSeat s, bool own) =>
             string.Join("\t", "PLAYERS", t.Id, s.Name, s.No.ToString(), s.Email, (s.No == t.Dealer && t.Playing) ? "True" : "False", Account.Num(s.Chips),
-                s.Cards == null ? "-1 -1" : own ? string.Join(" ", s.Cards) : "-2 -2", s.SitOut ? "SITOUT" : s.Folded ? "FOLD" : "PLAYING");
+                s.Cards == null ? "-1 -1" : own ? string.Join(" ", s.Cards) : "-2 -2", s.SitOut ? "SITOUT" : s.Folded ? "FOLD" : "PLAYING") + "\t" + string.Join("\t", SeatProfile(s));
 
         string TableCardsLine(GameTableState t) =>
             "TBLCARDS\t" + string.Join("\t", Enumerable.Range(0, 5).Select(i => i < t.Board.Count ? t.Board[i].ToString() : "-1"));
@@ -148,6 +149,7 @@ namespace BriteNo.GameServer
             }
             t.Reserved.Remove(seat);
             var s = t.Seats[seat] = new TableSeat { No = seat, Email = account.UserEmail, Name = account.UserName, Chips = amount, Connection = c };
+            RecordBuyIn(t, s, amount);
             c.Send($"OK\t{t.Id}\t{seat}\t{t.Session}");
             TableSend(t, PlayersLine(t, s, false));
             TableSend(t, "CREDIT", s.Email, seat.ToString(), Account.Num(s.Chips));
@@ -205,6 +207,7 @@ namespace BriteNo.GameServer
                 account.PlayerChip -= amount;
             }
             s.Chips += amount;
+            RecordBuyIn(t, s, amount);
             TableSend(t, "CREDIT", s.Email, s.No.ToString(), Account.Num(s.Chips));
         }
 

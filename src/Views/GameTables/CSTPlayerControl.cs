@@ -28,6 +28,8 @@ namespace BriteNo.Views.GameTables
         public int PlayerSeatPosition { get => _PlayerSeatPosition; set { _PlayerSeatPosition = value; btnSit.StyleId = "btnSit" + value; } }
         /// <summary>The user tapped "Sit" on this free seat.</summary>
         public event Action<int> OnSeatTapped;
+        /// <summary>The user tapped the player sitting here (his profile opens).</summary>
+        public event Action<int> OnPlayerTapped;
 
         public CSTPlayerControl()
         {
@@ -42,6 +44,11 @@ namespace BriteNo.Views.GameTables
             Content = new StackLayout { Spacing = 0, Children = { details, btnSit } };
             BindingContext = OBJPlayerModel;
             lblName.SetBinding(Label.TextProperty, nameof(PlayerModel.PlayerName));
+            var tap = new TapGestureRecognizer();
+            tap.Tapped += (s, e) => OnPlayerTapped?.Invoke(PlayerSeatPosition);
+            details.GestureRecognizers.Add(tap);
+            // The user's colour note on this player shows behind his name.
+            OBJPlayerModel.PropertyChanged += (s, e) => { if (e.PropertyName == nameof(PlayerModel.PlayerColorNote)) lblName.BackgroundColor = OBJPlayerModel.PlayerColorNote; };
             ShowEmpty();
         }
 
@@ -87,6 +94,7 @@ namespace BriteNo.Views.GameTables
                         SetCredit(Convert.ToDouble(d[6], CultureInfo.InvariantCulture));
                         if (d.Length > 7) ShowCards(d[7]);
                         lblCallOut.Text = d.Length > 8 && d[8] == "SITOUT" ? App.translateExtension.TranslateTextValue("lblSitOut") : "";
+                        if (d.Length > 10) SetPlayerProfile(Convert.ToInt32(d[9]), d[10]);
                         Refresh();
                         break;
                     case "PLAYERCREDIT":   // CREDIT email seat chips
@@ -129,6 +137,16 @@ namespace BriteNo.Views.GameTables
             }
         }
 
+        /// <summary>The player's id and picture (PLAYERS after the status), and the user's saved note on him.</summary>
+        void SetPlayerProfile(int playerId, string imageURL)
+        {
+            OBJPlayerModel.PlayerId = playerId;
+            OBJPlayerModel.PlayerImageURL = imageURL;
+            string color = SettingsImplementationChanges.ObjPlayerNote.TryGetValue(playerId, out PlayerNoteDetails note) ? note.PlayerColorCode : "";
+            OBJPlayerModel.PlayerColorNote = string.IsNullOrEmpty(color) ? System.Drawing.Color.Transparent : (System.Drawing.Color)Color.FromHex(color);
+            OBJPlayerModel.PlayerColorNoteSource = string.IsNullOrEmpty(color) ? "name_chips.png" : ModCommon.GetColorImageBG(color);
+        }
+
         void SetCredit(double credit)
         {
             OBJPlayerModel.PlayerCredit = credit;
@@ -140,6 +158,9 @@ namespace BriteNo.Views.GameTables
             OBJPlayerModel.PlayerName = "";
             OBJPlayerModel.PlayerCredit = 0;
             OBJPlayerModel.IsDealer = false;
+            OBJPlayerModel.PlayerId = 0;
+            OBJPlayerModel.PlayerImageURL = "";
+            OBJPlayerModel.PlayerColorNote = System.Drawing.Color.Transparent;
             lblCredit.Text = lblCallOut.Text = "";
             BorderColor = Color.Transparent;
             ClearCards();
@@ -197,6 +218,7 @@ namespace BriteNo.Views.GameTables
         public void Dispose()
         {
             OnSeatTapped = null;
+            OnPlayerTapped = null;
         }
     }
 }

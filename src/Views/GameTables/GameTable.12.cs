@@ -523,6 +523,7 @@ namespace BriteNo.Views.GameTables
 				// Detaching the view model events stops the view model from calling into this page
 				// after release.
 				this.objGameTablesViewModel.UnsubscribeTable();
+				MessagingCenter.Unsubscribe<App, string[]>(this, "SetPlayerNoteColor");
 
 				// Each popup below follows the same order: detach its handlers, dispose it, then
 				// null the field. A second release call skips anything already released.

@@ -111,6 +111,7 @@ namespace BriteNo.Views.GameTables
                 _ = InitializeComponent();
                 objGameTablesViewModel.Navigation = Navigation;
                 objBaseGameTable.UpdatePlayerControl += e => { if (e.command == "PLAYERACTION") Device.BeginInvokeOnMainThread(() => OnPlayerTurn(e)); };
+                MessagingCenter.Subscribe<App, string[]>(this, "SetPlayerNoteColor", (sender, note) => Device.BeginInvokeOnMainThread(() => SetColorCode(note)));
             }
             catch (Exception ex)
             {
@@ -173,6 +174,7 @@ namespace BriteNo.Views.GameTables
             var exit = new Button { Text = App.translateExtension.TranslateTextValue("lblTableExit"), StyleId = "btnExitTable" };
             exit.Clicked += (s, e) => { PlayerMenuControl.IsVisible = false; ShowPopupPage(ObjTableExitPopup, true); };
             PlayerMenuControl.Children.Add(exit);
+            AddMenuItems();
             var menu = new Button { Text = "≡", StyleId = "btnTableMenu", HorizontalOptions = LayoutOptions.Start, VerticalOptions = LayoutOptions.Start, WidthRequest = 44 };
             menu.Clicked += (s, e) => ShowMenuControl(!PlayerMenuControl.IsVisible);
 
@@ -208,6 +210,7 @@ namespace BriteNo.Views.GameTables
             control.OBJPlayerModel.IsTourney = IsTourney;
             control.IsVisible = seat <= MaxSeats;
             control.OnSeatTapped += OnSeatTapped;
+            control.OnPlayerTapped += OnPlayerTapped;
             PlayerControlSet.Children.Add(control);
             return control;
         }
@@ -576,6 +579,13 @@ namespace BriteNo.Views.GameTables
             try
             {
                 if (IsActionTaken) return;
+                if (ActionType == "FOLD" && ActionButtons.Contains("K") && ObjFoldCheckPopup != null)
+                {
+                    // A free check is offered before folding.
+                    ObjFoldCheckPopup.TableId = objGameTablesViewModel.tableid;
+                    ShowPopupPage(ObjFoldCheckPopup, true);
+                    return;
+                }
                 IsActionTaken = true;
                 string action = ActionType == "BET" || ActionType == "RAISE" ? (Math.Round(ActionValue) >= Math.Round(TempMaxValue) ? "ALLIN" : ActionType) : ActionType;
                 objGameTablesViewModel.objAsyncSocketClient.SendCommand.Execute(string.Format(CultureInfo.InvariantCulture, "{0}\t{1}\t{2}\t{3}\n", action, App.objMainUserViewModel.UserEmail, objGameTablesViewModel.tableid, ActionValue));

@@ -36,6 +36,7 @@ namespace BriteNo.Views.CocossharpGameTable.POPUPPAGES
                 PageLoader.IsVisible = true;
                 string result = await WebServiceCall.GetDataFromAPI("GetTableHandHistory", new TableHandFilter { TableId = RoomID.ToString(), UserId = App.objMainUserViewModel.UserId });
                 Hands = JsonConvert.DeserializeObject<List<LastHandDetailsList>>(result) ?? new List<LastHandDetailsList>();
+                foreach (var hand in Hands) ShowCardImages(hand);
                 HandHistoryListview.ItemsSource = Hands;
                 ShowHand(Hands.FirstOrDefault());
                 ShowList(false);
@@ -48,6 +49,16 @@ namespace BriteNo.Views.CocossharpGameTable.POPUPPAGES
             {
                 PageLoader.IsVisible = false;
             }
+        }
+
+        /// <summary>The server's cards (0–51) as the user's deck's images.</summary>
+        static void ShowCardImages(LastHandDetailsList hand)
+        {
+            string Image(string card) => int.TryParse(card, out int no) ? ModCommon.GetDeckCard(no) : card;
+            hand.MyCard1 = Image(hand.MyCard1); hand.MyCard2 = Image(hand.MyCard2); hand.MyCard3 = Image(hand.MyCard3); hand.MyCard4 = Image(hand.MyCard4);
+            hand.MyCard5 = Image(hand.MyCard5); hand.MyCard6 = Image(hand.MyCard6); hand.MyCard7 = Image(hand.MyCard7);
+            hand.OpenCard1 = Image(hand.OpenCard1); hand.OpenCard2 = Image(hand.OpenCard2); hand.OpenCard3 = Image(hand.OpenCard3);
+            hand.OpenCard4 = Image(hand.OpenCard4); hand.OpenCard5 = Image(hand.OpenCard5);
         }
 
         /// <summary>One hand's header and its actions, or "no hands played".</summary>
