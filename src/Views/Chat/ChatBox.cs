@@ -43,7 +43,7 @@ namespace BriteNo.Views.Chat
                 BackgroundColor = Color.FromHex("#191919"),
                 Children =
                 {
-                    new StackLayout { Orientation = StackOrientation.Horizontal, Children = { new Label { Text = App.translateExtension.TranslateTextValue("lblchatheader"), TextColor = Color.White, HorizontalOptions = LayoutOptions.FillAndExpand, VerticalOptions = LayoutOptions.Center }, close } },
+                    new StackLayout { Orientation = StackOrientation.Horizontal, Children = { new Label { Text = App.translateExtension.TranslateTextValue("lblPlayerchat"), TextColor = Color.White, HorizontalOptions = LayoutOptions.FillAndExpand, VerticalOptions = LayoutOptions.Center }, close } },
                     ChatList,
                     new StackLayout { Orientation = StackOrientation.Horizontal, Children = { ChatEntry, send } },
                 }

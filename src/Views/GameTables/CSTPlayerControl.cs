@@ -45,8 +45,8 @@ namespace BriteNo.Views.GameTables
             BindingContext = OBJPlayerModel;
             lblName.SetBinding(Label.TextProperty, nameof(PlayerModel.PlayerName));
             var tap = new TapGestureRecognizer();
-            tap.Tapped += (s, e) => OnPlayerTapped?.Invoke(PlayerSeatPosition);
-            details.GestureRecognizers.Add(tap);
+            tap.Tapped += (s, e) => { if (isOccupied) OnPlayerTapped?.Invoke(PlayerSeatPosition); };
+            GestureRecognizers.Add(tap);
             // The user's colour note on this player shows behind his name.
             OBJPlayerModel.PropertyChanged += (s, e) => { if (e.PropertyName == nameof(PlayerModel.PlayerColorNote)) lblName.BackgroundColor = OBJPlayerModel.PlayerColorNote; };
             ShowEmpty();

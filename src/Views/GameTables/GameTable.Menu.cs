@@ -15,14 +15,15 @@ namespace BriteNo.Views.GameTables
     {
         void AddMenuItems()
         {
-            AddMenuItem("btnTableSettings", "lblSettings", () => ObjTableSettingPopup, false);
-            AddMenuItem("btnTableChat", "lblchatheader", () => ObjChatBox, false);
+            AddMenuItem("btnTableSettings", "lblSettings", () => ObjTableSettingPopup);
+            AddMenuItem("btnTableChat", "lblPlayerchat", () => ObjChatBox);
             AddMenuItem("btnHandHistory", "lblHandHistory", () =>
             {
                 PlayerHandHistory.RoomID = int.TryParse(objTable.tableid, out int room) ? room : 0;
                 PlayerHandHistory.GameCode = int.TryParse(objTable.GameID, out int game) ? game : 0;
+                PlayerHandHistory.TourID = IsTourney ? objTable.Tournamentid : "";
                 return ObjPlayerHandHistory;
-            }, false);
+            });
             AddMenuItem("btnTableInfo", IsTourney ? "lblTournamentInformation" : "lblTableInfo", () =>
             {
                 if (IsTourney)
@@ -32,19 +33,19 @@ namespace BriteNo.Views.GameTables
                 }
                 ObjgameTableInfoPopup.SetTableInfo(objTable);
                 return ObjgameTableInfoPopup;
-            }, false);
+            });
             AddMenuItem("btnRealtimeResult", "lblRealtimeResult", () =>
             {
                 ObjplayerRealtimeResult.TableId = objTable.tableid;
                 return ObjplayerRealtimeResult;
-            }, false).IsVisible = !IsTourney;
-            AddMenuItem("btnRunningTourneys", "lblRunningTourneys", () => ObjrunningTourneyInfo, false);
-            AddMenuItem("btnMyProfile", "TabProfile", () => OwnProfile(), true);
+            }).IsVisible = !IsTourney;
+            AddMenuItem("btnRunningTourneys", "lblRunningTourneys", () => ObjrunningTourneyInfo);
+            AddMenuItem("btnMyProfile", "TabProfile", () => OwnProfile());
         }
 
-        Button AddMenuItem(string id, string textKey, Func<PopupPage> popup, bool seatedOnly)
+        Button AddMenuItem(string id, string textKey, Func<PopupPage> popup)
         {
-            var item = new Button { StyleId = seatedOnly ? "SeatedOnly" : id, AutomationId = id, Text = App.translateExtension.TranslateTextValue(textKey) };
+            var item = new Button { StyleId = id, Text = App.translateExtension.TranslateTextValue(textKey) };
             item.Clicked += (s, e) =>
             {
                 try

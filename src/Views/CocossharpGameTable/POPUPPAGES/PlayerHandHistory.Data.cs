@@ -18,6 +18,8 @@ namespace BriteNo.Views.CocossharpGameTable.POPUPPAGES
     /// </summary>
     public partial class PlayerHandHistory
     {
+        /// <summary>The tournament of the table (empty at a cash table).</summary>
+        public static string TourID;
         List<LastHandDetailsList> Hands = new List<LastHandDetailsList>();
         string _HHCurentHandStartDate, _HHCurentHandBlinds, _HHTourId;
         long _HHCurentHandNo;
@@ -67,7 +69,8 @@ namespace BriteNo.Views.CocossharpGameTable.POPUPPAGES
             HHCurentHandNo = hand?.HandNumber ?? 0;
             HHCurentHandStartDate = hand?.StartDate;
             HHCurentHandBlinds = hand?.Blinds;
-            HHTourId = RoomID.ToString();
+            HHTourId = TourID;
+            lblTourId.IsVisible = !string.IsNullOrEmpty(TourID);
             LastHandDetailsListView.ItemsSource = hand?.HandActions;
         }
 

@@ -179,6 +179,7 @@ namespace BriteNo.Views.CocossharpGameTable.POPUPPAGES {
             var ticks = new Image[6];
             for (int i = 0; i < 6; i++) {
                 var noteBox = new RoundedBox {
+                    StyleId = noteColorPaths[i],
                     CornerRadius = 2,
                     VerticalOptions = LayoutOptions.Center,
                     HorizontalOptions = LayoutOptions.Center
