@@ -140,7 +140,7 @@ namespace BriteNo.GameServer
                         hand.Names[s.No] = s.Name;
                         lock (sessions) if (sessions.TryGetValue(s.Email, out var session)) session.Hands++;
                     }
-                    lock (handsAtTable) hands.Add(hand);
+                    lock (handsAtTable) { hands.Add(hand); if (hands.Count > 100) hands.RemoveAt(0); }
                     break;
                 case "POSTSMALLBLIND":
                 case "POSTBIGBLIND":

@@ -10,7 +10,7 @@ namespace BriteNo.Views.GameTables
 {
     /// <summary>
     /// The table's own settings from its menu: auto-muck, auto-post blinds, auto-reload of the
-    /// credit (cash tables) and vibration on turn. Each change is kept in the phone's settings and
+    /// credit (cash tables; a tournament has none) and vibration on turn. Each change is kept in the phone's settings and
     /// raised through OnButtonClickEvent, on which the table sends its settings to the server.
     /// </summary>
     public class GameTableSettingPopup : PopupPage, IDisposable
@@ -20,12 +20,9 @@ namespace BriteNo.Views.GameTables
         public bool IsAutoReloadCredit { get; private set; }
         public bool IsVibrationOnturn { get; private set; } = SettingsImplementationChanges.IsYourTurn;
         public event ButtonClickDelegate OnButtonClickEvent;
-        readonly bool IsRITTable, IsTourney;
 
         public GameTableSettingPopup(bool IsRITTable, bool IsTourney)
         {
-            this.IsRITTable = IsRITTable;
-            this.IsTourney = IsTourney;
             BackgroundColor = Color.FromHex("#9907080A");
             var list = new StackLayout { VerticalOptions = LayoutOptions.Center, Margin = new Thickness(20), Padding = new Thickness(10), BackgroundColor = Color.FromHex("#191919") };
             list.Children.Add(new Label { Text = App.translateExtension.TranslateTextValue("lblSettings"), TextColor = Color.White, FontSize = App.DefaultFontSize18, HorizontalOptions = LayoutOptions.Center });
