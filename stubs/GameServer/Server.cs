@@ -43,6 +43,7 @@ namespace BriteNo.GameServer
             AddSessionMethods();
             AddtourneyMethods();
             AddgametableMethods();
+            AddsettingsMethods();
         }
 
         T ReadJson<T>(string fileName) where T : class
