@@ -180,8 +180,8 @@ namespace BriteNo.Tests
             app.Run("tap ImgCareerMenu");
             app.Run("tap Omaha");
             app.ShowUntil("Omaha");
-            app.Run("tap lblCareerReport");
-            app.Run("tap lblCareerWeek");
+            app.Run("tap Report");
+            app.Run("tap Last 7 days");
             string screen = app.ShowUntil("S00012");
             // player1's Omaha sessions were 0, 2, 4, 12 and 40 days ago: the last seven days hold the first three.
             Assert.Contains("S00010", screen);
