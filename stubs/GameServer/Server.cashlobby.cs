@@ -1,5 +1,5 @@
 // Stands in for the game's servers: the cash-game lobby's API (ring tables by filter, the home tab's
-// tournaments, the player's active tables and their count, banners, rewards), from data/cashlobby.json.
+// tournaments, the player's active tables and their count, banners, rewards, the player's e-mail), from data/cashlobby.json.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -21,6 +21,11 @@ namespace BriteNo.GameServer
                                                     + ((JArray)GetMyActiveTableData(b)["MTTList"]).Count;
             ApiMethods["GetBannerList"] = b => new JObject { ["Banners"] = cashLobby["Banners"]?[Skin(b)] ?? new JArray() };
             ApiMethods["GetRewards"] = b => cashLobby["Rewards"]?[Skin(b)];
+            ApiMethods["GetMyEmailID"] = b =>
+            {
+                int id = (int?)(b["UserId"] ?? b["PlayerID"]) ?? 0;
+                lock (accounts) return new JObject { ["EmailID"] = accounts.FirstOrDefault(a => a.UserId == id)?.EmailId ?? "" };
+            };
         }
 
         IEnumerable<JObject> RingTables() => (cashLobby["RingTables"] as JArray ?? new JArray()).Cast<JObject>();

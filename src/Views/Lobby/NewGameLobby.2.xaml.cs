@@ -4,7 +4,6 @@ using BriteNo.UtilityClasses;
 using Xamarin.Forms;
 using Newtonsoft.Json;
 using BriteNo.Models;
-using Plugin.Settings;
 using BriteNo.Views.CommanPages;
 using Rg.Plugins.Popup.Services;
 using BriteNo.ViewModels.Lobby;
@@ -109,9 +108,16 @@ namespace BriteNo.Views.Lobby
                     return;
                 }
                 vm.IsBusy = true;
-                Device.BeginInvokeOnMainThread(async () =>
+                Device.BeginInvokeOnMainThread(() =>
                 {
-                    await PopupNavigation.Instance.PushAsync(new GameTable(ObjLobbyData.tableid.ToString()), false);
+                    // The table is only opened when no game table is already open, but the flags
+                    // below are reset either way.
+                    if (!ModCommon.IsGameTableOpen)
+                    {
+                        ModCommon.ImplemultiTable.NotifyMultiGameTableControl(ObjLobbyData);
+                        MessagingCenter.Send<App, bool>((App)Application.Current, "ShowTableGameTable", true);
+                    }
+                    vm.IsBusy = false;
                     IsTapped = false;
                 });
             }

@@ -1,17 +1,7 @@
 using System;
 using Xamarin.Forms;
-using Lottie.Forms;
-using BriteNo.Helper;
 using BriteNo.Models;
-using BriteNo.Services;
-using System.Net.Http;
-using BriteNo.ViewModels;
-using Newtonsoft.Json;
-using DLToolkit.Forms.Controls;
-using Xamarin.Forms.PlatformConfiguration;
 using BriteNo.UtilityClasses;
-using System.Net.Http.Headers;
-using BriteNo.Droid;
 
 namespace BriteNo.Views.Lobby
 {
@@ -56,39 +46,6 @@ namespace BriteNo.Views.Lobby
                 IsTapped = false;
                 ModCommon.TraceLog("Error NewGameLobby-Handle_ItemTapped " + ex.Message.ToString()); 
             }
-        }
-
-        public async void OnTapOpenGameTable()
-        {
-
-            try
-            {
-                // The table is only opened when no game table is already open, but the flags below
-                // are reset either way.
-                if (!ModCommon.IsGameTableOpen)
-                {
-                    ModCommon.ImplemultiTable.NotifyMultiGameTableControl(ObjLobbyData);
-                    MessagingCenter.Send<App, bool>((App)Application.Current, "ShowTableGameTable", true);
-                }
-
-              vm.IsBusy = false;
-                IsTapped = false;
-                
-
-            }
-            catch (Exception ex)
-            {
-
-                // Both flags are reset here as well, so a failed open leaves the lobby tappable
-                // and not busy.
-                IsTapped = false;
-                vm.IsBusy = false;
-                ModCommon.TraceLog("Error Lobby-GetProtectedCommand[INNER] " + ex.Message.ToString());
-
-
-            }
-
-
         }
 
     }

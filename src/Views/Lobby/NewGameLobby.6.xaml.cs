@@ -1,26 +1,16 @@
 namespace BriteNo.Views.Lobby
 {
     using System;
-    using BriteNo.APIHelpers;
     using BriteNo.Models;
     using BriteNo.NativeControls;
     using BriteNo.UtilityClasses;
-    using BriteNo.Views.Popup;
     using Xamarin.Essentials;
     using Xamarin.Forms;
     using Xamarin.Forms.Xaml;
-    using i18n = LanguageHelpers.LanguageResource;
 
 
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class NewGameLobby : ContentPage, IDisposable
     {
-        public NewGameLobby()
-        {
-            InitializeComponent();
-
-        }
-
         // Row template of the table list: name, game type, info badges, blinds, buy-in range and seats.
         private DataTemplate CreateLobbyTableTemplate()
         {

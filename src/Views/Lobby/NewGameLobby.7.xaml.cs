@@ -2,8 +2,6 @@ using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
-using BriteNo.Communicator;
-using Xamarin.Forms.PlatformConfiguration.AndroidSpecific;
 using Xamarin.Forms.PlatformConfiguration;
 using BriteNo.UtilityClasses;
 using BriteNo.LanguageHelpers;
@@ -17,14 +15,8 @@ using Point = Xamarin.Forms.Point;
 
 namespace BriteNo.Views.Lobby
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class NewGameLobby : ContentPage, IDisposable
     {
-        public NewGameLobby()
-        {
-            InitializeComponent();
-        }
-
         /// <summary>
         /// Looks in the page's own resources first, so a page-level converter overrides an
         /// application-level one with the same key. If neither dictionary has the key, the

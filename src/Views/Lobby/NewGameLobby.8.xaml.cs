@@ -4,16 +4,6 @@ namespace BriteNo.Views.Lobby {
     
     
     /// <summary>
-    /// NewGameLobby
-    /// </summary>
-    public partial class NewGameLobby : global::Xamarin.Forms.ContentPage, global::System.IDisposable {
-    }
-}
-
-namespace BriteNo.Views.Lobby {
-    
-    
-    /// <summary>
     /// ObjInvokeGameTable
     /// </summary>
     public class ObjInvokeGameTable {

@@ -6,10 +6,8 @@ using Xamarin.Essentials;
 using Xamarin.Forms;
 using DLToolkit.Forms.Controls;
 using BriteNo.Models;
-using BriteNo.RestHttpClient;
 using BriteNo.UtilityClasses;
 using BriteNo.ViewModels.Lobby;
-using BriteNo.Views.MainNavigation;
 
 namespace BriteNo.Views.Lobby
 {
@@ -22,7 +20,7 @@ namespace BriteNo.Views.Lobby
         /// </summary>
         RingTables ObjLobbyTables;
         GameLobbyViewModel vm;
-        object ObjLobbyData;
+        ModelLobbyData ObjLobbyData;
 
         SafeHandle handle = new Microsoft.Win32.SafeHandles.SafeFileHandle(IntPtr.Zero, true);
         public bool isBlindsAscDscClicked = false, isBuyInAscDscClicked = false;
