@@ -186,6 +186,12 @@ namespace BriteNo.Views.Lobby
                 ModCommon.TraceLog("Error OnImageBGTap " + ex.Message.ToString());
             }
         }
+
+        /// <summary>The info icon shows the icon legend over the list, or hides it again.</summary>
+        void OnLegendInfoTap(System.Object sender, EventArgs args)
+        {
+            vm.IsLegendinfoVisible = !vm.IsLegendinfoVisible;
+        }
         #endregion On Image tap
 
         #region Item_Clicked Extention
