@@ -110,13 +110,21 @@ namespace BriteNo.Views.Lobby
                 vm.IsBusy = true;
                 Device.BeginInvokeOnMainThread(() =>
                 {
-                    // The table is only opened when no game table is already open, but the flags
-                    // below are reset either way.
-                    if (!ModCommon.IsGameTableOpen)
+                    try
                     {
-                        ModCommon.ImplemultiTable.NotifyMultiGameTableControl(ObjLobbyData);
-                        MessagingCenter.Send<App, bool>((App)Application.Current, "ShowTableGameTable", true);
+                        // The table is only opened when no game table is already open, but the flags
+                        // below are reset either way.
+                        if (!ModCommon.IsGameTableOpen)
+                        {
+                            ModCommon.ImplemultiTable.NotifyMultiGameTableControl(ObjLobbyData);
+                            MessagingCenter.Send<App, bool>((App)Application.Current, "ShowTableGameTable", true);
+                        }
                     }
+                    catch (Exception ex)
+                    {
+                        ModCommon.TraceLog("Error Lobby-GetProtectedCommand[INNER] " + ex.Message.ToString());
+                    }
+                    // Both flags are reset after a failed open as well, so the lobby stays tappable and not busy.
                     vm.IsBusy = false;
                     IsTapped = false;
                 });
