@@ -5,24 +5,22 @@ using Xamarin.Forms;
 
 namespace BriteNo.UtilityClasses
 {
-    /// <summary>An image sent as a base64 string (an uploaded avatar) as an ImageSource; none for an empty or broken string.</summary>
+    /// <summary>A picture sent as a base64 string (an uploaded avatar) as an image; any other text as the image of that name.</summary>
     public class BinaryStringToImageConverter : IValueConverter
     {
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
+            string text = value as string;
+            if (string.IsNullOrEmpty(text))
+                return null;
             try
             {
-                string data = value as string;
-                if (string.IsNullOrWhiteSpace(data))
-                    return null;
-                int comma = data.IndexOf(',');
-                byte[] bytes = System.Convert.FromBase64String(data.StartsWith("data:") && comma > 0 ? data.Substring(comma + 1) : data);
+                byte[] bytes = System.Convert.FromBase64String(text);
                 return ImageSource.FromStream(() => new MemoryStream(bytes));
             }
-            catch (Exception ex)
+            catch (FormatException)
             {
-                ModCommon.TraceLog("Error BinaryStringToImageConverter-Convert " + ex.Message);
-                return null;
+                return ImageSource.FromFile(text);
             }
         }
 

@@ -157,6 +157,9 @@ namespace BriteNo.ViewModels
                         IsLoggingOut = true;
                         Device.BeginInvokeOnMainThread(() => MessagingCenter.Send<App, string>((App)Application.Current, "ShowLogoutPage", cmd.Length > 1 ? cmd[1] : ""));
                         break;
+                    default:
+                        OnTourneyCommandReceived(cmd);
+                        break;
                 }
             }
             catch (Exception ex)

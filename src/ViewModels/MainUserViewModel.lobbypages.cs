@@ -8,10 +8,6 @@ namespace BriteNo.ViewModels
 {
     public partial class MainUserViewModel
     {
-        bool _isBackBtnVisible;
-        /// <summary>The profile page shows its back button (it was pushed over a lobby page, not opened as a tab).</summary>
-        public bool isBackBtnVisible { get { return _isBackBtnVisible; } set { SetProperty(ref _isBackBtnVisible, value); } }
-
         /// <summary>Fetches the player's e-mail address from the web API into UserEmailID.</summary>
         public async void GetMyEmailID()
         {

@@ -41,6 +41,9 @@ namespace BriteNo.GameServer
             AddCashierMethods();
             AddhometabMethods();
             AddSessionMethods();
+            AddtourneyMethods();
+            AddgametableMethods();
+            AddsettingsMethods();
         }
 
         T ReadJson<T>(string fileName) where T : class
