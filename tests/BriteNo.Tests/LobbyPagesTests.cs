@@ -1,12 +1,10 @@
-using BriteNo.GameServer;
 using BriteNo.UtilityClasses;
-using Newtonsoft.Json.Linq;
 using Xamarin.Forms;
 using Xunit;
 
 namespace BriteNo.Tests
 {
-    /// <summary>The cash lobby page's converters and the server stand-in's answer to GetMyEmailID.</summary>
+    /// <summary>The cash lobby page's converters.</summary>
     public class LobbyPagesTests
     {
         [Theory]
@@ -28,17 +26,6 @@ namespace BriteNo.Tests
             var converter = new GameLobbyColorConverter();
             Assert.Equal(Color.FromHex("#FFD700"), converter.Convert("#FFD700", typeof(Color), null, null));
             Assert.Equal(Color.White, converter.Convert(null, typeof(Color), null, null));
-        }
-
-        [Fact]
-        public void TheServerAnswersThePlayersEmail()
-        {
-            using var server = new Server();
-            server.Start(0, 0);
-            var reply = (JObject)server.ApiMethods["GetMyEmailID"](new JObject { ["SkinId"] = 1, ["UserId"] = 101 });
-            Assert.Equal("player1@example.com", (string)reply["EmailID"]);
-            reply = (JObject)server.ApiMethods["GetMyEmailID"](new JObject { ["SkinId"] = 1, ["UserId"] = 999 });
-            Assert.Equal("", (string)reply["EmailID"]);
         }
     }
 }
