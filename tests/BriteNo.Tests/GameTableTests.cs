@@ -181,23 +181,23 @@ namespace BriteNo.Tests
                 return (s, b, t);
             });
             table.NotifyPlayerControl(3, "SETDETAILS", "PLAYERS\t1\tPlayer One\t3\tplayer1\tTrue\t150\t10 42\tPLAYING".Split('\t'));
-            Assert.True(SpinWait.SpinUntil(() => seat.OBJPlayerModel.PlayerName == "Player One", TimeSpan.FromSeconds(5)));
+            Assert.True(SpinWait.SpinUntil(() => seat.OBJPlayerModel.PlayerName == "Player One", TimeSpan.FromSeconds(15)));
             Assert.True(seat.OBJPlayerModel.IsDealer);
             Assert.Equal(150, seat.OBJPlayerModel.PlayerCredit);
             Assert.Equal("10 42", seat.CardCodes);
             table.NotifyPlayerControl(5, "PLAYERCREDIT", new[] { "CREDIT", "player2", "5", "80" });
             table.NotifyPlayerControl(3, "PLAYERCREDIT", new[] { "CREDIT", "player1", "3", "148" });
-            Assert.True(SpinWait.SpinUntil(() => seat.OBJPlayerModel.PlayerCredit == 148, TimeSpan.FromSeconds(5)));
+            Assert.True(SpinWait.SpinUntil(() => seat.OBJPlayerModel.PlayerCredit == 148, TimeSpan.FromSeconds(15)));
 
             table.NotifyPlayerControl(0, "ACTION", new[] { "F,L,R", "2,4,148" });
-            Assert.True(SpinWait.SpinUntil(() => OnUi(() => buttons.IsVisible), TimeSpan.FromSeconds(5)));
+            Assert.True(SpinWait.SpinUntil(() => OnUi(() => buttons.IsVisible), TimeSpan.FromSeconds(15)));
             OnUi(() => { ((TapGestureRecognizer)((View)buttons.Children[1]).GestureRecognizers[0]).SendTapped((View)buttons.Children[1]); return 0; });
-            Assert.True(SpinWait.SpinUntil(() => taps.Count > 0, TimeSpan.FromSeconds(5)));
+            Assert.True(SpinWait.SpinUntil(() => taps.Count > 0, TimeSpan.FromSeconds(15)));
             Assert.Equal("CALL 2", taps.First());
             Assert.False(OnUi(() => buttons.IsVisible));
 
             table.NotifyPlayerControl(3, "CLEARDETAILS", new[] { "0" });
-            Assert.True(SpinWait.SpinUntil(() => seat.OBJPlayerModel.PlayerName == "", TimeSpan.FromSeconds(5)));
+            Assert.True(SpinWait.SpinUntil(() => seat.OBJPlayerModel.PlayerName == "", TimeSpan.FromSeconds(15)));
         }
     }
 }

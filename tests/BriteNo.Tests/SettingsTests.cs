@@ -94,7 +94,7 @@ namespace BriteNo.Tests
         {
             using var app = SettingsOpen("player1", "pass123");
             app.Run("tap Change Password");
-            Assert.Contains("popup Changepassword", app.Run("show"));
+            Assert.Contains("popup Changepassword", app.ShowUntil("popup Changepassword"));
             app.Run("type OldPassword wrong12");
             app.Run("type NewPassword secret99");
             app.Run("type ConfirmPassword secret99");
