@@ -129,6 +129,10 @@ namespace BriteNo.Tests
             using var other = new OtherPlayer(app.Server, "player2", "1", 5, 100);
             Sit(app, 3, "Player Two");
 
+            // The other player shows an emoji on his own seat.
+            other.Send("EMOJI\tplayer2\t5\t103");
+            Assert.Contains("emoji_angry.png", app.ShowUntil("emoji_angry.png"));
+
             app.Run("tap Seat5");
             string screen = app.ShowUntil("\"3310\"");
             Assert.Contains("ShowOtherProfileData", screen);

@@ -20,6 +20,7 @@ namespace BriteNo.Views.GameTables
         readonly Label lblCallOut = new Label { TextColor = Color.LightGreen, FontSize = App.DefaultFontSize10, HorizontalOptions = LayoutOptions.Center };
         readonly StackLayout cards = new StackLayout { Orientation = StackOrientation.Horizontal, Spacing = 1, HorizontalOptions = LayoutOptions.Center };
         readonly Button btnSit = new Button { TextColor = Color.White, BackgroundColor = Color.FromHex("#2E7D32"), IsVisible = false };
+        readonly Image imgEmoji = new Image { WidthRequest = 40, HeightRequest = 40, HorizontalOptions = LayoutOptions.Center, IsVisible = false };
         readonly StackLayout details;
         bool isOccupied, isReserved, isUserSeated;
 
@@ -40,7 +41,7 @@ namespace BriteNo.Views.GameTables
             WidthRequest = 90;
             btnSit.Text = App.translateExtension.TranslateTextValue("lblSit");
             btnSit.Clicked += (s, e) => OnSeatTapped?.Invoke(PlayerSeatPosition);
-            details = new StackLayout { Spacing = 1, Children = { cards, lblName, lblCredit, lblCallOut } };
+            details = new StackLayout { Spacing = 1, Children = { imgEmoji, cards, lblName, lblCredit, lblCallOut } };
             Content = new StackLayout { Spacing = 0, Children = { details, btnSit } };
             BindingContext = OBJPlayerModel;
             lblName.SetBinding(Label.TextProperty, nameof(PlayerModel.PlayerName));
@@ -105,6 +106,11 @@ namespace BriteNo.Views.GameTables
                         break;
                     case "CALLOUT":
                         lblCallOut.Text = d.Length > 1 && d[1] != "" ? d[0] + " " + d[1] : d[0];
+                        break;
+                    case "OWNEMOJI":   // EMOJI email seat key fromseat: shown on the seat for a few seconds
+                        imgEmoji.Source = AnimationCLS.objOwnEmojiSpriteBtn[d[3]];
+                        imgEmoji.IsVisible = true;
+                        Device.StartTimer(TimeSpan.FromSeconds(3), () => { imgEmoji.IsVisible = false; return false; });
                         break;
                     case "HIDECARDSFOLD":
                         ClearCards();

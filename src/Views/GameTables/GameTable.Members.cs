@@ -526,7 +526,9 @@ namespace BriteNo.Views.GameTables
                             OnReloadTable(App.translateExtension.TranslateTextValue("lblTableClosed"));
                             break;
                         case "EMOJI":
-                            await PlayOtherPlayerEmoji(cmd);
+                            // An emoji a player shows on his own seat (own profile) appears there; the others fly from seat to seat.
+                            if (AnimationCLS.objOwnEmojiSpriteBtn.ContainsKey(cmd[3])) objBaseGameTable?.NotifyPlayerControl(Convert.ToInt32(cmd[2]), "OWNEMOJI", cmd);
+                            else await PlayOtherPlayerEmoji(cmd);
                             break;
                         case "DISABLEINVITE":
                             ActionControl.OnDisableInviteFriendPanel(true);
