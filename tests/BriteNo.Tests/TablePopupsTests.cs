@@ -145,6 +145,9 @@ namespace BriteNo.Tests
             var note = SettingsImplementationChanges.ObjPlayerNote[103];
             Assert.Equal("#f3595b", note.PlayerColorCode);
             Assert.True(note.IsMutePlayer);
+            // The seat shows the note's colour.
+            var seat5 = (CSTPlayerControl)typeof(GameTable).GetField("Player5", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(ModCommon.ActiveGameList["1"]);
+            Assert.True(SpinWait.SpinUntil(() => seat5.OBJPlayerModel.PlayerColorNote.ToArgb() == System.Drawing.Color.FromArgb(0xf3, 0x59, 0x5b).ToArgb(), TimeSpan.FromSeconds(5)));
 
             // A muted player's chat isn't shown; the user's own is.
             other.Send("CHAT\tyou are muted\t5");
