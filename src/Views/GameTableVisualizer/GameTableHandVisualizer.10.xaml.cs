@@ -1,6 +1,5 @@
 using Rg.Plugins.Popup.Extensions;
 using Rg.Plugins.Popup.Services;
-using BriteNo.Views.Dialogs;
 using BriteNo.Views.GameTables;
 using BriteNo.Views.GameTableVisualizer;
 using System;
@@ -10,10 +9,7 @@ using BriteNo.Models;
 using BriteNo.ViewModels.GameTables;
 using System.Diagnostics;
 using BriteNo.UtilityClasses;
-using ProgressRingControl.Forms.Plugin;
 using System.Threading.Tasks;
-using BriteNo.Views.DashBoard;
-using Plugin.SimpleAudioPlayer;
 using BriteNo.ViewModels.GameTableVisualizer;
 
 namespace BriteNo.Views.GameTableVisualizer

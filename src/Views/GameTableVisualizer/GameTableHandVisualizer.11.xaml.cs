@@ -6,11 +6,7 @@ using Newtonsoft.Json;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using BriteNo.ViewModels;
-using BriteNo.ViewModels.FlowListView;
-using ARClasses;
-using ARServices.ViewModels;
 using BriteNo.UtilityClasses;
-using BriteNo.Resx;
 using BriteNo.Models;
 using System.Diagnostics;
 using BriteNo.Views.GameTables;
@@ -122,10 +118,37 @@ namespace BriteNo.Views.GameTableVisualizer
         }
 
         /// <summary>
-        /// Empty body: calling it moves nothing.
+        /// The main pot slides from its place to the winner's chip spot (WINNER seat); the side
+        /// pots (SIDEPOT index amount, MOVESIDEPOT index seat) follow in OnCompleteMovePotToWinner.
+        /// Called from a thread-pool continuation, so it runs on the UI thread.
         /// </summary>
         void MovePotToWinner(object seatNumber)
         {
+            Device.BeginInvokeOnMainThread(() =>
+            {
+                try
+                {
+                    GameTableChanges.lstHandWinners = new System.Collections.Generic.List<HandWinnerPot>();
+                    foreach (var sidePot in sidePotArray)
+                        if (sidePot.Key > 0 && moveSidePotArray.ContainsKey(sidePot.Key))
+                            GameTableChanges.lstHandWinners.Add(new HandWinnerPot { potNo = sidePot.Key, handWinnerAmt = sidePot.Value, handWinners = { new HandWinner { winningSeatNo = moveSidePotArray[sidePot.Key] } } });
+                    MainPot.PlayerChipValue = ObjMainPot;
+                    PlayerChipCoOrdinates lcoordinate = GetChipLocation(Convert.ToInt32(seatNumber));
+                    Animation animationPot = new Animation();
+                    animationPot.Add(0, 1, new Animation((v) => MainPot.TranslationX = v, MainPot.TranslationX, lcoordinate.X));
+                    animationPot.Add(0, 1, new Animation((v) => MainPot.TranslationY = v, MainPot.TranslationY, lcoordinate.Y));
+                    animationPot.Commit(MainPot, "MovePotToWinner", 16, 300, Easing.CubicOut, (v, c) =>
+                    {
+                        OnCompleteMovePotToWinner(v, c);
+                        // The emptied pot goes back to its place for the next hand.
+                        Task.Delay(1100).ContinueWith(t => Device.BeginInvokeOnMainThread(() => { MainPot.TranslationX = MainPot.DefaultX; MainPot.TranslationY = MainPot.DefaultY; }));
+                    });
+                }
+                catch (Exception ex)
+                {
+                    ModCommon.TraceLog("Error GameTableHandVisualizer MovePotToWinner " + ex.Message);
+                }
+            });
         }
 
         /// <summary>

@@ -7,36 +7,21 @@ using System.Timers;
 
 using Newtonsoft.Json;
 
-using BriteNo.ApplicationConstants;
-using BriteNo.ArtBoards;
-using BriteNo.CustomControls;
-using BriteNo.JoystickClasses;
 using BriteNo.Models;
-using BriteNo.Models.PlayerConfig;
 using BriteNo.UtilityClasses;
 using BriteNo.ViewModels;
-using BriteNo.ViewModels.GameController;
-using BriteNo.ViewModels.GameTableCombination;
 using BriteNo.ViewModels.GameTableVisualizer;
 using BriteNo.ViewModels.GameTables;
-using BriteNo.Views.Base;
-using BriteNo.Views.BaseCards;
-using BriteNo.Views.Common;
-using BriteNo.Views.GameTableCombinations;
 using BriteNo.Views.GameTables;
 
-using SkiaSharp;
-using SkiaSharp.Views.Forms;
 
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
-using IntToByteConverter = BriteNo.ApplicationConstants.IntToByteConverter;
 using Timer = System.Timers.Timer;
 
 namespace BriteNo.Views.GameTableVisualizer
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class GameTableHandVisualizer : ContentPage , IDisposable
     {
         #region Play Players Emoji

@@ -6,7 +6,6 @@ using System;
 using BriteNo.Models;
 using System.Threading.Tasks;
 using System.Collections.Generic;
-using BriteNo.Resources;
 
 namespace BriteNo.Views.GameTableVisualizer
 {

@@ -6,10 +6,7 @@ using Xamarin.Forms.Xaml;
 using BriteNo.UtilityClasses;
 using BriteNo.Views.GameTables;
 using BriteNo.Models;
-using BriteNo.Views.RealTimeCoaching;
 using Rg.Plugins.Popup.Services;
-using static BriteNo.Models.ModelGameTables;
-using Android.Widget;
 using BriteNo.ViewModels.GameTableVisualizer;
 using Rg.Plugins.Popup.Extensions;
 

@@ -1,4 +1,3 @@
-using Plugin.Settings;
 using System;
 using System.Collections.ObjectModel;
 using System.Linq;

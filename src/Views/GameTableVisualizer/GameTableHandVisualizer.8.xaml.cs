@@ -9,16 +9,10 @@ using System.Linq;
 using BriteNo.ViewModels.GameTables;
 using BriteNo.UtilityClasses;
 using BriteNo.Models;
-using Lottie.Forms;
 using System.Diagnostics;
-using BriteNo.Views.GameTableVisualizer.PopUps;
-using BriteNo.Services.ApiServices;
-using BriteNo.Views.Home;
-using Plugin.SimpleAudioPlayer;
 
 namespace BriteNo.Views.GameTableVisualizer
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class GameTableHandVisualizer : ContentPage, IDisposable
     {
         /// <summary>

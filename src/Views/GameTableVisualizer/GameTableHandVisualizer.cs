@@ -1,19 +1,12 @@
 using System;
 using System.Threading.Tasks;
-using Lottie.Forms;
 using BriteNo.Models;
 using BriteNo.UtilityClasses;
-using BriteNo.Views.GameTableManualEarn;
 using BriteNo.Views.GameTables;
-using Forms9Patch;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using BriteNo.PopUpPages;
 using Rg.Plugins.Popup.Extensions;
-using BriteNo.DataRepository;
 using System.Drawing;
-using BriteNo.Views.CreditLoadSettingsNew;
-using static BriteNo.UtilityClasses.Enums;
 
 namespace BriteNo.Views.GameTableVisualizer
 {

@@ -1,6 +1,7 @@
 #pragma warning disable
 
 using System;
+using Xamarin.Forms;
 
 namespace BriteNo.Views.GameTableVisualizer
 {
