@@ -26,6 +26,7 @@ namespace BriteNo.GameServer
             int userId = (int?)body["UserId"] ?? 0, skinId = (int?)body["SkinID"] ?? 0, gameId = (int?)body["GameID"] ?? 0;
             int sessionId = (int?)body["SessionId"] ?? 0, tableId = (int?)body["TableId"] ?? 0;
             bool won = (bool?)body["WonHands"] ?? false, lost = (bool?)body["LostHands"] ?? false;
+            string email = Accounts.FirstOrDefault(a => a.UserId == userId)?.UserEmail;
             DateTime? from = ParseDate((string)body["StartDate"]), to = ParseDate((string)body["EndDate"]);
             var hands = ((JArray)replayerData["Hands"] ?? new JArray()).OfType<JObject>().Where(h =>
             {
@@ -42,6 +43,14 @@ namespace BriteNo.GameServer
             {
                 var hand = (JObject)h.DeepClone();
                 foreach (string field in new[] { "UserIds", "WinnerUserId", "SkinID", "SessionId", "Played" }) hand.Remove(field);
+                // The recorded seats show their cards to their own player only (PLAYERS tableid name seat email dealer chips cards).
+                hand["HandCommands"] = new JArray(hand["HandCommands"].Values<string>().Select(c =>
+                {
+                    var f = c.Split('\t');
+                    if (f[0] != "PLAYERS" || f.Length < 8 || string.Equals(f[4], email, StringComparison.OrdinalIgnoreCase)) return c;
+                    f[7] = string.Join(" ", f[7].Split(' ').Select(card => "-2"));
+                    return string.Join("\t", f);
+                }));
                 return hand;
             }).ToList();
             return new { ObjHandVisualizerList = hands };

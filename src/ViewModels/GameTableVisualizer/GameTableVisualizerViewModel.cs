@@ -5,6 +5,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using BriteNo.Models;
 using BriteNo.UtilityClasses;
+using Xamarin.Forms;
 
 namespace BriteNo.ViewModels.GameTableVisualizer
 {
@@ -76,7 +77,8 @@ namespace BriteNo.ViewModels.GameTableVisualizer
         /// <summary>The user's seat in the hand, -1 if he only watched it.</summary>
         public int MySeatNo { get; set; } = -1;
         public int SeatNoForReserve { get; set; } = -1;
-        public double PotValue { get; set; }
+        double _PotValue;
+        public double PotValue { get => _PotValue; set => SetProperty(ref _PotValue, value); }
         /// <summary>-4 (slowest) … 4 (fastest), in steps of 2.</summary>
         public int VisualizerSpeed { get; set; }
         public bool IsRunning { get; set; }
@@ -154,7 +156,9 @@ namespace BriteNo.ViewModels.GameTableVisualizer
                 {
                     if (IsAnimating) { await Task.Delay(100, token); continue; }
                     AnimationDuration = 600;
-                    RunCommand(HandCommands[CommandIndex++]);
+                    string line = HandCommands[CommandIndex++];
+                    // The page's handlers draw, so each command runs on the UI thread.
+                    Device.BeginInvokeOnMainThread(() => RunCommand(line));
                     await Task.Delay(ScaledDuration(AnimationDuration), token);
                 }
                 if (!token.IsCancellationRequested)
