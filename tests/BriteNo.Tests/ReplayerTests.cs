@@ -107,5 +107,33 @@ namespace BriteNo.Tests
             Assert.Equal(new[] { "0" }, filterAsked.First());
             MessagingCenter.Unsubscribe<App, string[]>(this, "OPENVISUALIZERFILTER");
         }
+
+        [Fact]
+        public void NextShowsTheNextHandOfTheSearch()
+        {
+            using var app = LoggedIn("player1", "pass123");
+            OnUi(() => PopupNavigation.Instance.PushAsync(new SelectHandForVisualizer()));
+            app.ShowUntil("SelectHandForVisualizer");
+            app.Run("tap boxFromDate");
+            while (!app.Run("show").Contains("May 2024")) app.Run("tap CalendarPrevious");
+            app.Run("tap CalendarDay1");
+            app.Run("tap btnSearch");
+            app.ShowUntil("700101");
+            app.Run("pick hand_List 2");
+            Assert.Contains("Hand No. 700102", app.ShowUntil("GameTableHandVisualizer"));
+
+            // Next is the newer hand of the list: the Omaha hand, four cards a seat, that player2 wins.
+            Tap("BtnNext");
+            app.ShowUntil("Hand No. 700230");
+            Tap("BtnForward"); Tap("BtnForward");
+            Tap("BtnPlay");
+            string table = app.ShowUntil("WINNER 3300", 20000);
+            Assert.Contains("Seat2", table);
+            Assert.Contains("Seat7", table);
+            foreach (int card in new[] { 9, 22, 35, 3, 38, 25, 7, 8 }) Assert.Contains("Image facecards1_" + card + "\n", table);
+            Tap("BtnPrevious");
+            Assert.True(SpinWait.SpinUntil(() => app.Run("show").Contains("Hand No. 700102"), TimeSpan.FromSeconds(5)));
+            Assert.DoesNotContain("WINNER", app.Run("show"));
+        }
     }
 }

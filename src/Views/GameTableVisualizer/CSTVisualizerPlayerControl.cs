@@ -24,7 +24,8 @@ namespace BriteNo.Views.GameTableVisualizer
         int _PlayerSeatPosition;
         public int PlayerSeatPosition { get => _PlayerSeatPosition; set { _PlayerSeatPosition = value; OBJPlayerModel.MySeatNo = value; StyleId = "Seat" + value; } }
         PlayerState _PlayerControlState;
-        public PlayerState PlayerControlState { get => _PlayerControlState; set { _PlayerControlState = value; IsVisible = value != PlayerState.HIDE; } }
+        /// <summary>While nobody sits here: hidden, or shown as a seat to sit on.</summary>
+        public PlayerState PlayerControlState { get => _PlayerControlState; set { _PlayerControlState = value; if (OBJPlayerModel.PlayerName == "") IsVisible = value != PlayerState.HIDE; } }
         /// <summary>The seat's cards as the server writes them ("12 40": numbers face up, -2 face down, -1 none).</summary>
         public string CardCodes { get; private set; } = "";
 
@@ -71,7 +72,6 @@ namespace BriteNo.Views.GameTableVisualizer
                         SetCredit(Convert.ToDouble(d[6], CultureInfo.InvariantCulture));
                         ShowCards(d.Length > 7 ? d[7] : "");
                         lblCallOut.Text = "";
-                        PlayerControlState = PlayerState.AVIALABLETOSEAT;
                         IsVisible = true;
                         break;
                     case "MOVEPLAYERACTION":   // MOVE seat action bet chips pot
@@ -115,7 +115,7 @@ namespace BriteNo.Views.GameTableVisualizer
             OBJPlayerModel.IsDealer = false;
             lblCredit.Text = lblCallOut.Text = "";
             ClearCards();
-            PlayerControlState = PlayerState.HIDE;
+            IsVisible = PlayerControlState != PlayerState.HIDE;
         }
 
         void ShowCards(string codes)
