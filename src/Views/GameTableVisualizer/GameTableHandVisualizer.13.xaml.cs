@@ -6,6 +6,7 @@ using System;
 using BriteNo.Models;
 using System.Threading.Tasks;
 using System.Collections.Generic;
+using BriteNo.Resources;
 
 namespace BriteNo.Views.GameTableVisualizer
 {
