@@ -100,6 +100,10 @@ namespace BriteNo.Tests
             app.Run("wait 1500");
             Assert.Equal(table.Contains("POT 40"), app.Run("show").Contains("POT 40"));
 
+            // Replay: the hand from its start to its end again.
+            Tap("BtnReplay");
+            app.ShowUntil("WINNER 1240", 20000);
+
             // The search had one hand: there is no next; the menu goes back to the filter.
             Tap("BtnNext");
             Assert.Contains("Hand No. 700101", app.Run("show"));
