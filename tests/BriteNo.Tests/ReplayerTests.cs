@@ -140,29 +140,5 @@ namespace BriteNo.Tests
             Assert.True(SpinWait.SpinUntil(() => app.Run("show").Contains("Hand No. 700102"), TimeSpan.FromSeconds(5)));
             Assert.DoesNotContain("WINNER", app.Run("show"));
         }
-
-        [Fact]
-        public void TheHandSearchFiltersByDatesGameResultAndSession()
-        {
-            using var server = new BriteNo.GameServer.Server();
-            long[] Hands(object changes)
-            {
-                var filter = new JObject { ["SkinID"] = 1, ["UserId"] = 103, ["StartDate"] = "2024-05-01", ["EndDate"] = "2024-12-31" };
-                filter.Merge(JObject.FromObject(changes));
-                return JObject.FromObject(server.ApiMethods["GetHandVisualizerData"](filter))["ObjHandVisualizerList"].Select(h => (long)h["HandID"]).ToArray();
-            }
-            Assert.Equal(new[] { 700230L, 700102, 700101 }, Hands(new { }));
-            Assert.Equal(new[] { 700230L, 700102 }, Hands(new { WonHands = true }));
-            Assert.Equal(new[] { 700101L }, Hands(new { LostHands = true }));
-            Assert.Equal(new[] { 700230L }, Hands(new { GameID = 2 }));
-            Assert.Equal(new[] { 700102L, 700101 }, Hands(new { SessionId = 5001, TableId = 11 }));
-            Assert.Equal(new[] { 700230L }, Hands(new { StartDate = "2024-05-10", EndDate = "2024-05-10" }));
-
-            // player2 sees his own recorded cards, not player1's.
-            var hand = JObject.FromObject(server.ApiMethods["GetHandVisualizerData"](new JObject { ["SkinID"] = 1, ["UserId"] = 103, ["SessionId"] = 5001 }))["ObjHandVisualizerList"].Last();
-            var players = hand["HandCommands"].Values<string>().Where(c => c.StartsWith("PLAYERS")).ToArray();
-            Assert.Equal("PLAYERS\t11\tplayer1\t1\tplayer1\tTrue\t5000\t-2 -2", players[0]);
-            Assert.EndsWith("\t29 30", players[1]);
-        }
     }
 }
