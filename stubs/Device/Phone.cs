@@ -157,6 +157,7 @@ namespace BriteNo.Phone
             return items.FirstOrDefault(i => i.Name == key)
                 ?? items.FirstOrDefault(i => string.Equals(i.Name, key, StringComparison.OrdinalIgnoreCase))
                 ?? items.FirstOrDefault(i => i.Text == key || i.Alt == key)
+                ?? items.FirstOrDefault(i => (i.Target is Image im ? ScreenText.Source(im.Source) : null) == key)
                 ?? items.FirstOrDefault(i => (i.Text ?? "").Contains(key, StringComparison.OrdinalIgnoreCase) || (i.Alt ?? "").Contains(key, StringComparison.OrdinalIgnoreCase));
         }
 
@@ -181,11 +182,38 @@ namespace BriteNo.Phone
             if (e is VisualElement v && !v.IsEnabled) return ScreenText.Describe(e) + " is disabled";
             for (var at = e; at != null && !(at is Page); at = at.Parent)
             {
+                // A finger lands on what is drawn on top: a later sibling that covers this element.
+                var cover = Cover(at);
+                if (cover != null && TapOne(cover) is string covered) return "tapped " + ScreenText.Describe(e) + " under " + ScreenText.Describe(cover) + " (" + covered + ")";
                 string how = TapOne(at);
                 if (how != null) return "tapped " + ScreenText.Describe(e) + (at == e ? "" : " in " + ScreenText.Describe(at)) + " (" + how + ")";
             }
             return ScreenText.Describe(e) + " takes no taps";
         }
+
+        // The topmost later BoxView in the same grid cell whose area holds this element's centre and that takes taps.
+        static View Cover(Element at)
+        {
+            if (!(at is View view) || !(at.Parent is Layout<View> layout)) return null;
+            var children = layout.Children;
+            var centre = Drawn(view).Center;
+            for (int i = children.Count - 1; i > children.IndexOf(view); i--)
+            {
+                var sibling = children[i];
+                // The pages lay a transparent BoxView over a row to take its taps.
+                if (!sibling.IsVisible || !(sibling is BoxView) || !sibling.GestureRecognizers.OfType<TapGestureRecognizer>().Any()) continue;
+                bool covers = layout is Grid && SameCell(view, sibling)
+                    && (view.Bounds.Width <= 0 || sibling.Bounds.Width <= 0 || Drawn(sibling).Contains(centre));
+                if (covers) return sibling;
+            }
+            return null;
+        }
+
+        static Rectangle Drawn(View v) => v.Bounds.Offset(v.TranslationX, v.TranslationY);
+
+        static bool SameCell(View a, View b) =>
+            Grid.GetRow(b) <= Grid.GetRow(a) && Grid.GetRow(a) < Grid.GetRow(b) + Grid.GetRowSpan(b) &&
+            Grid.GetColumn(b) <= Grid.GetColumn(a) && Grid.GetColumn(a) < Grid.GetColumn(b) + Grid.GetColumnSpan(b);
 
         // Fires what a finger on this element fires, or returns null when it takes no taps.
         static string TapOne(Element at)

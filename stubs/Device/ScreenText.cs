@@ -168,7 +168,7 @@ namespace BriteNo.Phone
             _ => target?.ToString(),
         };
 
-        static string Source(ImageSource s) => s switch
+        public static string Source(ImageSource s) => s switch
         {
             FileImageSource f => f.File,
             UriImageSource u => u.Uri?.ToString(),

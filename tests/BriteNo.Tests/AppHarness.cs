@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Threading;
 using BriteNo.GameServer;
+using Xunit;
 
 namespace BriteNo.Tests
 {
@@ -41,16 +42,31 @@ namespace BriteNo.Tests
         {
             Phone?.Dispose();
             Phone = new Phone.Phone(DataDirectory, Server == null ? null : "127.0.0.1:" + Server.HttpPort);
+            // The lobby's timers and animations keep the UI thread busy: a command waits for it at most this long.
+            Phone.IdleTimeout = TimeSpan.FromSeconds(3);
             return Phone.Launch();
         }
 
         public string Run(string command) => Phone.Run(command);
 
+        /// <summary>A first start, the language kept, and the account logged in.</summary>
+        public static AppHarness LoggedIn(string user, string password)
+        {
+            var app = new AppHarness();
+            app.Launch();
+            app.Run("tap lblConfirm");
+            app.Run("type txt_UserName " + user);
+            app.Run("type txt_Password " + password);
+            app.Run("tap Btn_Login");
+            Assert.True(SpinWait.SpinUntil(() => App.objMainUserViewModel.UserId == app.Server.FindAccount(user).UserId, TimeSpan.FromSeconds(10)));
+            return app;
+        }
+
         /// <summary>Shows the screen until it holds the text (network replies arrive after a command returns).</summary>
         public string ShowUntil(string text, int timeoutMs = 10000)
         {
             string screen = "";
-            for (int waited = 0; waited <= timeoutMs; waited += 100)
+            for (DateTime deadline = DateTime.UtcNow.AddMilliseconds(timeoutMs); DateTime.UtcNow <= deadline; )
             {
                 screen = Run("show");
                 if (screen.Contains(text))

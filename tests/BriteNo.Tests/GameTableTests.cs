@@ -24,17 +24,7 @@ namespace BriteNo.Tests
     [Collection("GameTable")]
     public class GameTableTests
     {
-        static AppHarness LoggedIn(string user, string password)
-        {
-            var app = new AppHarness();
-            app.Launch();
-            app.Run("tap lblConfirm");
-            app.Run("type txt_UserName " + user);
-            app.Run("type txt_Password " + password);
-            app.Run("tap Btn_Login");
-            Assert.True(SpinWait.SpinUntil(() => App.objMainUserViewModel.UserId == app.Server.FindAccount(user).UserId, TimeSpan.FromSeconds(10)));
-            return app;
-        }
+        static AppHarness LoggedIn(string user, string password) => AppHarness.LoggedIn(user, password);
 
         /// <summary>The lobby's row of a ring table, with the table server the lobby names.</summary>
         static ModelLobbyData LobbyRow(Server server, string tableName)

@@ -18,17 +18,7 @@ namespace BriteNo.Tests
         readonly ITestOutputHelper output;
         public ReplayerTests(ITestOutputHelper output) { this.output = output; }
 
-        static AppHarness LoggedIn(string user, string password)
-        {
-            var app = new AppHarness();
-            app.Launch();
-            app.Run("tap lblConfirm");
-            app.Run("type txt_UserName " + user);
-            app.Run("type txt_Password " + password);
-            app.Run("tap Btn_Login");
-            Assert.True(SpinWait.SpinUntil(() => App.objMainUserViewModel.UserId == app.Server.FindAccount(user).UserId, TimeSpan.FromSeconds(10)));
-            return app;
-        }
+        static AppHarness LoggedIn(string user, string password) => AppHarness.LoggedIn(user, password);
 
         static void OnUi(Action work)
         {
@@ -57,7 +47,7 @@ namespace BriteNo.Tests
 
             // From 1 May 2024 to today, all games, won and lost: the newest first.
             app.Run("tap boxFromDate");
-            while (!app.Run("show").Contains("May 2024")) app.Run("tap CalendarPrevious");
+            for (int month = 0; month < 60 && !app.Run("show").Contains("May 2024"); month++) app.Run("tap CalendarPrevious");
             app.Run("tap CalendarDay1");
             app.Run("tap btnSearch");
             string list = app.ShowUntil("700101");
@@ -120,7 +110,7 @@ namespace BriteNo.Tests
             OnUi(() => PopupNavigation.Instance.PushAsync(new SelectHandForVisualizer()));
             app.ShowUntil("SelectHandForVisualizer");
             app.Run("tap boxFromDate");
-            while (!app.Run("show").Contains("May 2024")) app.Run("tap CalendarPrevious");
+            for (int month = 0; month < 60 && !app.Run("show").Contains("May 2024"); month++) app.Run("tap CalendarPrevious");
             app.Run("tap CalendarDay1");
             app.Run("tap btnSearch");
             app.ShowUntil("700101");

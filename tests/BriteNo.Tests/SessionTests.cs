@@ -12,17 +12,7 @@ namespace BriteNo.Tests
 {
     public class SessionTests
     {
-        static AppHarness LoggedIn(string user, string password)
-        {
-            var app = new AppHarness();
-            app.Launch();
-            app.Run("tap lblConfirm");
-            app.Run("type txt_UserName " + user);
-            app.Run("type txt_Password " + password);
-            app.Run("tap Btn_Login");
-            Assert.True(SpinWait.SpinUntil(() => App.objMainUserViewModel.UserId == app.Server.FindAccount(user).UserId, TimeSpan.FromSeconds(10)));
-            return app;
-        }
+        static AppHarness LoggedIn(string user, string password) => AppHarness.LoggedIn(user, password);
 
         [Fact]
         public void TheSessionTakesTheBalancesTheLobbyServerSends()
@@ -31,7 +21,7 @@ namespace BriteNo.Tests
             Assert.Equal(25000, App.objMainUserViewModel.PlayerChip);
             Assert.False(ModCommon.IsPlayMoneyUser);
             app.Server.SendToPlayer("player1", "CREDITINFO\t777.5\t9\t40");
-            Assert.True(SpinWait.SpinUntil(() => App.objMainUserViewModel.PlayerChip == 777.5, TimeSpan.FromSeconds(10)));
+            Assert.True(SpinWait.SpinUntil(() => App.objMainUserViewModel.PlayerChip == 777.5 && App.objMainUserViewModel.PlayerTourneyChips == 40, TimeSpan.FromSeconds(10)));
             Assert.Equal(9, App.objMainUserViewModel.VIPChips);
             Assert.Equal(40, App.objMainUserViewModel.PlayerTourneyChips);
         }

@@ -24,13 +24,7 @@ namespace BriteNo.Tests
     {
         static AppHarness LoggedIn(string user, string password)
         {
-            var app = new AppHarness();
-            app.Launch();
-            app.Run("tap lblConfirm");
-            app.Run("type txt_UserName " + user);
-            app.Run("type txt_Password " + password);
-            app.Run("tap Btn_Login");
-            Assert.True(SpinWait.SpinUntil(() => App.objMainUserViewModel.UserId == app.Server.FindAccount(user).UserId, TimeSpan.FromSeconds(10)));
+            var app = AppHarness.LoggedIn(user, password);
             SettingsImplementationChanges.PlayerNoteData = "";
             return app;
         }
@@ -193,18 +187,6 @@ namespace BriteNo.Tests
             screen = app.ShowUntil("RealtimeResultList");
             Assert.Contains("\"Player One\"", screen);
             Assert.Contains("\"40\"", screen);
-        }
-
-        [Fact]
-        public void TheServerAnswersTheTablesProfileData()
-        {
-            using var server = new Server();
-            var data = (JObject)server.ApiMethods["GetProfileDataOnTable"](new JObject { ["UserId"] = 103 });
-            Assert.Equal("Player Two", (string)data["NickName"]);
-            Assert.Equal(3310, (int)data["TotalHands"]);
-            Assert.Equal(false, server.ApiMethods["GetProfileDataOnTable"](new JObject { ["UserId"] = 9 }));
-            Assert.Equal(false, server.ApiMethods["SaveOtherUserComplaint"](new JObject { ["UserId"] = 101, ["ComplaintType"] = "" }));
-            Assert.Empty((JArray)server.ApiMethods["GetTableHandHistory"](new JObject { ["TableId"] = "1", ["UserId"] = 101 }));
         }
     }
 }

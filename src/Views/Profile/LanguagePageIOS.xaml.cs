@@ -1,4 +1,3 @@
-using BriteNo.Resx;
 using BriteNo.UtilityClasses;
 using BriteNo.Views.Lobby;
 using BriteNo.Views.LOGIN;
