@@ -41,6 +41,8 @@ namespace BriteNo.Tests
         public string Launch()
         {
             Phone?.Dispose();
+            // A new process starts with no table open; the tests share one process.
+            BriteNo.UtilityClasses.ModCommon.ActiveGameList.Clear();
             Phone = new Phone.Phone(DataDirectory, Server == null ? null : "127.0.0.1:" + Server.HttpPort);
             // The lobby's timers and animations keep the UI thread busy: a command waits for it at most this long.
             Phone.IdleTimeout = TimeSpan.FromSeconds(3);
