@@ -43,6 +43,7 @@ namespace BriteNo.Tests
             Phone?.Dispose();
             // A new process starts with no table open; the tests share one process.
             BriteNo.UtilityClasses.ModCommon.ActiveGameList.Clear();
+            BriteNo.UtilityClasses.ModCommon.IsGameTableOpen = false;
             Phone = new Phone.Phone(DataDirectory, Server == null ? null : "127.0.0.1:" + Server.HttpPort);
             // The lobby's timers and animations keep the UI thread busy: a command waits for it at most this long.
             Phone.IdleTimeout = TimeSpan.FromSeconds(3);
