@@ -4,6 +4,7 @@ using BriteNo.LanguageHelpers;
 using BriteNo.UtilityClasses;
 using BriteNo.ViewModels;
 using BriteNo.Views.LOGIN;
+using BriteNo.Views.Lobby;
 using BriteNo.Views.Profile;
 using Rg.Plugins.Popup.Services;
 using Xamarin.Essentials;
@@ -38,7 +39,8 @@ namespace BriteNo
             SetLanguage();
             objMainUserViewModel = new MainUserViewModel();
             InitializeComponent();
-            MainPage = CreateLoginPage();
+            // On the first start the login page is made once the language is chosen (OnStart), so one shell is built.
+            MainPage = SettingsImplementationChanges.ShowLangPopup == "" ? new ContentPage { BackgroundColor = Color.Black } : CreateLoginPage();
         }
 
         protected override void OnStart()
@@ -62,8 +64,13 @@ namespace BriteNo
 
         static Page CreateLoginPage()
         {
-            // The lobby shell (MainTabPage) is handed to the login page once the shell's tabs are in the build.
-            return new NavigationPage(new LoginPage(null));
+            return new NavigationPage(new LoginPage(new MainTabPage()));
+        }
+
+        /// <summary>The menu icon of the lobby's bar opens the side menu of the page in front.</summary>
+        void OnNavMenuTapped(object sender, EventArgs e)
+        {
+            MessagingCenter.Send(this, "SetMenuOptionTabActive");
         }
 
         static void SetDisplayValues()

@@ -119,6 +119,7 @@ namespace BriteNo.Phone
         {
             if (settle) Settle(output);
             while (Loop.Errors.TryDequeue(out var e)) Line(output, "!! exception on the UI thread: " + Text(e));
+            while (Loop.Slow.TryDequeue(out var slow)) Line(output, "(the UI thread was busy " + slow + ")");
             while (Screen.OpenedUris.TryDequeue(out var uri)) Line(output, "(opened " + uri + ")");
             while (Android.Widget.Toast.Shown.TryDequeue(out var toast)) Line(output, "(toast \"" + toast + "\")");
             if (Finished) { Loop.Stop(); Line(output, "(app closed)"); }

@@ -61,9 +61,11 @@ namespace BriteNo.Phone
                 leaf = p;
                 if (p is TabbedPage tabs)
                 {
-                    var line = "Tabs: " + string.Join(" | ", tabs.Children.Select(t => t == tabs.CurrentPage ? "[" + t.Title + "]" : t.Title));
+                    // A tab shows its title, else its icon's name.
+                    static string TabText(Page t) => string.IsNullOrEmpty(t.Title) ? Source(t.IconImageSource) : t.Title;
+                    var line = "Tabs: " + string.Join(" | ", tabs.Children.Select(t => t == tabs.CurrentPage ? "[" + TabText(t) + "]" : TabText(t)));
                     items.Add(new ScreenItem { Line = line });
-                    foreach (var t in tabs.Children) items.Add(new ScreenItem { Target = t, Text = t.Title });
+                    foreach (var t in tabs.Children) items.Add(new ScreenItem { Target = t, Text = TabText(t) });
                 }
                 foreach (var t in p.ToolbarItems) Add(items, t, t.Text, "ToolbarItem");
             }

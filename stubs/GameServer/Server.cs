@@ -90,7 +90,8 @@ namespace BriteNo.GameServer
             while (true)
             {
                 TcpClient client;
-                try { client = listener.AcceptTcpClient(); }
+                // Accepted asynchronously: Stop then closes the listener and its clients without waiting on a blocked call.
+                try { client = listener.AcceptTcpClientAsync().GetAwaiter().GetResult(); }
                 catch (Exception) { return; }   // the listener was stopped
                 client.NoDelay = true;
                 lock (openClients) openClients.Add(client);

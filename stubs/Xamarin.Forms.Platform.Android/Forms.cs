@@ -96,8 +96,9 @@ namespace Xamarin.Forms
             public bool IsInvokeRequired => !_loop.IsOnLoopThread;
             public OSAppTheme RequestedTheme => OSAppTheme.Light;
             public string RuntimePlatform => Device.Android;
-            public void BeginInvokeOnMainThread(Action action) => _loop.Post(action);
-            public void StartTimer(TimeSpan interval, Func<bool> callback) => _loop.StartTimer(interval, callback);
+            // Work left running by an app that has since ended posts to its own stopped loop, never to a newer app's.
+            public void BeginInvokeOnMainThread(Action action) => (UiLoop.OwnerOfCurrentWork ?? _loop).Post(action);
+            public void StartTimer(TimeSpan interval, Func<bool> callback) => (UiLoop.OwnerOfCurrentWork ?? _loop).StartTimer(interval, callback);
             public Ticker CreateTicker() => new LoopTicker(_loop);
             public Assembly[] GetAssemblies() => AppDomain.CurrentDomain.GetAssemblies();
             public string GetHash(string input) => Convert.ToHexString(SHA256.HashData(Encoding.UTF8.GetBytes(input))).ToLowerInvariant();

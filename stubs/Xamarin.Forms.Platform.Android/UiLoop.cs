@@ -24,8 +24,15 @@ namespace Xamarin.Forms.Platform.Android
         // Exceptions thrown by work on the loop (a phone would crash; here they are kept for the phone to print).
         public ConcurrentQueue<Exception> Errors { get; } = new ConcurrentQueue<Exception>();
 
+        // Work that held the loop for more than half a second (a phone would stutter): "N ms in Type.Method".
+        public ConcurrentQueue<string> Slow { get; } = new ConcurrentQueue<string>();
+
         // Runs on the loop whenever it has run work and its queue has just emptied (the screen's frame).
         public event Action Idle;
+
+        // The loop whose app started the work running on this thread (threads, timers and tasks carry it along).
+        static readonly AsyncLocal<UiLoop> Owner = new AsyncLocal<UiLoop>();
+        public static UiLoop OwnerOfCurrentWork => Owner.Value;
 
         public bool IsStopped => _stopped;
         public bool IsOnLoopThread => Thread.CurrentThread == _thread;
@@ -47,7 +54,7 @@ namespace Xamarin.Forms.Platform.Android
 
         public void Post(Action action)
         {
-            lock (_lock) { _queue.Enqueue(action); Monitor.PulseAll(_lock); }
+            lock (_lock) { if (!_stopped) { _queue.Enqueue(action); Monitor.PulseAll(_lock); } }
         }
 
         // Runs callback every interval on the loop while it returns true. Timers with counts = false
@@ -115,6 +122,7 @@ namespace Xamarin.Forms.Platform.Android
         void Run()
         {
             SynchronizationContext.SetSynchronizationContext(new LoopContext(this));
+            Owner.Value = this;
             while (true)
             {
                 Action work = null;
@@ -136,6 +144,7 @@ namespace Xamarin.Forms.Platform.Android
                     _busy = true;
                     _dirty = !frame;
                 }
+                var started = _clock.ElapsedMilliseconds;
                 try
                 {
                     if (work != null) work();
@@ -147,7 +156,13 @@ namespace Xamarin.Forms.Platform.Android
                     else Idle?.Invoke();
                 }
                 catch (Exception e) { Errors.Enqueue(e); }
-                finally { lock (_lock) _busy = false; }
+                finally
+                {
+                    lock (_lock) _busy = false;
+                    long took = _clock.ElapsedMilliseconds - started;
+                    Delegate d = (Delegate)work ?? timer?.Callback;
+                    if (took > 500 && d != null) Slow.Enqueue(took + " ms in " + d.Method.DeclaringType?.FullName + "." + d.Method.Name);
+                }
             }
         }
 

@@ -62,6 +62,12 @@ namespace BriteNo.Tests
             app.Run("type txt_Password " + password);
             app.Run("tap Btn_Login");
             Assert.True(SpinWait.SpinUntil(() => App.objMainUserViewModel.UserId == app.Server.FindAccount(user).UserId, TimeSpan.FromSeconds(10)));
+            // A real-money account is greeted by the notification banners; the player closes them.
+            if (!app.Server.FindAccount(user).IsPlayMoney && app.ShowUntil("popup NotificationBaners").StartsWith("popup NotificationBaners"))
+            {
+                app.Run("tap ImgClosePopup");
+            }
+            Assert.StartsWith("MainTabPage", app.ShowUntil("MainTabPage"));
             return app;
         }
 

@@ -7,22 +7,16 @@ using Xunit;
 
 namespace BriteNo.Tests
 {
-    /// <summary>The cash-game lobby page (NewGameLobby), opened over the session as the lobby shell will open it.</summary>
+    /// <summary>The cash-game lobby page (NewGameLobby), opened from the home tab's cash games button.</summary>
     [Collection("LobbyFilters")]
     public class NewGameLobbyTests
     {
         static AppHarness LobbyOpen()
         {
-            var app = new AppHarness();
-            app.Launch();
-            app.Run("tap lblConfirm");
-            app.Run("type txt_UserName player1");
-            app.Run("type txt_Password pass123");
-            app.Run("tap Btn_Login");
-            Assert.True(System.Threading.SpinWait.SpinUntil(() => App.objMainUserViewModel.UserId == 101, TimeSpan.FromSeconds(10)));
+            var app = AppHarness.LoggedIn("player1", "pass123");
             LobbyFilters.GameType = "AT";
             LobbyFilters.SetGameType();
-            app.Phone.Loop.Post(() => Application.Current.MainPage.Navigation.PushModalAsync(new Views.Lobby.NewGameLobby()));
+            app.Run("tap btncashgames");
             app.ShowUntil("Istanbul");
             return app;
         }
@@ -49,16 +43,11 @@ namespace BriteNo.Tests
         public void AProtectedTableOpensOnlyWithItsPassword()
         {
             using var app = LobbyOpen();
-            ModelLobbyData opened = null;
-            // The lobby shell (MainTabPage) makes the channel to MultiGameTable; here the test listens on it.
-            ModCommon.ImplemultiTable = new Views.Lobby.ObjInvokeGameTable();
-            ModCommon.ImplemultiTable.UpdateMultiTable += table => opened = table;
             app.Run("tap Antalya");
             Assert.Contains("PasswordProtectedPanel", app.ShowUntil("PasswordProtectedPanel"));
             app.Run("type Password vip123");
             app.Run("tap ImgOK");
-            Assert.True(System.Threading.SpinWait.SpinUntil(() => opened != null, TimeSpan.FromSeconds(10)));
-            Assert.Equal("Antalya", opened.TableName);
+            Assert.StartsWith("modal GameTable", app.ShowUntil("modal GameTable"));
         }
     }
 }

@@ -5,7 +5,6 @@ using BriteNo.UtilityClasses;
 using BriteNo.ViewModels.MicochartModel;
 using BriteNo.ViewModels.Profile;
 using BriteNo.Views.Profile;
-using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
 using Xunit;
 
@@ -70,14 +69,22 @@ namespace BriteNo.Tests
 
         static AppHarness SettingsOpen(string user, string password)
         {
-            var app = LoggedIn(user, password);
-            // The profile tab that opens the settings comes with the lobby shell; until then the test opens them.
-            app.Phone.Loop.Invoke(() => { PopupNavigation.Instance.PushAsync(new SettingPopup()); });
+            var app = ProfileOpen(user, password);
+            app.Run("tap ProfileSettings.png");
             app.ShowUntil("Switch Account");
             return app;
         }
 
         static AppHarness LoggedIn(string user, string password) => AppHarness.LoggedIn(user, password);
+
+        /// <summary>The profile tab, opened by its icon in the lobby's tab bar.</summary>
+        static AppHarness ProfileOpen(string user, string password)
+        {
+            var app = LoggedIn(user, password);
+            app.Run("tap TabProfile");
+            Assert.StartsWith("MainTabPage > MainLobby > ProfilePage", app.Run("show"));
+            return app;
+        }
 
         [Fact]
         public void ThePasswordChangesWhenTheOldOneIsRight()
@@ -130,16 +137,12 @@ namespace BriteNo.Tests
         [Fact]
         public void TheProfilePageOpensTheAvatarChoiceAndAnAvatarIsSaved()
         {
-            using var app = LoggedIn("player1", "pass123");
-            // The lobby shell's profile tab comes later; until then the test opens the page.
-            app.Phone.Loop.Invoke(() => { Application.Current.MainPage.Navigation.PushModalAsync(new ProfilePage()); });
+            using var app = ProfileOpen("player1", "pass123");
             app.Run("tap ImgPlayerAvatar");
             Assert.Contains("popup SetPlayerAvatarPopup", app.Run("show"));
-            var vm = new ProfilePageViewModel { AvatarName = "DefaultAvatar6" };
-            app.Phone.Loop.Invoke(() => { vm.SavePlayerAvatar(); });
+            app.Run("tap DefaultAvatar6");
             Assert.True(SpinWait.SpinUntil(() => App.objMainUserViewModel.ProfileImageSource == "DefaultAvatar6", TimeSpan.FromSeconds(10)));
             Assert.Equal("DefaultAvatar6", app.Server.FindAccount("player1").ProfileImageSource);
-            app.Run("tap ImgClosePopup");
             Assert.Contains("ImgPlayerAvatar DefaultAvatar6", app.ShowUntil("ImgPlayerAvatar DefaultAvatar6"));
         }
 
@@ -163,9 +166,8 @@ namespace BriteNo.Tests
         [Fact]
         public void TheCareerReportShowsTheLastSevenDaysSessionsOfTheGameType()
         {
-            using var app = LoggedIn("player1", "pass123");
-            // The profile tab's Stats tile comes with the lobby shell; until then the test opens the page.
-            app.Phone.Loop.Invoke(() => { Application.Current.MainPage.Navigation.PushModalAsync(new BriteNo.Views.Career.Career()); });
+            using var app = ProfileOpen("player1", "pass123");
+            app.Run("tap ProfileStats");
             app.ShowUntil("zero_count");
             app.Run("tap ImgCareerMenu");
             app.Run("tap Omaha");

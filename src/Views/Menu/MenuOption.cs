@@ -1,6 +1,6 @@
 using System;
 using BriteNo.UtilityClasses;
-using BriteNo.Views.CommanPages;
+using BriteNo.Views.Profile;
 using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
 
@@ -96,7 +96,7 @@ namespace BriteNo.Views.Menu
                 try
                 {
                     OnMenuClicked?.Invoke(false);
-                    await PopupNavigation.Instance.PushAsync(new CloseApplicationPopup { IsPageOpen = true });
+                    await PopupNavigation.Instance.PushAsync(new SwitchAccountPopup("LOGOUT"));
                 }
                 catch (Exception ex)
                 {
