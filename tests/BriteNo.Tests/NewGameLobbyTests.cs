@@ -45,9 +45,39 @@ namespace BriteNo.Tests
             using var app = LobbyOpen();
             app.Run("tap Antalya");
             Assert.Contains("PasswordProtectedPanel", app.ShowUntil("PasswordProtectedPanel"));
+            app.Run("type Password vip999");
+            Assert.Contains("(toast \"Invalid password.\")", app.Run("tap ImgOK"));
+            Assert.StartsWith("popup PasswordProtectedPanel", app.Run("show"));
             app.Run("type Password vip123");
             app.Run("tap ImgOK");
             Assert.StartsWith("modal GameTable", app.ShowUntil("modal GameTable"));
+        }
+
+        [Fact]
+        public void BlindsSortTheRowsFromTheSmallest()
+        {
+            using var app = LobbyOpen();
+            string before = app.Run("show");
+            Assert.True(before.IndexOf("Antalya") < before.IndexOf("Kapadokya"));
+            app.Run("tap BtnSortBlinds");
+            string sorted = app.ShowUntil("GameTableList");
+            int[] rows = new[] { "Kapadokya", "Ankara", "Izmir", "Antalya" }.Select(name => sorted.IndexOf("\"" + name + "\"")).ToArray();
+            Assert.Equal(rows.OrderBy(i => i), rows);
+        }
+
+        [Fact]
+        public void AFifthTableIsRefusedWithTheLimitsMessage()
+        {
+            using var app = LobbyOpen();
+            foreach (string table in new[] { "Istanbul", "Ankara", "Izmir", "Bodrum" })
+            {
+                app.Run("tap " + table);
+                Assert.StartsWith("modal GameTable", app.ShowUntil("modal GameTable"));
+                app.Run("back");
+                Assert.StartsWith("MainTabPage > MainLobby > NewGameLobby", app.ShowUntil("GameTableList"));
+            }
+            Assert.Contains("(toast \"You can play 4 tables at a time!!!\")", app.Run("tap Bursa"));
+            Assert.StartsWith("MainTabPage > MainLobby > NewGameLobby", app.Run("show"));
         }
     }
 }

@@ -3,9 +3,7 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 using BriteNo.Views.GameTableVisualizer;
-using BriteNo.Views.CocossharpGameTable.POPUPPAGES;
 using Newtonsoft.Json.Linq;
-using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
 using Xunit;
 using Xunit.Abstractions;
@@ -40,10 +38,9 @@ namespace BriteNo.Tests
         public void AFoundHandIsReplayedStepByStep()
         {
             using var app = LoggedIn("player1", "pass123");
-            var filterAsked = new System.Collections.Concurrent.ConcurrentQueue<string[]>();
-            MessagingCenter.Subscribe<App, string[]>(this, "OPENVISUALIZERFILTER", (sender, args) => filterAsked.Enqueue(args));
-            OnUi(() => PopupNavigation.Instance.PushAsync(new SelectHandForVisualizer()));
-            app.ShowUntil("SelectHandForVisualizer");
+            app.Run("tap ImgNavMenu");
+            app.Run("tap MenuHandHistory");
+            Assert.StartsWith("popup SelectHandForVisualizer", app.ShowUntil("popup SelectHandForVisualizer"));
 
             // From 1 May 2024 to today, all games, won and lost: the newest first.
             app.Run("tap boxFromDate");
@@ -98,17 +95,16 @@ namespace BriteNo.Tests
             Tap("BtnNext");
             Assert.Contains("Hand No. 700101", app.Run("show"));
             Tap("IconMenu");
-            Assert.True(SpinWait.SpinUntil(() => filterAsked.Count > 0, TimeSpan.FromSeconds(5)));
-            Assert.Equal(new[] { "0" }, filterAsked.First());
-            MessagingCenter.Unsubscribe<App, string[]>(this, "OPENVISUALIZERFILTER");
+            Assert.StartsWith("popup SelectHandForVisualizer", app.ShowUntil("popup SelectHandForVisualizer"));
         }
 
         [Fact]
         public void NextShowsTheNextHandOfTheSearch()
         {
             using var app = LoggedIn("player1", "pass123");
-            OnUi(() => PopupNavigation.Instance.PushAsync(new SelectHandForVisualizer()));
-            app.ShowUntil("SelectHandForVisualizer");
+            app.Run("tap ImgNavMenu");
+            app.Run("tap MenuHandHistory");
+            Assert.StartsWith("popup SelectHandForVisualizer", app.ShowUntil("popup SelectHandForVisualizer"));
             app.Run("tap boxFromDate");
             for (int month = 0; month < 60 && !app.Run("show").Contains("May 2024"); month++) app.Run("tap CalendarPrevious");
             app.Run("tap CalendarDay1");

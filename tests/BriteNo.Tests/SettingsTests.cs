@@ -130,6 +130,8 @@ namespace BriteNo.Tests
             app.Run("tap Min");
             app.Run("tap Disable");
             app.Run("tap lblSaveButton");
+            // A restart reads them again from the phone.
+            app.Launch();
             Assert.True(SettingsImplementationChanges.AUTOMUCK);
             Assert.Equal("Disable", SettingsImplementationChanges.PreFlopBtn1);
         }

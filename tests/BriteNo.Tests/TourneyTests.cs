@@ -6,7 +6,7 @@ using Xunit;
 
 namespace BriteNo.Tests
 {
-    /// <summary>The tournament lobby's filter rules (TournamentFilters) on the server stand-in's list.</summary>
+    /// <summary>The tournament lobby: its filter rules (TournamentFilters) on the server stand-in's list, and registering.</summary>
     [Collection("TournamentFilters")]
     public class TourneyTests
     {
@@ -53,6 +53,23 @@ namespace BriteNo.Tests
             TournamentFilters.ApplyFilters();
             Assert.Empty(TournamentFilters.Filter(all));
             Reset();
+        }
+
+        [Fact]
+        public void RegisteringFromTheTournamentsTabListsThePlayer()
+        {
+            using var app = AppHarness.LoggedIn("player1", "pass123");
+            app.Run("tap TabTourney");
+            app.ShowUntil("Texas Sit & Go");
+            app.Run("tap Texas Sit & Go");
+            app.ShowUntil("BtnRegister");
+            app.Run("tap BtnRegister");
+            Assert.StartsWith("popup TournamentRegistration", app.ShowUntil("popup TournamentRegistration"));
+            app.Run("tap OK");
+            string details = app.ShowUntil("Ranking: 1");
+            Assert.Contains("Label \"1/2\"", details);
+            Assert.Contains("Label \"Player One\"", details);
+            Assert.Contains("BtnUnregister", details);
         }
     }
 }

@@ -25,7 +25,9 @@ namespace BriteNo.Views.GameTables
             objInvokeGameTable = ObjInvoke;
             objInvokeGameTable.UpdateMultiTable += OpenGameTable;
             var back = new Button { Text = App.translateExtension.TranslateTextValue("lblLobby"), StyleId = "btnBackToLobby", HorizontalOptions = LayoutOptions.Center };
-            back.Clicked += (s, e) => MessagingCenter.Send((App)Application.Current, "ShowTableGameTable", false);
+            back.Clicked += (s, e) => ShowLobby();
+            // Back from the table in front: the lobby comes to the front, the table stays open in the strip.
+            Application.Current.ModalPopped += (s, e) => { if (e.Modal == CurrentTable) ShowLobby(); };
             var show = new Button { Text = App.translateExtension.TranslateTextValue("lblOpenTables"), StyleId = "btnShowTable", HorizontalOptions = LayoutOptions.Center };
             show.Clicked += (s, e) => ShowGameTable(CurrentTable?.RefererID ?? ModCommon.ActiveGameList.Keys.FirstOrDefault());
             Content = new StackLayout { VerticalOptions = LayoutOptions.Center, Children = { show, back } };
@@ -86,14 +88,22 @@ namespace BriteNo.Views.GameTables
                 ModCommon.IsGameTableOpen = true;
                 foreach (var card in App.PlayerCardsList) card.IsSelected = card.TableID == TableID;
                 if (CurrentTable == page && Navigation.ModalStack.Contains(page)) return;
-                if (CurrentTable != null && Navigation.ModalStack.LastOrDefault() == CurrentTable) await Navigation.PopModalAsync(false);
+                var previous = CurrentTable;
                 CurrentTable = page;
+                if (previous != null && Navigation.ModalStack.LastOrDefault() == previous) await Navigation.PopModalAsync(false);
                 await Navigation.PushModalAsync(page, false);
             }
             catch (Exception ex)
             {
                 ModCommon.TraceLog("Error MultiGameTable-ShowGameTable " + ex.Message);
             }
+        }
+
+        /// <summary>The lobby comes to the front; no table is in front any more.</summary>
+        void ShowLobby()
+        {
+            ModCommon.IsGameTableOpen = false;
+            MessagingCenter.Send((App)Application.Current, "ShowTableGameTable", false);
         }
 
         /// <summary>Leaves a table from the active-tables list.</summary>
@@ -113,7 +123,7 @@ namespace BriteNo.Views.GameTables
                 if (ModCommon.IsGameTableOpen)
                     ShowGameTable(ModCommon.ActiveGameList.Keys.First());
                 else
-                    MessagingCenter.Send((App)Application.Current, "ShowTableGameTable", false);
+                    ShowLobby();
             }
             catch (Exception ex)
             {
