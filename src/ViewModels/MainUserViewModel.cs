@@ -25,6 +25,8 @@ namespace BriteNo.ViewModels
         public string UserEmail { get; private set; } = "";
         public int SkinID { get; private set; }
         public int LoginDay { get; set; }
+        public bool IsFreeChipsTaken { get; set; }
+        public bool IsFreeChipPopupClosed { get; set; }
         public bool IsEmailVerified { get; set; }
         public string UserEmailID { get; set; } = "";
 

@@ -1,6 +1,7 @@
 // Stand-in for the phone (the program's start): launches the app, then reads one command a line from
 // standard input and prints what the screen shows.
 using System;
+using System.Globalization;
 using System.IO;
 using System.Text;
 
@@ -19,7 +20,13 @@ namespace BriteNo.Phone
             {
                 if (args[i] == "--data") data = args[i + 1];
                 else if (args[i] == "--server") server = args[i + 1];
-                else { Console.Error.WriteLine("usage: Device [--data DIR] [--server HOST:PORT]"); return 2; }
+                else if (args[i] == "--location")
+                {
+                    // The phone's position, as Xamarin.Essentials' Geolocation answers it.
+                    string[] latLon = args[i + 1].Split(',');
+                    Xamarin.Essentials.Platform.LastKnownLocation = new Xamarin.Essentials.Location(double.Parse(latLon[0], CultureInfo.InvariantCulture), double.Parse(latLon[1], CultureInfo.InvariantCulture));
+                }
+                else { Console.Error.WriteLine("usage: Device [--data DIR] [--server HOST:PORT] [--location LAT,LON]"); return 2; }
             }
             using var phone = new Phone(data, server);
             Print(phone.Launch());

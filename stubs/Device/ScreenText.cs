@@ -143,6 +143,7 @@ namespace BriteNo.Phone
                     break;
                 case Switch sw: extra = sw.IsToggled ? "on" : "off"; break;
                 case CheckBox cb: extra = cb.IsChecked ? "checked" : "unchecked"; break;
+                case WebView w: extra = (w.Source as UrlWebViewSource)?.Url; break;
             }
             if (name == null && text == null && extra == null) return null;
             if (e is Label || e is Button) extra = Q(text) + (extra != null ? " " + extra : "");

@@ -47,7 +47,7 @@ namespace BriteNo.GameServer
                 {
                     UserEmail = name, UserName = name, Password = password, EmailId = email,
                     SkinID = (int?)body["SkinID"] ?? 1,
-                    IsPlayMoney = true, PlayerChip = 10000, LoginDay = 1,
+                    IsPlayMoney = true, PlayerChip = 10000, LoginDay = -1,
                     ProfileImageSource = "DefaultAvatar1",
                 });
                 return new { Status = true, Message = "Registration successful.", UserId = account.UserId };
@@ -122,6 +122,7 @@ namespace BriteNo.GameServer
         {
             string path = WebUtility.UrlDecode(target.Split('?')[0]).TrimEnd('/');
             const string json = "application/json";
+            if (method == "GET" && path.StartsWith("/api/", StringComparison.OrdinalIgnoreCase) && path.EndsWith(".asp", StringComparison.OrdinalIgnoreCase)) return WebBannerPage(path);
             if (path.StartsWith("/api/", StringComparison.OrdinalIgnoreCase))
             {
                 string name = path.Substring(5);

@@ -75,6 +75,12 @@ namespace BriteNo.Views.Home
                 try
                 {
                     SetLeaderBoardPage();
+                    // The daily login rewards (none when LoginDay is 0: today's are taken) wait under
+                    // the notification banner.
+                    if (App.objMainUserViewModel.LoginDay != 0)
+                    {
+                        Rg.Plugins.Popup.Services.PopupNavigation.Instance.PushAsync(new DailyRewardsPopup());
+                    }
                     // Rewards and notification popups are only fetched for real-money users;
                     // play-money users get only the banners.
                     if (!ModCommon.IsPlayMoneyUser)

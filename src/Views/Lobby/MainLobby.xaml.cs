@@ -686,8 +686,11 @@ namespace BriteNo.Views.Lobby
                     if (status != Plugin.Permissions.Abstractions.PermissionStatus.Granted)
                     {
                         var results = await Plugin.Permissions.CrossPermissions.Current.RequestPermissionsAsync(Plugin.Permissions.Abstractions.Permission.Location);
-
+                        status = results[Plugin.Permissions.Abstractions.Permission.Location];
                     }
+                    // The position is reported (now, then on a move) only with the player's leave.
+                    ModCommon.isCheckedLocationPermission = status == Plugin.Permissions.Abstractions.PermissionStatus.Granted;
+                    await SendPlayerLocation();
                 }
                 
                 
