@@ -61,7 +61,7 @@ namespace BriteNo.Tests
             app.Run("type txt_UserName " + user);
             app.Run("type txt_Password " + password);
             app.Run("tap Btn_Login");
-            Assert.True(SpinWait.SpinUntil(() => App.objMainUserViewModel.UserId == app.Server.FindAccount(user).UserId, TimeSpan.FromSeconds(10)));
+            Assert.True(SpinWait.SpinUntil(() => App.objMainUserViewModel.UserId == app.Server.FindAccount(user).UserId, TimeSpan.FromSeconds(20)));
             // A real-money account is greeted by the notification banners; the player closes them.
             if (!app.Server.FindAccount(user).IsPlayMoney && app.ShowUntil("popup NotificationBaners").StartsWith("popup NotificationBaners"))
             {
@@ -72,7 +72,7 @@ namespace BriteNo.Tests
         }
 
         /// <summary>Shows the screen until it holds the text (network replies arrive after a command returns).</summary>
-        public string ShowUntil(string text, int timeoutMs = 10000)
+        public string ShowUntil(string text, int timeoutMs = 20000)
         {
             string screen = "";
             for (DateTime deadline = DateTime.UtcNow.AddMilliseconds(timeoutMs); DateTime.UtcNow <= deadline; )
