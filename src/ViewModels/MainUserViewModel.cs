@@ -26,6 +26,8 @@ namespace BriteNo.ViewModels
         public int SkinID { get; private set; }
         public int LoginDay { get; set; }
         public bool IsEmailVerified { get; set; }
+        public bool IsFreeChipsTaken { get; set; }
+        public bool IsFreeChipPopupClosed { get; set; }
         public string UserEmailID { get; set; } = "";
 
         string _UserName = "";

@@ -11,6 +11,9 @@ using System.Runtime.ExceptionServices;
 using System.Text;
 using System.Threading;
 using Android.App;
+using Android.Text;
+using MotionEvent = Android.Views.MotionEvent;
+using MotionEventActions = Android.Views.MotionEventActions;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
@@ -235,6 +238,12 @@ namespace BriteNo.Phone
                 ib.SendPressed(); ib.SendReleased(); ib.SendClicked();
                 return "clicked";
             }
+            // A finger on a view whose renderer takes touches (a SubmitImage's TouchViewRenderer): down, then up.
+            if (Screen.RendererOf(at) is IVisualElementRenderer r && r.View.OnTouchEvent(MotionEvent.Obtain(0, 0, MotionEventActions.Down, 0, 0, 0)))
+            {
+                r.View.OnTouchEvent(MotionEvent.Obtain(0, 0, MotionEventActions.Up, 0, 0, 0));
+                return "touched";
+            }
             for (var t = at.GetType(); t != null; t = t.BaseType)
             {
                 var raise = t.GetMethod("RaiseCompleted", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
@@ -264,12 +273,25 @@ namespace BriteNo.Phone
             var input = (InputView)item.Target;
             if (!input.IsEnabled || input.IsReadOnly) return ScreenText.Describe(input) + " is read-only";
             input.SetValueFromRenderer(VisualElement.IsFocusedPropertyKey, true);
-            input.Text = text;
+            input.Text = Keyboard(ScreenText.NativeView(input) as Android.Widget.TextView, text);
             if (input is Entry entry) ((IEntryController)entry).SendCompleted();
             else if (input is Editor editor) ((IEditorController)editor).SendCompleted();
             else if (input is SearchBar bar) ((ISearchBarController)bar).OnSearchButtonPressed();
             input.SetValueFromRenderer(VisualElement.IsFocusedPropertyKey, false);
             return "typed into " + ScreenText.Describe(input);
+        }
+
+        // The keys the phone's keyboard has for a native field: the digits its key listener takes, else those of its
+        // input class (numbers, a phone number); any key for text.
+        static string Keyboard(Android.Widget.TextView field, string text)
+        {
+            string keys = (field?.KeyListener as Android.Text.Method.DigitsKeyListener)?.Accepted ?? ((field?.InputType ?? 0) & InputTypes.MaskClass) switch
+            {
+                InputTypes.ClassNumber => "0123456789" + (field.InputType.HasFlag(InputTypes.NumberFlagDecimal) ? "." : ""),
+                InputTypes.ClassPhone => "0123456789+*#()-./,; N",
+                _ => null,
+            };
+            return keys == null ? text : new string(text.Where(c => keys.Contains(c)).ToArray());
         }
 
         string Pick(string arg)

@@ -149,8 +149,25 @@ namespace BriteNo.Phone
             return new ScreenItem
             {
                 Target = e, Name = name, Text = text, Alt = alt, Depth = depth,
-                Line = e.GetType().Name + (name != null ? " " + name : "") + (extra != null ? " " + extra : ""),
+                Line = e.GetType().Name + (name != null ? " " + name : "") + (extra != null ? " " + extra : "") + Native(e),
             };
+        }
+
+        // The native view of the element's renderer (its control, if it has one), null without a renderer.
+        public static Android.Views.View NativeView(Element e) =>
+            Screen.RendererOf(e) is IVisualElementRenderer r ? (r.View as Android.Views.ViewGroup)?.GetChildAt(0) ?? r.View : null;
+
+        // What the renderer set on the native view, where a new view differs: " [input …, background …, padding …]".
+        static string Native(Element e)
+        {
+            var view = NativeView(e);
+            if (view == null) return "";
+            var set = new List<string>();
+            if (view is Android.Widget.TextView t && t.InputType != 0) set.Add("input " + t.InputType);
+            if (view.Background != null) set.Add("background " + view.Background);
+            if (view.PaddingLeft != 0 || view.PaddingTop != 0 || view.PaddingRight != 0 || view.PaddingBottom != 0)
+                set.Add("padding " + view.PaddingLeft + "," + view.PaddingTop + "," + view.PaddingRight + "," + view.PaddingBottom);
+            return set.Count == 0 ? "" : " [" + string.Join(", ", set) + "]";
         }
 
         // x:Name: XamlC's StyleId, else the name the element has in its XAML name scope.

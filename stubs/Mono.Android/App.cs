@@ -1,4 +1,4 @@
-// Stand-in for Android.App (Mono.Android): the Activity base class and its [Activity] attribute.
+// Stand-in for Android.App (Mono.Android): the Activity base class and its [Activity] attribute, the app's context.
 using System;
 using Android.Content.PM;
 
@@ -6,7 +6,12 @@ namespace Android.App
 {
     public class Activity : Android.Content.Context
     {
+        public Activity() { Application.Context = this; }
+
         public bool IsFinishing { get; private set; }
+
+        // An AppCompat activity has no platform action bar.
+        public ActionBar ActionBar { get; }
 
         // Raised once when the activity finishes; the phone stand-in ends the program on it.
         public event EventHandler Finished;
@@ -19,6 +24,18 @@ namespace Android.App
             IsFinishing = true;
             Finished?.Invoke(this, EventArgs.Empty);
         }
+    }
+
+    public class ActionBar
+    {
+        public Android.Graphics.Drawables.Drawable Background { get; private set; }
+        public void SetBackgroundDrawable(Android.Graphics.Drawables.Drawable d) => Background = d;
+    }
+
+    public static class Application
+    {
+        // The app's context (here: the activity of the app last started).
+        public static Android.Content.Context Context { get; internal set; }
     }
 
     [AttributeUsage(AttributeTargets.Class)]

@@ -1,5 +1,9 @@
-// Stand-in for Android.Content and Android.OS (Mono.Android): Context, Bundle and the manifest enums.
+// Stand-in for Android.Content, Android.Content.Res and Android.OS (Mono.Android): Context with its resources,
+// Bundle, Build and the manifest enums.
 using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
 
 namespace Android.Content
 {
@@ -7,6 +11,38 @@ namespace Android.Content
     {
         // Stand-in only (Android's Context.FilesDir): the app's data folder, set by the phone stand-in.
         public static string DataDirectory { get; set; }
+
+        public Android.Content.Res.Resources Resources { get; } = new Android.Content.Res.Resources();
+        public Android.Content.Res.AssetManager Assets { get; } = new Android.Content.Res.AssetManager();
+    }
+}
+
+namespace Android.Content.Res
+{
+    public class AssetManager { }
+
+    // The app's resources: ids from the app's generated Resource class (Resource.Drawable.x, ...).
+    public class Resources
+    {
+        static Dictionary<int, string> _names;
+
+        public class NotFoundException : Exception
+        {
+            public NotFoundException(string message) : base(message) { }
+        }
+
+        public Android.Graphics.Drawables.Drawable GetDrawable(int id) => new Android.Graphics.Drawables.Drawable(GetResourceEntryName(id));
+
+        public string GetResourceEntryName(int resid)
+        {
+            if (_names == null || !_names.ContainsKey(resid))
+                _names = AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic)
+                    .Select(a => a.GetType(a.GetName().Name + ".Resource")).Where(t => t != null)
+                    .SelectMany(t => t.GetNestedTypes()).SelectMany(t => t.GetFields(BindingFlags.Public | BindingFlags.Static))
+                    .Where(f => f.IsLiteral && f.FieldType == typeof(int)).GroupBy(f => (int)f.GetRawConstantValue())
+                    .ToDictionary(g => g.Key, g => g.First().Name);
+            return _names.TryGetValue(resid, out var name) ? name : throw new NotFoundException("Resource ID #0x" + resid.ToString("x"));
+        }
     }
 }
 
@@ -25,4 +61,15 @@ namespace Android.Content.PM
 namespace Android.OS
 {
     public class Bundle { }
+
+    public enum BuildVersionCodes { Q = 29 }
+
+    // The phone runs Android 10.
+    public static class Build
+    {
+        public static class VERSION
+        {
+            public static BuildVersionCodes SdkInt => BuildVersionCodes.Q;
+        }
+    }
 }

@@ -1,5 +1,5 @@
 // Stand-in for Xamarin.Forms.Forms (Xamarin.Forms.Platform.Android): Init installs the platform services
-// Xamarin.Forms needs to run without renderers: UI thread, timers, ticker, device info, sizes, storage.
+// Xamarin.Forms needs (UI thread, timers, ticker, device info, sizes, storage) and reads the app's renderer registry.
 using System;
 using System.IO;
 using System.Net.Http;
@@ -15,8 +15,22 @@ namespace Xamarin.Forms
 {
     public static class Forms
     {
+        static bool _registered;
+
+        [Obsolete("Context is obsolete as of version 2.5. Please use a local context instead.")]
+        public static global::Android.Content.Context Context { get; private set; }
+
         public static void Init(global::Android.Content.Context activity, global::Android.OS.Bundle bundle)
         {
+            Context = activity;
+            if (!_registered)
+            {
+                // The renderer registry: the [assembly: ExportRenderer] attributes of the loaded assemblies.
+                _registered = true;
+                foreach (var assembly in AppDomain.CurrentDomain.GetAssemblies())
+                    if (!assembly.IsDynamic && Array.Exists(assembly.GetReferencedAssemblies(), a => a.Name == "Xamarin.Forms.Core"))
+                        Registrar.RegisterRenderers((HandlerAttribute[])assembly.GetCustomAttributes(typeof(HandlerAttribute), true));
+            }
             var loop = UiLoop.Main is UiLoop main && !main.IsStopped ? main : UiLoop.StartNew();
             Device.PlatformServices = new PhoneServices(loop);
             Device.Info = new PhoneInfo();

@@ -1,12 +1,13 @@
 // Stand-in for the Android platform's screen (Xamarin.Forms' Platform class and its renderers): which pages
 // are shown (popups, modal stack, main page), their Appearing/Disappearing, layout to the 360x640 screen,
-// and the dialogs of DisplayAlert/DisplayActionSheet.
+// the app's renderers for the elements shown, and the dialogs of DisplayAlert/DisplayActionSheet.
 using System;
 using System.Collections;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using Xamarin.Forms.Internals;
 
 namespace Xamarin.Forms.Platform.Android
@@ -15,6 +16,9 @@ namespace Xamarin.Forms.Platform.Android
     {
         static readonly object Subscriber = new object();
         static readonly List<object> OpenDialogs = new List<object>();
+        // Each element shown and its renderer (None: no renderer is registered for it).
+        static readonly ConditionalWeakTable<Element, object> Renderers = new ConditionalWeakTable<Element, object>();
+        static readonly object None = new object();
         static List<Page> _shown = new List<Page>();
         static UiLoop _loop;
         static PropertyInfo _popupInstance, _popupStack;
@@ -49,6 +53,9 @@ namespace Xamarin.Forms.Platform.Android
             var pop = _popupInstance.PropertyType.GetMethod("PopAsync");
             pop.Invoke(PopupNavigation(), pop.GetParameters().Select(p => p.HasDefaultValue ? p.DefaultValue : true).ToArray());
         }
+
+        // The renderer made for the element (an IVisualElementRenderer or a CellRenderer), null if it has none.
+        public static object RendererOf(Element element) => Renderers.TryGetValue(element, out var r) && r != None ? r : null;
 
         // The top modal page, else the MainPage.
         public static Page Root
@@ -106,6 +113,7 @@ namespace Xamarin.Forms.Platform.Android
             foreach (var root in roots)
             {
                 Enable(root);
+                Render(root);
                 if (root.Width != 360 || root.Height != 640) root.Layout(new Rectangle(0, 0, 360, 640));
                 for (var p = root; p != null; p = Child(p)) shown.Add(p);
             }
@@ -119,6 +127,21 @@ namespace Xamarin.Forms.Platform.Android
         {
             if (e is VisualElement v && !v.IsPlatformEnabled) v.IsPlatformEnabled = true;
             foreach (var child in ((IElementController)e).LogicalChildren) Enable(child);
+        }
+
+        // Makes the registered renderer of each element shown (a list's rows too) once, as the platform does.
+        static void Render(Element e)
+        {
+            if (!Renderers.TryGetValue(e, out _))
+            {
+                var context = FormsAppCompatActivity.Current;
+                var renderer = Registrar.Registered.GetHandlerTypeForObject(e) == null ? None : Registrar.Registered.GetHandlerForObject<IRegisterable>(e, context);
+                Renderers.Add(e, renderer);
+                if (renderer is IVisualElementRenderer view) view.SetElement((VisualElement)e);
+                else if (renderer is CellRenderer cell) cell.GetCell((Cell)e, null, null, context);
+            }
+            foreach (var child in ((IElementController)e).LogicalChildren) Render(child);
+            if (e is ListView list) foreach (var row in ((ITemplatedItemsView<Cell>)list).TemplatedItems) Render(row);
         }
     }
 }

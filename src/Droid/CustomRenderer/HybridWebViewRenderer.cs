@@ -9,7 +9,6 @@ using BriteNo.NativeControls;
 using BriteNo.UtilityClasses;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
-using static Android.App.ActivityManager;
 
 [assembly: ExportRenderer(typeof(HybridWebView), typeof(HybridWebViewRenderer))]
 namespace BriteNo.Droid.CustomRenderer
