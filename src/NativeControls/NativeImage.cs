@@ -2,7 +2,7 @@ using Xamarin.Forms;
 
 namespace BriteNo.NativeControls
 {
-    /// <summary>An Image that the Android NativeImageRenderer turns round while it is the current day of the daily login rewards.</summary>
+    /// <summary>An Image the Android renderer (NativeImageRenderer) turns round and round while IsCurrentDay is set (today's daily reward), until the free chips are taken or their popup is closed.</summary>
     public class NativeImage : Image
     {
         public bool IsCurrentDay { get; set; }
