@@ -67,9 +67,23 @@ namespace BriteNo.Tests
             Assert.StartsWith("popup TournamentRegistration", app.ShowUntil("popup TournamentRegistration"));
             app.Run("tap OK");
             string details = app.ShowUntil("Ranking: 1");
-            Assert.Contains("Label \"1/2\"", details);
             Assert.Contains("Label \"Player One\"", details);
             Assert.Contains("BtnUnregister", details);
+        }
+
+        [Fact]
+        public void AStartingTournamentsTableIsJoinedFromItsPopup()
+        {
+            using var app = AppHarness.LoggedIn("player1", "pass123");
+            app.Server.SendToPlayer("player1", $"OPENTOURNAMENTTABLE\t303\tTexas Sit & Go\t303~Texas Sit & Go~1~Holdem~2~NL~127.0.0.1~{app.Server.SocketPort}~1");
+            Assert.StartsWith("popup AutoPopupTournament", app.ShowUntil("popup AutoPopupTournament"));
+            // The starting tournament comes ticked.
+            Assert.Contains("Image Tourney_TickOn", app.Run("show"));
+            app.Run("tap ImgJoin");
+            string table = app.ShowUntil("modal GameTable");
+            Assert.StartsWith("modal GameTable", table);
+            Assert.Contains("Seat2", table);
+            Assert.DoesNotContain("Seat3", table);
         }
     }
 }

@@ -44,6 +44,11 @@ namespace BriteNo.Views.GameTables
             {
                 try
                 {
+                    // A tournament's table (GetTournamentInfo) carries the same fields as a lobby table.
+                    if (data is TournamentInfo tourney)
+                    {
+                        data = Newtonsoft.Json.JsonConvert.DeserializeObject<Table>(Newtonsoft.Json.JsonConvert.SerializeObject(tourney));
+                    }
                     if (!(data is Table table))
                     {
                         ModCommon.TraceLog("Error MultiGameTable-OpenGameTable: not a table " + data);
