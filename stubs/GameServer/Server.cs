@@ -45,6 +45,7 @@ namespace BriteNo.GameServer
             AddgametableMethods();
             AddsettingsMethods();
             AddtablepopupsMethods();
+            AddquickplayMethods();
         }
 
         T ReadJson<T>(string fileName) where T : class

@@ -82,7 +82,8 @@ namespace BriteNo.GameServer
         /// <summary>JOINTBL email gameid tableid moneytype staketype maxplayers ip userid: the table's state for a watcher.</summary>
         void JoinGameTable(LobbyConnection c, string[] f)
         {
-            var info = RingTables().FirstOrDefault(r => (string)r["tableid"] == Field(f, 3));
+            JObject info;
+            lock (homeTables) info = RingTables().Concat(homeTables).FirstOrDefault(r => (string)r["tableid"] == Field(f, 3));
             if (info == null) { c.Send("CLOSETBL\t" + Field(f, 3)); return; }
             if (c.Account == null) c.Account = FindAccount(Field(f, 1));
             GameTableState t;

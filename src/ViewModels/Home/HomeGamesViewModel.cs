@@ -242,7 +242,12 @@ namespace BriteNo.ViewModels.Home
 				PlayNowFilter ObjPlayNowFilter = new PlayNowFilter
 				{
 					SkinId = App.objMainUserViewModel.SkinID,
-					UserId = App.objMainUserViewModel.UserId
+					UserId = App.objMainUserViewModel.UserId,
+					TableName = TbleName,
+					Blinds = Blinds,
+					MinLimit = MinLimit,
+					MaxLimit = MaxLimit,
+					TotalTime = Tableshowtime
 				};
 
 

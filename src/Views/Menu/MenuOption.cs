@@ -1,5 +1,6 @@
 using System;
 using BriteNo.UtilityClasses;
+using BriteNo.Views.Home;
 using BriteNo.Views.Profile;
 using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
@@ -7,7 +8,7 @@ using Xamarin.Forms;
 namespace BriteNo.Views.Menu
 {
     /// <summary>
-    /// The real-money players' side menu of the lobby tabs: the cashier's dashboard, the hand replayer,
+    /// The real-money players' side menu of the lobby tabs: the cashier's dashboard, quick play, home games, the hand replayer,
     /// the profile and logout. Each choice closes the menu through OnMenuClicked(false).
     /// </summary>
     public class MenuOption : ContentView
@@ -24,6 +25,8 @@ namespace BriteNo.Views.Menu
                 Children =
                 {
                     MenuItem("MenuDashboard", "icon_dashboard", "lblDashboard", OnDashboardClick),
+                    MenuItem("MenuQuickPlay", "icon_quickplay", "lblQuickPlay", (s, e) => OpenPopup(new QuickPlayPopup())),
+                    MenuItem("MenuHomeGame", "icon_homegame", "lblHomeGame", (s, e) => OpenPopup(new HomeGamesPopup())),
                     MenuItem("MenuHandHistory", "icon_handhistory", "lblHandHistory", OnHandHistoryClick),
                     MenuItem("MenuProfile", "icon_profile", "TabProfile", OnProfileClick),
                     MenuItem("MenuLogout", "icon_logout", "lbllogout1", OnLogoutClick)
@@ -87,6 +90,22 @@ namespace BriteNo.Views.Menu
             {
                 ModCommon.TraceLog("Error MenuOption-OnProfileClick " + ex.Message);
             }
+        }
+
+        void OpenPopup(Rg.Plugins.Popup.Pages.PopupPage popup)
+        {
+            Device.BeginInvokeOnMainThread(async () =>
+            {
+                try
+                {
+                    OnMenuClicked?.Invoke(false);
+                    await PopupNavigation.Instance.PushAsync(popup);
+                }
+                catch (Exception ex)
+                {
+                    ModCommon.TraceLog("Error MenuOption-OpenPopup " + ex.Message);
+                }
+            });
         }
 
         void OnLogoutClick(object sender, EventArgs args)
