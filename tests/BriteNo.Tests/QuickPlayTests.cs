@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using Xunit;
 
 namespace BriteNo.Tests
@@ -8,17 +7,25 @@ namespace BriteNo.Tests
     public class QuickPlayTests
     {
         [Fact]
-        public void QuickPlaySeatsThePlayerAtAnOpenTableOfTheirStakes()
+        public void QuickPlayOpensTheOpenTableOfTheHighestStakesThePlayersChipsCover()
         {
-            using var app = AppHarness.LoggedIn("player1", "pass123");
+            using var app = new AppHarness();
+            app.Server.FindAccount("player1").PlayerChip = 800;
+            app.Launch();
+            app.Run("tap lblConfirm");
+            app.Run("type txt_UserName player1");
+            app.Run("type txt_Password pass123");
+            app.Run("tap Btn_Login");
+            app.ShowUntil("popup NotificationBaners");
+            app.Run("tap ImgClosePopup");
+            app.ShowUntil("MainTabPage");
             app.Run("tap ImgNavMenu");
             app.Run("tap MenuQuickPlay");
             app.ShowUntil("BtnPlayNow");
             app.Run("tap BtnPlayNow");
             Assert.StartsWith("modal GameTable", app.ShowUntil("modal GameTable"));
-            // 25000 chips: of the open real-money tables with a free seat, Izmir (25/50, 0 of 9 seated) has the highest stakes.
-            Assert.Contains(app.Server.Received, l => l.StartsWith("API QuickPlayNow") && l.Contains("\"PlayerChips\":25000"));
-            Assert.True(app.Server.WaitForReceived(l => l.StartsWith("LOBBY - JOINTBL\tplayer1\t1\t3\t"), TimeSpan.FromSeconds(10)));
+            // 800 chips: Ankara (5/10) is full and Izmir and Bursa (25/50) ask 1000, so Bodrum (pot-limit 5/10, 3 of 6) is chosen.
+            Assert.True(app.Server.WaitForReceived(l => l.StartsWith("LOBBY - JOINTBL\tplayer1\t2\t4\t"), TimeSpan.FromSeconds(10)));
         }
 
         [Fact]
