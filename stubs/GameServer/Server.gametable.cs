@@ -1,8 +1,8 @@
 // Stands in for the game's servers: the table server. It shares the lobby's socket port: a connection
 // whose first line is JOINTBL is a table connection. The ring tables are the lobby's (data/cashlobby.json);
-// the robot player and the dealer's pace come from data/gametable.json. A plain dealer plays Hold'em:
-// shuffle, blinds, two cards each, betting rounds in seat order, flop/turn/river, winner by hand rank,
-// pot to the winner. Cards are 0–51: suit * 13 + rank, rank 0 = "2" … 12 = "A".
+// the robot player, the dealer's pace and the tables closed come from data/gametable.json. A plain
+// dealer plays Hold'em: shuffle, blinds, two cards each, betting rounds in seat order, flop/turn/river,
+// winner by hand rank, pot to the winner. Cards are 0–51: suit * 13 + rank, rank 0 = "2" … 12 = "A".
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -48,14 +48,17 @@ namespace BriteNo.GameServer
             foreach (var action in new[] { "FOLD", "CHECK", "CALL", "BET", "RAISE", "ALLIN" })
                 LobbyCommands[action] = (c, f) => AtTable(c, t => { var s = SeatOf(t, c.Account?.UserEmail); if (s != null) PlayerActs(t, s, action, Number(f, 3)); });
             LobbyCommands["LOGGEDOUTPLAYER"] = (c, f) => AtTable(c, t => LeaveSeat(t, SeatOf(t, c.Account?.UserEmail)));
-            LobbyCommands["STANDUPWATCHER"] = (c, f) => AtTable(c, t => LeaveSeat(t, SeatOf(t, c.Account?.UserEmail)));
+            // The player standing up hears CLEARSTANDUPNSITOUT before his LOGOUT: his table forgets its seat and stays.
+            LobbyCommands["STANDUPWATCHER"] = (c, f) => AtTable(c, t => { c.Send("CLEARSTANDUPNSITOUT"); LeaveSeat(t, SeatOf(t, c.Account?.UserEmail)); });
             LobbyCommands["SITOUT"] = (c, f) => AtTable(c, t => SitOut(t, SeatOf(t, c.Account?.UserEmail), true));
             LobbyCommands["BACK"] = (c, f) => AtTable(c, t => SitOut(t, SeatOf(t, c.Account?.UserEmail), false));
             LobbyCommands["RELOADCREDIT"] = (c, f) => AtTable(c, t => Reload(t, SeatOf(t, c.Account?.UserEmail), Number(f, 2)));
             LobbyCommands["CHAT"] = (c, f) => AtTable(c, t => TableSend(t, "CHAT", Field(f, 1), Field(f, 2)));
             // EMOJI email toSeat key → EMOJI email toSeat key fromSeat to the whole table
             LobbyCommands["EMOJI"] = (c, f) => AtTable(c, t => { var s = SeatOf(t, c.Account?.UserEmail); if (s != null) TableSend(t, "EMOJI", s.Email, Field(f, 2), Field(f, 3), s.No.ToString()); });
-            foreach (var ignored in new[] { "AUTOPOSTBLINDON", "AUTOPOSTBLINDOFF", "AUTOMUCK", "STRADDLE", "MYAVATAR", "RELOADCHK", "RELOADCHKFALSE" })
+            // MYAVATAR userid seat → MYAVATAR seat picture to the whole table
+            LobbyCommands["MYAVATAR"] = (c, f) => AtTable(c, t => { var s = SeatOf(t, c.Account?.UserEmail); if (s != null) TableSend(t, "MYAVATAR", s.No.ToString(), c.Account.ProfileImageSource); });
+            foreach (var ignored in new[] { "AUTOPOSTBLINDON", "AUTOPOSTBLINDOFF", "AUTOMUCK", "STRADDLE", "RELOADCHK", "RELOADCHKFALSE" })
                 LobbyCommands[ignored] = (c, f) => { };
         }
 
@@ -83,7 +86,8 @@ namespace BriteNo.GameServer
         void JoinGameTable(LobbyConnection c, string[] f)
         {
             var info = RingTables().FirstOrDefault(r => (string)r["tableid"] == Field(f, 3));
-            if (info == null) { c.Send("CLOSETBL\t" + Field(f, 3)); return; }
+            // A table the lobby lists but data/gametable.json names closed is closed here too.
+            if (info == null || gameTableData["ClosedTables"]?.Any(id => (string)id == Field(f, 3)) == true) { c.Send("CLOSETBL\t" + Field(f, 3)); return; }
             if (c.Account == null) c.Account = FindAccount(Field(f, 1));
             GameTableState t;
             lock (gameTables)
@@ -117,7 +121,7 @@ namespace BriteNo.GameServer
 
         string PlayersLine(GameTableState t, TableSeat s, bool own) =>
             string.Join("\t", "PLAYERS", t.Id, s.Name, s.No.ToString(), s.Email, (s.No == t.Dealer && t.Playing) ? "True" : "False", Account.Num(s.Chips),
-                s.Cards == null ? "-1 -1" : own ? string.Join(" ", s.Cards) : "-2 -2", s.SitOut ? "SITOUT" : s.Folded ? "FOLD" : "PLAYING") + "\t" + string.Join("\t", SeatProfile(s));
+                s.Cards == null ? "-1 -1" : own ? string.Join(" ", s.Cards) : "-2 -2", s.SitOut ? "True" : "False") + "\t" + string.Join("\t", SeatProfile(s));
 
         string TableCardsLine(GameTableState t) =>
             "TBLCARDS\t" + string.Join("\t", Enumerable.Range(0, 5).Select(i => i < t.Board.Count ? t.Board[i].ToString() : "-1"));
@@ -185,6 +189,7 @@ namespace BriteNo.GameServer
             t.Seats[s.No] = null;
             var account = s.IsRobot ? null : FindAccount(s.Email);
             if (account != null) lock (account) account.PlayerChip += s.Chips;
+            if (account != null) SendToPlayer(account.UserEmail, CreditInfo(account));   // the lobby shows the chips back
             TableSend(t, "LOGOUT", t.Id, s.Email, s.Name, s.No.ToString());
         }
 
@@ -192,7 +197,8 @@ namespace BriteNo.GameServer
         {
             if (s == null) return;
             s.SitOut = sitOut;
-            TableSend(t, sitOut ? "IS_SITOUT" : "IS_BACK", s.No.ToString(), s.Email);
+            // Sitting out starts with the next hand: a player dealt in hears IS_SITOUT when his hand ends.
+            if (!sitOut || s.Cards == null) TableSend(t, sitOut ? "IS_SITOUT" : "IS_BACK", s.No.ToString(), s.Email);
             if (!sitOut) StartHandSoon(t);
         }
 
@@ -357,6 +363,7 @@ namespace BriteNo.GameServer
             Later(t, Pace("NextHandDelayMs", 1500), tt =>
             {
                 TableSend(tt, "CLEARINSTANCE", tt.Id);
+                foreach (var p in tt.Taken.Where(p => p.SitOut && p.Cards != null)) TableSend(tt, "IS_SITOUT", p.No.ToString(), p.Email);
                 foreach (var p in tt.Taken) p.Cards = null;
                 foreach (var broke in tt.Taken.Where(p => p.Chips <= 0).ToList()) CashOut(tt, broke);
                 StartHandSoon(tt);

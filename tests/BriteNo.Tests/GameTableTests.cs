@@ -2,29 +2,149 @@ using System;
 using System.Collections.Concurrent;
 using System.Linq;
 using System.Linq.Expressions;
+using System.Text.RegularExpressions;
 using System.Threading;
 using BriteNo.GameServer;
 using BriteNo.Models;
 using BriteNo.UtilityClasses;
 using BriteNo.ViewModels.GameTables;
-using BriteNo.Views.CocossharpGameTable.POPUPPAGES;
-using BriteNo.Views.GameTables;
-using BriteNo.Views.GameTables.SubViews;
-using Rg.Plugins.Popup.Services;
-using Xamarin.Forms;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
 namespace BriteNo.Tests
 {
     /// <summary>
-    /// The table's command rules, through GameTablesViewModel fed by the table socket. (The table
-    /// page itself opens from the lobby shell, which isn't in the build yet.)
+    /// The cash table as a player reaches it (log-in, the cash lobby, a table row): seat, buy-in,
+    /// hands against the dealer's robot, sit out, leaving and a closed table; then the view
+    /// model's command rules, fed as the table socket feeds them.
     /// </summary>
     [Collection("GameTable")]
     public class GameTableTests
     {
-        static AppHarness LoggedIn(string user, string password) => AppHarness.LoggedIn(user, password);
+        /// <summary>Logs in, opens the cash lobby and taps the table's row.</summary>
+        internal static AppHarness AtTable(string user, string password, string table = "Istanbul")
+        {
+            var app = AppHarness.LoggedIn(user, password);
+            app.Run("tap btncashgames");
+            app.ShowUntil(table);
+            app.Run("tap " + table);
+            Assert.StartsWith("modal GameTable", app.ShowUntil("btnTableMenu"));
+            return app;
+        }
+
+        /// <summary>Taps a free seat and buys in with the popup's button (btnMin / btnMax); the robot sits down too.</summary>
+        internal static string Sit(AppHarness app, int seat, string buyIn = "btnMin", string whoElse = "Robo Dealer Bot")
+        {
+            app.Run("tap btnSit" + seat);
+            app.ShowUntil("CreditForm");
+            app.Run("tap " + buyIn);
+            return app.ShowUntil(whoElse);
+        }
+
+        /// <summary>The chips shown under each seated player's name.</summary>
+        static int[] Stacks(string screen) =>
+            Regex.Matches(screen, "Label \"(?:Player One|Robo Dealer Bot)\"\\s+Label \"(\\d+)\"").Select(m => int.Parse(m.Groups[1].Value)).ToArray();
+
+        [Fact]
+        public void AHandIsPlayedFromTheSeatToTheWinner()
+        {
+            using var app = AtTable("player1", "pass123");
+            app.Run("tap btnSit3");
+            string screen = app.ShowUntil("CreditForm");
+            Assert.Contains("lblStakes \"40/200", screen);
+            app.Run("tap btnMax");
+            Assert.True(app.Server.WaitForReceived(l => l.StartsWith("LOBBY player1 LOGIN\tplayer1\t3\t1\t1\t200\t"), TimeSpan.FromSeconds(5)));
+            Assert.Equal(24800, app.Server.FindAccount("player1").PlayerChip);
+
+            // The first turn: the bet bar's + raises the amount of its bet/raise button.
+            screen = app.ShowUntil("btnBetBar");
+            string before = Regex.Match(screen, "btnBetBar\\s+Image \\S+\\s+Label \"(\\w+) (\\d+)\"").Groups[2].Value;
+            app.Run("tap +");
+            app.Run("tap btnBetBar");
+            Assert.True(app.Server.WaitForReceived(l => Regex.IsMatch(l, "^LOBBY player1 (BET|RAISE)\tplayer1\t1\t" + (int.Parse(before) + 2) + "$"), TimeSpan.FromSeconds(5)));
+            // Then check or call down to the showdown: the board, the robot's cards and the winner.
+            for (int poll = 0; poll < 100 && !screen.Contains("WINNER"); poll++)
+            {
+                screen = app.Run("show");
+                if (screen.Contains("btnCheckCall")) app.Run("tap btnCheckCall");
+                else Thread.Sleep(100);
+            }
+            Assert.Contains("WINNER", screen);
+            Assert.True(SpinWait.SpinUntil(() => { var s = Stacks(app.Run("show")); return s.Length == 2 && s.Sum() == 400 && s.Max() > 200; }, TimeSpan.FromSeconds(5)) || screen.Contains("SPLIT"));
+            Assert.Contains(app.Server.Received, l => l.StartsWith("LOBBY player1 CHECK") || l.StartsWith("LOBBY player1 CALL"));
+        }
+
+        /// <summary>Waits for the player's turn and folds (past the free check offered).</summary>
+        static void Fold(AppHarness app)
+        {
+            app.ShowUntil("btnFold");
+            app.Run("tap btnFold");
+            if (app.Run("show").Contains("btnFoldConfirm")) app.Run("tap btnFoldConfirm");
+            Assert.True(app.Server.WaitForReceived(l => l.StartsWith("LOBBY player1 FOLD\tplayer1\t1\t"), TimeSpan.FromSeconds(5)));
+        }
+
+        [Fact]
+        public void APlayerSitsOutComesBackAndFoldsHisHand()
+        {
+            using var app = AtTable("player1", "pass123");
+            Sit(app, 3);
+            app.Run("tap Sit Out");
+            Assert.True(app.Server.WaitForReceived(l => l == "LOBBY player1 SITOUT\tplayer1\t1", TimeSpan.FromSeconds(5)));
+            // Dealt in already, he sits out from the next hand on.
+            string screen = app.ShowUntil("I'm Back", 4000);
+            if (!screen.Contains("I'm Back")) { Fold(app); screen = app.ShowUntil("I'm Back"); }
+            Assert.Matches("Label \"Player One\"\\s+Label \"\\d+\"\\s+Label \"Sit Out\"", screen);
+            Assert.DoesNotContain("btnFold", screen);
+
+            app.Run("tap I'm Back");
+            Assert.True(app.Server.WaitForReceived(l => l == "LOBBY player1 BACK\tplayer1\t1", TimeSpan.FromSeconds(5)));
+            app.Server.ClearReceived();
+            Fold(app);
+            Assert.Matches("Label \"Player One\"\\s+Label \"\\d+\"\\s+Label \"FOLD\"", app.ShowUntil("WINNER"));
+        }
+
+        [Fact]
+        public void TheBuyInTakesTheTablesMaximumOrTheWholeSmallerBalanceAndClosingReleasesTheSeat()
+        {
+            using var app = AtTable("player1", "pass123");
+            app.Run("tap btnSit4");
+            app.ShowUntil("CreditForm");
+            app.Run("tap ImgClosePopupSeatOnTable");
+            Assert.True(app.Server.WaitForReceived(l => l == "LOBBY player1 UNRESERVE\tplayer1\t4", TimeSpan.FromSeconds(5)));
+            Assert.Contains("btnSit4", app.ShowUntil("btnSit4"));
+
+            app.Server.FindAccount("player1").PlayerChip = 120;
+            app.Run("tap btnSit4");
+            Assert.Contains("lblAvailabelCredit \"₹120.00\"", app.ShowUntil("CreditForm"));
+            app.Run("tap btnMax");
+            Assert.True(app.Server.WaitForReceived(l => l.StartsWith("LOBBY player1 LOGIN\tplayer1\t4\t1\t1\t120\t"), TimeSpan.FromSeconds(5)));
+            Assert.Equal(0, app.Server.FindAccount("player1").PlayerChip);
+        }
+
+        [Fact]
+        public void LeavingTheTableReturnsTheChipsToTheBalance()
+        {
+            using var app = AtTable("player1", "pass123");
+            Sit(app, 3, "btnMax");
+            app.Run("tap btnTableMenu");
+            app.Run("tap btnExitTable");
+            app.ShowUntil("TableExitPopup");
+            app.Run("tap ImgExit");
+            Assert.True(app.Server.WaitForReceived(l => l.StartsWith("LOBBY player1 LOGGEDOUTPLAYER\t1\t1\tplayer1\t3"), TimeSpan.FromSeconds(5)));
+            Assert.StartsWith("MainTabPage > MainLobby > NewGameLobby", app.ShowUntil("NewGameLobby"));
+            double balance = app.Server.FindAccount("player1").PlayerChip;
+            Assert.InRange(balance, 24800, 25200);   // the 200 bought in, with what the hands under way won or lost
+            Assert.Contains("lblNavChips \"₹" + balance.ToString("#,0.00", System.Globalization.CultureInfo.InvariantCulture) + "\"", app.ShowUntil("₹" + balance.ToString("#,0.00", System.Globalization.CultureInfo.InvariantCulture)));
+        }
+
+        [Fact]
+        public void ATableTheServerClosedShowsTheClosedOverlayAndItsOkLeaves()
+        {
+            using var app = AtTable("player1", "pass123", "Kapadokya");
+            Assert.Contains("ServerConnectMessage \"This table has been closed.\"", app.ShowUntil("ServerConnectMessage"));
+            app.Run("tap ImgExit");
+            Assert.StartsWith("MainTabPage > MainLobby > NewGameLobby", app.ShowUntil("NewGameLobby"));
+        }
 
         /// <summary>The lobby's row of a ring table, with the table server the lobby names.</summary>
         static ModelLobbyData LobbyRow(Server server, string tableName)
@@ -59,7 +179,7 @@ namespace BriteNo.Tests
         [Fact]
         public void CommandsSetTheSeatSessionHandAndPot()
         {
-            using var app = LoggedIn("player1", "pass123");
+            using var app = AppHarness.LoggedIn("player1", "pass123");
             var row = LobbyRow(app.Server, "Istanbul");
             row.TableServer = "127.0.0.1:1";   // nothing listens: the lines below come from the test
             var seen = new ConcurrentQueue<CmdEventArgs>();
@@ -74,7 +194,7 @@ namespace BriteNo.Tests
             Assert.Equal(9, vm.HandNumber);
             Assert.Equal(12.5, vm.PotValue);
 
-            Feed(vm, "PLAYERS\t1\tPlayer One\t4\tplayer1\tFalse\t100\t-1 -1\tPLAYING\n");
+            Feed(vm, "PLAYERS\t1\tPlayer One\t4\tplayer1\tFalse\t100\t-1 -1\tFalse\n");
             Assert.Equal(4, vm.MySeatNo);
             Assert.Contains(seen, e => e.command == "SETDETAILS" && e.playerSeatNo == 4);
 
@@ -90,104 +210,6 @@ namespace BriteNo.Tests
 
             Feed(vm, "SWAPSEATANDROID\t1\tplayer1\tPlayer One\t4\n");
             Assert.Equal(-1, vm.MySeatNo);
-        }
-
-        /// <summary>Runs on the phone's UI thread and waits for it.</summary>
-        static T OnUi<T>(Func<T> work)
-        {
-            T result = default; Exception error = null; bool done = false;
-            Device.BeginInvokeOnMainThread(() => { try { result = work(); } catch (Exception ex) { error = ex; } done = true; });
-            Assert.True(SpinWait.SpinUntil(() => done, TimeSpan.FromSeconds(10)));
-            if (error != null) throw error;
-            return result;
-        }
-
-        /// <summary>The buy-in popup as the table opens it (GameTable.OpenCreditPopup) for a free seat.</summary>
-        static ConcurrentQueue<string[]> OpenBuyIn(AppHarness app, double balance)
-        {
-            var sent = new ConcurrentQueue<string[]>();
-            OnUi(() =>
-            {
-                var form = new CreditForm(30);
-                form.PopupCommand += command => { sent.Enqueue(command); return System.Threading.Tasks.Task.CompletedTask; };
-                form.IsShowSeatButton(true);
-                form.IsSeated = false;
-                form.ObjCreditBox = new AskCreditData { SeatNo = 3, Credit = balance, Min_Limit = 40, Max_Limit = 200, TableCredit = 0, BigBlind = 2 };
-                return PopupNavigation.Instance.PushAsync(form);
-            });
-            return sent;
-        }
-
-        [Fact]
-        public void TheBuyInTakesTheTablesMaximumOrTheWholeSmallerBalance()
-        {
-            using var app = LoggedIn("player1", "pass123");
-            var sent = OpenBuyIn(app, 25000);
-            string screen = app.ShowUntil("CreditForm");
-            Assert.Contains("lblStakes \"40/200", screen);
-            Assert.Contains("lblMax \"200\"", screen);
-            app.Run("tap btnMax");
-            Assert.True(SpinWait.SpinUntil(() => sent.Count > 0, TimeSpan.FromSeconds(5)));
-            Assert.Equal(new[] { "SEATONTABLE", "player1", "200", "3" }, sent.First());
-            Assert.DoesNotContain("CreditForm", app.Run("show"));
-
-            sent = OpenBuyIn(app, 120);
-            app.ShowUntil("CreditForm");
-            app.Run("tap btnMax");
-            Assert.True(SpinWait.SpinUntil(() => sent.Count > 0, TimeSpan.FromSeconds(5)));
-            Assert.Equal("120", sent.First()[2]);
-        }
-
-        [Fact]
-        public void TheExitPopupAsksTheTableToExit()
-        {
-            using var app = LoggedIn("player1", "pass123");
-            var sent = new ConcurrentQueue<string[]>();
-            OnUi(() =>
-            {
-                var popup = new TableExitPopup();
-                popup.PopupCommand += command => { sent.Enqueue(command); return System.Threading.Tasks.Task.CompletedTask; };
-                return PopupNavigation.Instance.PushAsync(popup);
-            });
-            app.ShowUntil("TableExitPopup");
-            app.Run("tap ImgExit");
-            Assert.True(SpinWait.SpinUntil(() => sent.Count > 0, TimeSpan.FromSeconds(5)));
-            Assert.Equal(new[] { "EXITTABLE" }, sent.First());
-        }
-
-        [Fact]
-        public void SeatsAndActionButtonsFollowTheTablesCommands()
-        {
-            using var app = LoggedIn("player1", "pass123");
-            var table = new BaseGameTable(1, "Istanbul");
-            var (seat, buttons, taps) = OnUi(() =>
-            {
-                var s = new CSTPlayerControl { PlayerSeatPosition = 3 };
-                var b = new CSTActionButtons();
-                var t = new ConcurrentQueue<string>();
-                s.SetBaseTableEvent(table);
-                b.SetBaseTableEvent(table);
-                b.OnButtonClickEvent += (type, value) => t.Enqueue(type + " " + value);
-                return (s, b, t);
-            });
-            table.NotifyPlayerControl(3, "SETDETAILS", "PLAYERS\t1\tPlayer One\t3\tplayer1\tTrue\t150\t10 42\tPLAYING".Split('\t'));
-            Assert.True(SpinWait.SpinUntil(() => seat.OBJPlayerModel.PlayerName == "Player One", TimeSpan.FromSeconds(15)));
-            Assert.True(seat.OBJPlayerModel.IsDealer);
-            Assert.Equal(150, seat.OBJPlayerModel.PlayerCredit);
-            Assert.Equal("10 42", seat.CardCodes);
-            table.NotifyPlayerControl(5, "PLAYERCREDIT", new[] { "CREDIT", "player2", "5", "80" });
-            table.NotifyPlayerControl(3, "PLAYERCREDIT", new[] { "CREDIT", "player1", "3", "148" });
-            Assert.True(SpinWait.SpinUntil(() => seat.OBJPlayerModel.PlayerCredit == 148, TimeSpan.FromSeconds(15)));
-
-            table.NotifyPlayerControl(0, "ACTION", new[] { "F,L,R", "2,4,148" });
-            Assert.True(SpinWait.SpinUntil(() => OnUi(() => buttons.IsVisible), TimeSpan.FromSeconds(15)));
-            OnUi(() => { ((TapGestureRecognizer)((View)buttons.Children[1]).GestureRecognizers[0]).SendTapped((View)buttons.Children[1]); return 0; });
-            Assert.True(SpinWait.SpinUntil(() => taps.Count > 0, TimeSpan.FromSeconds(15)));
-            Assert.Equal("CALL 2", taps.First());
-            Assert.False(OnUi(() => buttons.IsVisible));
-
-            table.NotifyPlayerControl(3, "CLEARDETAILS", new[] { "0" });
-            Assert.True(SpinWait.SpinUntil(() => seat.OBJPlayerModel.PlayerName == "", TimeSpan.FromSeconds(15)));
         }
     }
 }

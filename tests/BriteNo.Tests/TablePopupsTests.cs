@@ -1,67 +1,28 @@
 using System;
 using System.IO;
-using System.Linq;
 using System.Net.Sockets;
 using System.Threading;
 using BriteNo.GameServer;
-using BriteNo.Models;
 using BriteNo.UtilityClasses;
 using BriteNo.Views.GameTables;
-using BriteNo.Views.Lobby;
-using Newtonsoft.Json.Linq;
-using Xamarin.Forms;
 using Xunit;
 
 namespace BriteNo.Tests
 {
     /// <summary>
-    /// The table page opened as the lobby opens it (ModCommon.ImplemultiTable on the phone's UI
-    /// thread), its menu and popups: table info, chat, settings, profiles with note, mute and
-    /// report, hand history and real-time result.
+    /// The table opened from the cash lobby, its menu and popups: table info, chat, settings, the
+    /// user's own profile (emoji, avatar), another player's (note, mute, report), hand history and
+    /// real-time result.
     /// </summary>
     [Collection("GameTable")]
     public class TablePopupsTests
     {
-        static AppHarness LoggedIn(string user, string password)
+        /// <summary>Logs in and opens the table from the cash lobby.</summary>
+        static AppHarness AtTable(string user, string password)
         {
-            var app = AppHarness.LoggedIn(user, password);
+            var app = GameTableTests.AtTable(user, password);
             SettingsImplementationChanges.PlayerNoteData = "";
             return app;
-        }
-
-        static T OnUi<T>(Func<T> work)
-        {
-            T result = default; Exception error = null; bool done = false;
-            Device.BeginInvokeOnMainThread(() => { try { result = work(); } catch (Exception ex) { error = ex; } done = true; });
-            Assert.True(SpinWait.SpinUntil(() => done, TimeSpan.FromSeconds(10)));
-            if (error != null) throw error;
-            return result;
-        }
-
-        /// <summary>Opens the lobby's table through ModCommon.ImplemultiTable, as the lobby pages do, and waits for its seats.</summary>
-        static string OpenTable(AppHarness app, string tableName)
-        {
-            var reply = (JObject)app.Server.ApiMethods["GetRingGameTablesNew"](new JObject { ["MoneyType"] = "R", ["UserId"] = 101 });
-            var row = reply["RingGameTables"].First(t => (string)t["TableName"] == tableName).ToObject<ModelLobbyData>();
-            OnUi(() =>
-            {
-                ModCommon.ActiveGameList.Clear();   // the tables of an earlier app in this process
-                App.PlayerCardsList.Clear();
-                ModCommon.ImplemultiTable = new ObjInvokeGameTable();
-                Application.Current.MainPage.Navigation.PushModalAsync(new MultiGameTable(ModCommon.ImplemultiTable), false);
-                ModCommon.ImplemultiTable.NotifyMultiGameTableControl(row);
-                return 0;
-            });
-            return app.ShowUntil("btnSit9");
-        }
-
-        /// <summary>The user sits at a seat with the smallest buy-in.</summary>
-        static string Sit(AppHarness app, int seat, string whoElse)
-        {
-            app.Run("tap btnSit" + seat);
-            app.ShowUntil("ImgSeatOnTable");
-            app.Run("tap ImgSeatOnTable");
-            return app.ShowUntil(whoElse);
         }
 
         /// <summary>Another player at the table, on his own connection to the table server.</summary>
@@ -84,14 +45,10 @@ namespace BriteNo.Tests
         [Fact]
         public void TheTableOpensFromTheLobbyAndItsMenuShowsInfoChatAndSettings()
         {
-            using var app = LoggedIn("player1", "pass123");
-            string screen = OpenTable(app, "Istanbul");
-            Assert.Contains("modal GameTable", screen);
-            Assert.Contains("btnSit1", screen);
-
+            using var app = AtTable("player1", "pass123");
             app.Run("tap btnTableMenu");
             app.Run("tap btnTableInfo");
-            screen = app.ShowUntil("lblInfoTableName");
+            string screen = app.ShowUntil("lblInfoTableName");
             Assert.Contains("GameTableInfoPopup", screen);
             Assert.Contains("Istanbul", screen);
             Assert.Contains("40 - 200", screen);
@@ -107,7 +64,7 @@ namespace BriteNo.Tests
             Assert.Contains("Outgoing_stem", screen);   // the user's own line, from the table's relay
             app.Run("tap btnCloseChat");
 
-            Sit(app, 3, "Robo Dealer Bot");
+            GameTableTests.Sit(app, 3);
             app.Run("tap btnTableMenu");
             app.Run("tap btnTableSettings");
             app.ShowUntil("GameTableSettingPopup");
@@ -118,10 +75,9 @@ namespace BriteNo.Tests
         [Fact]
         public void AnotherPlayersProfileTakesANoteMutesHisChatAndReportsHim()
         {
-            using var app = LoggedIn("player1", "pass123");
-            OpenTable(app, "Istanbul");
+            using var app = AtTable("player1", "pass123");
             using var other = new OtherPlayer(app.Server, "player2", "1", 5, 100);
-            Sit(app, 3, "Player Two");
+            GameTableTests.Sit(app, 3, whoElse: "Player Two");
 
             // The other player shows an emoji on his own seat.
             other.Send("EMOJI\tplayer2\t5\t103");
@@ -168,10 +124,9 @@ namespace BriteNo.Tests
         [Fact]
         public void TheHandHistoryAndTheRealtimeResultShowTheHandsAtThisTable()
         {
-            using var app = LoggedIn("player1", "pass123");
-            OpenTable(app, "Istanbul");
-            Sit(app, 3, "Robo Dealer Bot");
-            Thread.Sleep(3000);   // the dealer starts the first hand
+            using var app = AtTable("player1", "pass123");
+            GameTableTests.Sit(app, 3);
+            app.ShowUntil("facecards");   // the dealer starts the first hand
 
             app.Run("tap btnTableMenu");
             app.Run("tap btnHandHistory");
@@ -187,6 +142,29 @@ namespace BriteNo.Tests
             screen = app.ShowUntil("RealtimeResultList");
             Assert.Contains("\"Player One\"", screen);
             Assert.Contains("\"40\"", screen);
+        }
+
+        [Fact]
+        public void TheOwnProfileShowsAnEmojiOnTheSeatAndChangesTheAvatar()
+        {
+            using var app = AtTable("player1", "pass123");
+            GameTableTests.Sit(app, 3);
+            app.Run("tap btnTableMenu");
+            app.Run("tap btnMyProfile");
+            Assert.Contains("\"Player One\"", app.ShowUntil("ShowOwnProfileData"));
+            app.Run("tap emoji_happy.png");
+            Assert.True(app.Server.WaitForReceived(l => l == "LOBBY player1 EMOJI\tplayer1\t3\t101", TimeSpan.FromSeconds(5)));
+            Assert.Matches("Seat3\\s+Image emoji_happy.png", app.ShowUntil("emoji_happy.png"));
+
+            app.Run("tap btnTableMenu");
+            app.Run("tap btnMyProfile");
+            app.ShowUntil("ImgPlayerAvatar");
+            app.Run("tap ImgPlayerAvatar");
+            app.ShowUntil("SetPlayerAvatarPopup");
+            app.Run("tap DefaultAvatar7");
+            Assert.True(app.Server.WaitForReceived(l => l == "LOBBY player1 MYAVATAR\t101\t3", TimeSpan.FromSeconds(5)));
+            app.Run("tap ImgClosePopup");
+            Assert.Matches("Seat3\\s+(Image emoji_happy.png\\s+)?Image DefaultAvatar7", app.ShowUntil("DefaultAvatar7"));
         }
     }
 }

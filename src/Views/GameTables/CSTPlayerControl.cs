@@ -20,6 +20,7 @@ namespace BriteNo.Views.GameTables
         readonly Label lblCallOut = new Label { TextColor = Color.LightGreen, FontSize = App.DefaultFontSize10, HorizontalOptions = LayoutOptions.Center };
         readonly StackLayout cards = new StackLayout { Orientation = StackOrientation.Horizontal, Spacing = 1, HorizontalOptions = LayoutOptions.Center };
         readonly Button btnSit = new Button { TextColor = Color.White, BackgroundColor = Color.FromHex("#2E7D32"), IsVisible = false };
+        readonly Image imgAvatar = new Image { WidthRequest = 40, HeightRequest = 40, HorizontalOptions = LayoutOptions.Center };
         readonly Image imgEmoji = new Image { WidthRequest = 40, HeightRequest = 40, HorizontalOptions = LayoutOptions.Center, IsVisible = false };
         readonly StackLayout details;
         bool isOccupied, isReserved, isUserSeated;
@@ -41,7 +42,7 @@ namespace BriteNo.Views.GameTables
             WidthRequest = 90;
             btnSit.Text = App.translateExtension.TranslateTextValue("lblSit");
             btnSit.Clicked += (s, e) => OnSeatTapped?.Invoke(PlayerSeatPosition);
-            details = new StackLayout { Spacing = 1, Children = { imgEmoji, cards, lblName, lblCredit, lblCallOut } };
+            details = new StackLayout { Spacing = 1, Children = { imgEmoji, imgAvatar, cards, lblName, lblCredit, lblCallOut } };
             Content = new StackLayout { Spacing = 0, Children = { details, btnSit } };
             BindingContext = OBJPlayerModel;
             lblName.SetBinding(Label.TextProperty, nameof(PlayerModel.PlayerName));
@@ -87,16 +88,22 @@ namespace BriteNo.Views.GameTables
                 if (e.playerSeatNo != PlayerSeatPosition) return;
                 switch (e.command)
                 {
-                    case "SETDETAILS":   // PLAYERS tableid name seat email dealer chips cards status
+                    case "SETDETAILS":   // PLAYERS tableid name seat email dealer chips cards sitout
                         isOccupied = true;
                         isReserved = false;
                         OBJPlayerModel.PlayerName = d[2];
                         OBJPlayerModel.IsDealer = Convert.ToBoolean(d[5]);
                         SetCredit(Convert.ToDouble(d[6], CultureInfo.InvariantCulture));
                         if (d.Length > 7) ShowCards(d[7]);
-                        lblCallOut.Text = d.Length > 8 && d[8] == "SITOUT" ? App.translateExtension.TranslateTextValue("lblSitOut") : "";
+                        lblCallOut.Text = d.Length > 8 && Convert.ToBoolean(d[8]) ? App.translateExtension.TranslateTextValue("lblSitOut") : "";
                         if (d.Length > 10) SetPlayerProfile(Convert.ToInt32(d[9]), d[10]);
                         Refresh();
+                        break;
+                    case "MYAVATAR":   // MYAVATAR seat picture: the player changed his avatar
+                        SetAvatar(d[2]);
+                        break;
+                    case "PLAYERBACK":   // IS_SITOUT / IS_BACK: "false" while the player sits out
+                        lblCallOut.Text = d[0] == "false" ? App.translateExtension.TranslateTextValue("lblSitOut") : "";
                         break;
                     case "PLAYERCREDIT":   // CREDIT email seat chips
                         SetCredit(Convert.ToDouble(d[3], CultureInfo.InvariantCulture));
@@ -147,10 +154,16 @@ namespace BriteNo.Views.GameTables
         void SetPlayerProfile(int playerId, string imageURL)
         {
             OBJPlayerModel.PlayerId = playerId;
-            OBJPlayerModel.PlayerImageURL = imageURL;
+            SetAvatar(imageURL);
             string color = SettingsImplementationChanges.ObjPlayerNote.TryGetValue(playerId, out PlayerNoteDetails note) ? note.PlayerColorCode : "";
             OBJPlayerModel.PlayerColorNote = string.IsNullOrEmpty(color) ? System.Drawing.Color.Transparent : (System.Drawing.Color)Color.FromHex(color);
             OBJPlayerModel.PlayerColorNoteSource = string.IsNullOrEmpty(color) ? "name_chips.png" : ModCommon.GetColorImageBG(color);
+        }
+
+        void SetAvatar(string imageURL)
+        {
+            OBJPlayerModel.PlayerImageURL = imageURL;
+            imgAvatar.Source = string.IsNullOrEmpty(imageURL) ? null : (ImageSource)imageURL;
         }
 
         void SetCredit(double credit)
@@ -165,7 +178,7 @@ namespace BriteNo.Views.GameTables
             OBJPlayerModel.PlayerCredit = 0;
             OBJPlayerModel.IsDealer = false;
             OBJPlayerModel.PlayerId = 0;
-            OBJPlayerModel.PlayerImageURL = "";
+            SetAvatar("");
             OBJPlayerModel.PlayerColorNote = System.Drawing.Color.Transparent;
             lblCredit.Text = lblCallOut.Text = "";
             BorderColor = Color.Transparent;
@@ -177,7 +190,7 @@ namespace BriteNo.Views.GameTables
         {
             details.IsVisible = isOccupied;
             btnSit.IsVisible = !isOccupied && !isReserved && !isUserSeated;
-            IsVisible = isOccupied || btnSit.IsVisible || isReserved;
+            IsVisible = IsEnabled && (isOccupied || btnSit.IsVisible || isReserved);
             if (isReserved && !isOccupied) lblCallOut.Text = App.translateExtension.TranslateTextValue("lblReserved");
         }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -498,9 +499,9 @@ namespace BriteNo.Views.GameTables
             try
             {
 
-                // Only the top modal page is closed before the close-table overlay is shown. Any
-                // deeper modals stay.
-                if (this.Navigation.ModalStack.Count > 0)
+                // Only a modal page on top of the table is closed before the close-table overlay
+                // is shown (the table itself is a modal page). Any deeper modals stay.
+                if (this.Navigation.ModalStack.Count > 0 && this.Navigation.ModalStack.Last() != this)
                 {
                     await this.Navigation.PopModalAsync();
                 }

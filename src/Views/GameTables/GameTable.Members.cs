@@ -208,7 +208,7 @@ namespace BriteNo.Views.GameTables
         {
             var control = new CSTPlayerControl { PlayerSeatPosition = seat, HorizontalOptions = LayoutOptions.Center, VerticalOptions = LayoutOptions.Center, StyleId = "Seat" + seat };
             control.OBJPlayerModel.IsTourney = IsTourney;
-            control.IsVisible = seat <= MaxSeats;
+            control.IsEnabled = control.IsVisible = seat <= MaxSeats;
             control.OnSeatTapped += OnSeatTapped;
             control.OnPlayerTapped += OnPlayerTapped;
             PlayerControlSet.Children.Add(control);
@@ -523,12 +523,19 @@ namespace BriteNo.Views.GameTables
                             CurrentHandDeatials = new LastHandDetailsList { HandNumber = Convert.ToInt64(cmd[1]) };
                             break;
                         case "CLOSETABLE":
+                        case "CLOSETBL":
                             OnReloadTable(App.translateExtension.TranslateTextValue("lblTableClosed"));
                             break;
                         case "EMOJI":
                             // An emoji a player shows on his own seat (own profile) appears there; the others fly from seat to seat.
                             if (AnimationCLS.objOwnEmojiSpriteBtn.ContainsKey(cmd[3])) objBaseGameTable?.NotifyPlayerControl(Convert.ToInt32(cmd[2]), "OWNEMOJI", cmd);
                             else await PlayOtherPlayerEmoji(cmd);
+                            break;
+                        case "IS_SITOUT":   // IS_SITOUT / IS_BACK seat email: the seat's state, and the user's own I'm back panel
+                        case "IS_BACK":
+                        case "BACK1":
+                            objBaseGameTable?.NotifyPlayerControl(Convert.ToInt32(cmd[1]), "PLAYERBACK", new[] { e.command == "IS_SITOUT" ? "false" : "true" });
+                            if (Convert.ToInt32(cmd[1]) == objGameTablesViewModel.MySeatNo) await ONBackStateChanged(e.command == "IS_SITOUT");
                             break;
                         case "DISABLEINVITE":
                             ActionControl.OnDisableInviteFriendPanel(true);

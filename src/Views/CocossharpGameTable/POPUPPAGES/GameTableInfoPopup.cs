@@ -49,7 +49,7 @@ namespace BriteNo.Views.CocossharpGameTable.POPUPPAGES
         }
 
         void Row(string id, string key, string value) =>
-            InfoList.Children.Add(new Label { StyleId = id, Text = App.translateExtension.TranslateTextValue(key) + ": " + value, TextColor = Color.White });
+            InfoList.Children.Add(new Label { StyleId = id, Text = App.translateExtension.TranslateTextValue(key).TrimEnd(':') + ": " + value, TextColor = Color.White });
 
         public void Dispose() => InfoList.Children.Clear();
     }

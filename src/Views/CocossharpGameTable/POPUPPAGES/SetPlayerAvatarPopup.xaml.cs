@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Threading.Tasks;
 using BriteNo.NativeControls;
 using BriteNo.UtilityClasses;
@@ -199,6 +200,7 @@ namespace BriteNo.Views.CocossharpGameTable.POPUPPAGES
                         // upload sends whatever bytes the view model holds.
                         vm.ImageArray = File.ReadAllBytes(FileImage);                        
                         await vm.UploadProfileImage();
+                        ShowOnTables();
                     }
                     catch (Exception e1)
                     {
@@ -212,6 +214,12 @@ namespace BriteNo.Views.CocossharpGameTable.POPUPPAGES
                 ModCommon.TraceLog("Error SetPlayerAvatarPopup-UploadPlayerAvatar " + ex.Message + ex.StackTrace);
             }
         }
+        /// <summary>The tables the player sits at show his new avatar (MYAVATAR).</summary>
+        void ShowOnTables()
+        {
+            foreach (var table in ModCommon.ActiveGameList.Values.OfType<Views.GameTables.GameTable>()) table.ChangePlayerProfile(vm.ProfileImageSource);
+        }
+
         /// <summary>
         /// The close icon is the only control here that closes the popup without a choice, because
         /// CloseWhenBackgroundIsClicked is false.
@@ -230,6 +238,7 @@ namespace BriteNo.Views.CocossharpGameTable.POPUPPAGES
                 vm.AvatarName = Convert.ToString(((dynamic)e.Item).Key);
                 // If saving throws, ClosePopup is skipped and the popup stays open.
                 await vm.SavePlayerAvatar();
+                ShowOnTables();
                 await ClosePopup();
             }
             catch (Exception ex)

@@ -23,7 +23,7 @@ namespace BriteNo.Views.GameTables.SubViews
 
         public CSTPreAndPostFlopActionButtons()
         {
-            btnBetRaise = new CSTCustomActButton { ImageSource = "ActionBtn_Green.png", ButtonType = "BET", HorizontalOptions = LayoutOptions.End };
+            btnBetRaise = new CSTCustomActButton { StyleId = "btnBetBar", ImageSource = "ActionBtn_Green.png", ButtonType = "BET", HorizontalOptions = LayoutOptions.End };
             btnBetRaise.OnButtonClickClicked += (type, value) =>
             {
                 IsVisible = false;
