@@ -111,7 +111,7 @@ namespace BriteNo.Tests
             app.Run("tap btnCloseChat");
 
             app.Run("tap Seat5");
-            app.ShowUntil("\"3310\"");
+            app.ShowUntil("Report Player");
             app.Run("tap Report Player");
             app.ShowUntil("OtherUserComplaintData");
             app.Run("type ComplaintText rude chat");
@@ -119,6 +119,13 @@ namespace BriteNo.Tests
             Assert.True(SpinWait.SpinUntil(() => app.Server.Complaints.Count == 1, TimeSpan.FromSeconds(5)));
             Assert.Equal(103, (int)app.Server.Complaints[0]["ComplaintUserId"]);
             Assert.Equal("rude chat", (string)app.Server.Complaints[0]["Message"]);
+
+            // An emoji thrown at him shows on his seat.
+            app.Run("tap Seat5");
+            app.ShowUntil("EmojiItemList");
+            app.Run("tap emoji_rose.png");
+            Assert.True(app.Server.WaitForReceived(l => l.StartsWith("LOBBY player1 EMOJI\tplayer1\t5\t"), TimeSpan.FromSeconds(5)));
+            Assert.Matches("Seat5\\s+Image emoji_rose.png", app.ShowUntil("emoji_rose.png"));
         }
 
         [Fact]

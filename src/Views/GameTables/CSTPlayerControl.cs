@@ -115,7 +115,8 @@ namespace BriteNo.Views.GameTables
                         lblCallOut.Text = d.Length > 1 && d[1] != "" ? d[0] + " " + d[1] : d[0];
                         break;
                     case "OWNEMOJI":   // EMOJI email seat key fromseat: shown on the seat for a few seconds
-                        imgEmoji.Source = AnimationCLS.objOwnEmojiSpriteBtn[d[3]];
+                    case "EMOJI":   // (one thrown at this seat, from the other emojis)
+                        imgEmoji.Source = (e.command == "EMOJI" ? AnimationCLS.objEmojiSpriteBtn : AnimationCLS.objOwnEmojiSpriteBtn)[d[3]];
                         imgEmoji.IsVisible = true;
                         Device.StartTimer(TimeSpan.FromSeconds(3), () => { imgEmoji.IsVisible = false; return false; });
                         break;

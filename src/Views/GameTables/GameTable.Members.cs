@@ -527,9 +527,10 @@ namespace BriteNo.Views.GameTables
                             OnReloadTable(App.translateExtension.TranslateTextValue("lblTableClosed"));
                             break;
                         case "EMOJI":
-                            // An emoji a player shows on his own seat (own profile) appears there; the others fly from seat to seat.
+                            // An emoji a player shows on his own seat (own profile) appears there; the others fly from seat to seat
+                            // and show on the seat they were thrown at.
                             if (AnimationCLS.objOwnEmojiSpriteBtn.ContainsKey(cmd[3])) objBaseGameTable?.NotifyPlayerControl(Convert.ToInt32(cmd[2]), "OWNEMOJI", cmd);
-                            else await PlayOtherPlayerEmoji(cmd);
+                            else { await PlayOtherPlayerEmoji(cmd); objBaseGameTable?.NotifyPlayerControl(Convert.ToInt32(cmd[2]), "EMOJI", cmd); }
                             break;
                         case "IS_SITOUT":   // IS_SITOUT / IS_BACK seat email: the seat's state, and the user's own I'm back panel
                         case "IS_BACK":
