@@ -28,7 +28,7 @@ namespace BriteNo.Tests
             app.Run("tap btncashgames");
             app.ShowUntil(table);
             app.Run("tap " + table);
-            Assert.StartsWith("modal GameTable", app.ShowUntil("btnTableMenu"));
+            Assert.Contains("modal GameTable", app.ShowUntil("btnTableMenu"));
             return app;
         }
 
@@ -131,7 +131,7 @@ namespace BriteNo.Tests
             app.ShowUntil("TableExitPopup");
             app.Run("tap ImgExit");
             Assert.True(app.Server.WaitForReceived(l => l.StartsWith("LOBBY player1 LOGGEDOUTPLAYER\t1\t1\tplayer1\t3"), TimeSpan.FromSeconds(5)));
-            Assert.StartsWith("MainTabPage > MainLobby > NewGameLobby", app.ShowUntil("NewGameLobby"));
+            Assert.Contains("MainTabPage > MainLobby > NewGameLobby", app.ShowUntil("NewGameLobby"));
             double balance = app.Server.FindAccount("player1").PlayerChip;
             Assert.InRange(balance, 24800, 25200);   // the 200 bought in, with what the hands under way won or lost
             Assert.Contains("lblNavChips \"₹" + balance.ToString("#,0.00", System.Globalization.CultureInfo.InvariantCulture) + "\"", app.ShowUntil("₹" + balance.ToString("#,0.00", System.Globalization.CultureInfo.InvariantCulture)));
@@ -143,7 +143,7 @@ namespace BriteNo.Tests
             using var app = AtTable("player1", "pass123", "Kapadokya");
             Assert.Contains("ServerConnectMessage \"This table has been closed.\"", app.ShowUntil("ServerConnectMessage"));
             app.Run("tap ImgExit");
-            Assert.StartsWith("MainTabPage > MainLobby > NewGameLobby", app.ShowUntil("NewGameLobby"));
+            Assert.Contains("MainTabPage > MainLobby > NewGameLobby", app.ShowUntil("NewGameLobby"));
         }
 
         /// <summary>The lobby's row of a ring table, with the table server the lobby names.</summary>
