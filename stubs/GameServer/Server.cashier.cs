@@ -41,7 +41,7 @@ namespace BriteNo.GameServer
                     FirstName = (string)k["FirstName"], LastName = (string)k["LastName"], AccountNumber = (string)k["AccountNumber"],
                     BankID = (string)k["BankID"], BankName = (string)k["BankName"], DocumentID = (string)k["DocumentID"]
                 }),
-                PendingTransactions = Transactions(a).Where(t => (string)t["Status"] == "Pending").Select(t => new
+                PendingTransactions = Transactions(a).Where(t => (string)t["TYPE"] == "Withdraw" && (string)t["Status"] == "Pending").Select(t => new
                 {
                     RequestId = (string)t["REFERENCE"], TransId = (string)t["TransId"], Amount = (double)t["Amount"], Status = (string)t["Status"], WithdrawDate = (DateTime)t["DATE"]
                 })

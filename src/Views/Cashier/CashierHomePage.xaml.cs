@@ -247,7 +247,10 @@ namespace BriteNo.Views.Cashier
 
                 // The push is not awaited. Only exceptions thrown before it returns reach the
                 // catch.
-                PopupNavigation.Instance.PushAsync(new DepositWebView("DepositMoney", Webwrl));
+                var page = new DepositWebView("DepositMoney", Webwrl);
+                page.PopupClose += PopupCloseCommand;
+                page.PaymentSuccess += OnPaymentSucccessfull;
+                PopupNavigation.Instance.PushAsync(page);
                 // Deposit is re-enabled once after 3 minutes. Returning false stops the timer from
                 // repeating.
                 Device.StartTimer(TimeSpan.FromMinutes(3), () =>

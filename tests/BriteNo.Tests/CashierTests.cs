@@ -1,0 +1,138 @@
+using System;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Threading;
+using System.Text.RegularExpressions;
+using BriteNo.NativeControls;
+using Rg.Plugins.Popup.Services;
+using Xamarin.Forms;
+using Xunit;
+
+namespace BriteNo.Tests
+{
+    /// <summary>The cashier of a real-money player, opened from the home tab: history, deposit through the gateway page, withdraw and its cancel, redeem, KYC, banks.</summary>
+    public class CashierTests
+    {
+        static AppHarness OpenCashier()
+        {
+            var app = AppHarness.LoggedIn("player1", "pass123");
+            Assert.StartsWith("modal CashierHomePage", app.Run("tap btnCashier").Split("now: ")[1]);
+            Assert.Contains("TransactionList", app.ShowUntil("TransactionList"));
+            return app;
+        }
+
+        static bool Got(AppHarness app, string start) => app.Server.WaitForReceived(l => l.StartsWith(start), TimeSpan.FromSeconds(10));
+
+        /// <summary>The payment page's button, as its script reports each line to the app's bridge (the "payumoney:" navigation).</summary>
+        static void PayOnGatewayPage(AppHarness app, string url)
+        {
+            string html = WebUtility.HtmlDecode(new HttpClient().GetStringAsync(url).Result);
+            foreach (Match report in Regex.Matches(html, "report\\(\"([^\"]*)\"\\)"))
+            {
+                app.Phone.Loop.Invoke(() =>
+                {
+                    var web = ((Grid)PopupNavigation.Instance.PopupStack.Last().Content).Children.OfType<HybridWebView>().First();
+                    ((IWebViewController)web).SendNavigating(new WebNavigatingEventArgs(WebNavigationEvent.NewPage, null, "payumoney:" + Uri.EscapeDataString(report.Groups[1].Value)));
+                });
+                Assert.True(Got(app, report.Index == html.IndexOf("report(\"TransID") ? "API UpdateTransaction" : "API GetRefrenceId"));
+            }
+        }
+
+        [Fact]
+        public void TheDashboardShowsTheBalanceAndTheHistory()
+        {
+            using var app = OpenCashier();
+            string screen = app.Run("show");
+            Assert.Contains("lblBalance \"₹25,000.00\"", screen);
+            Assert.Matches("row 0:\\n.*\\n.*\\n.*\"₹5,000.00\"\\n.*\"Withdraw\"\\n.*\"WR1002\"\\n.*row 1:(.*\\n){5}.*\"ORD1001\"", screen);
+            Assert.DoesNotContain("ORD1003", screen);
+            Assert.True(Got(app, "API ShowTransactionHistory {\"UserId\":101"));
+        }
+
+        [Fact]
+        public void ADepositPaidOnTheGatewayPageRaisesTheBalance()
+        {
+            using var app = OpenCashier();
+            app.Run("tap DepositBox");
+            app.Run("tap Amount5000");
+            app.Run("type txtPromoCode WELCOME");
+            app.Run("tap btnDeposit");
+            string url = Regex.Match(app.ShowUntil("WebView DepositMoney"), "WebView DepositMoney (\\S+)").Groups[1].Value;
+            Assert.True(Got(app, "API GetDepositAmount {\"UserId\":101,\"SkinId\":1,\"NickName\":\"player1\",\"IPAddress\":\"127.0.0.1\",\"Amount\":\"5000\",\"PromoCode\":\"WELCOME\""));
+            PayOnGatewayPage(app, url);
+            string screen = app.ShowUntil("₹30,000.00");
+            Assert.StartsWith("modal CashierHomePage", screen);
+            Assert.Contains("lblBalance \"₹30,000.00\"", screen);
+            Assert.Matches("row 0:\\n.*\\n.*\\n.*\"₹5,000.00\"\\n.*\"Deposit\"\\n.*\"ORD\\d+\"", screen);
+            Assert.Equal(30000, app.Server.FindAccount("player1").PlayerChip);
+        }
+
+        [Fact]
+        public void ABelowMinimumDepositIsRefusedAndClosingTheGatewayAsksFirst()
+        {
+            using var app = OpenCashier();
+            app.Run("tap DepositBox");
+            app.Run("type txtDepositAmount 50");
+            app.Run("tap btnDeposit");
+            Assert.Contains("lblWithdrawMsg \"The smallest deposit is 100.\"", app.ShowUntil("lblWithdrawMsg"));
+            app.Run("tap Amount10000");
+            app.Run("tap btnDeposit");
+            app.ShowUntil("WebView DepositMoney");
+            app.Run("tap BtnCloseDeposit");
+            Assert.Contains("lblAlertMsg \"Are you sure you want to close the payment page?\"", app.ShowUntil("popup AlertPopup"));
+            app.Run("tap BtnAlertNo");
+            Assert.StartsWith("popup DepositWebView", app.ShowUntil("popup DepositWebView"));
+            app.Run("tap BtnCloseDeposit");
+            app.ShowUntil("popup AlertPopup");
+            app.Run("tap BtnAlertYes");
+            Assert.StartsWith("modal CashierHomePage", app.ShowUntil("modal CashierHomePage"));
+            Assert.Equal(25000, app.Server.FindAccount("player1").PlayerChip);
+        }
+
+        static string Withdraw(AppHarness app, string amount, string password)
+        {
+            app.Run("tap WithdrawBox");
+            app.ShowUntil("btnPendingRequest");
+            app.Run("tap lblSelectSavedBank");
+            app.Run("tap HDFC Bank");
+            app.Run("type txtWithdrawAmount " + amount);
+            app.Run("type txtWithdrawPassword " + password);
+            app.Run("tap btnWithdraw");
+            return app.ShowUntil("popup WithdrawConfirmPopup", 3000);
+        }
+
+        [Fact]
+        public void AWithdrawalConfirmedIsPendingAndCancellingItGivesTheMoneyBack()
+        {
+            using var app = OpenCashier();
+            Assert.Contains("lblActualWithdrawAmount \"Eligible Withdraw Amount: 1000\"", Withdraw(app, "1000", "pass123"));
+            app.Run("tap BtnYes");
+            string screen = app.ShowUntil("is pending");
+            Assert.Contains("lblWithdrawMsg \"Your withdrawal request of 1000 is pending.\"", screen);
+            Assert.Contains("lblAvailableCredit \"₹24,000.00\"", screen);
+            Assert.True(Got(app, "API SavePlayerBankRequestRules"));
+            app.Run("tap btnPendingRequest");
+            Assert.Matches("row 0:\\n.*\\n.*\"1000\"\\n.*\"Pending\"\\n.*Icon_CancelPendingReq", app.ShowUntil("Icon_CancelPendingReq"));
+            app.Run("tap Icon_CancelPendingReq.png");
+            app.ShowUntil("BtnYes");
+            app.Run("tap BtnYes");
+            Assert.True(Got(app, "API CancelPendingRequest"));
+            Assert.True(SpinWait.SpinUntil(() => app.Server.FindAccount("player1").PlayerChip == 25000, TimeSpan.FromSeconds(10)));
+            app.Run("tap DashboardBox");
+            Assert.Contains("\"Withdraw cancelled\"", app.ShowUntil("Withdraw cancelled"));
+        }
+
+        [Theory]
+        [InlineData("30000", "pass123", "Your balance is too low for this withdrawal.")]
+        [InlineData("50", "pass123", "The smallest withdrawal is 100.")]
+        [InlineData("1000", "wrong", "The password is wrong.")]
+        public void AWithdrawalBreakingARuleIsRefusedWithItsMessage(string amount, string password, string message)
+        {
+            using var app = OpenCashier();
+            Assert.StartsWith("modal CashierHomePage", Withdraw(app, amount, password));
+            Assert.Contains("lblWithdrawMsg \"" + message + "\"", app.ShowUntil("lblWithdrawMsg"));
+            Assert.Equal(25000, app.Server.FindAccount("player1").PlayerChip);
+        }
+    }
+}
