@@ -134,5 +134,64 @@ namespace BriteNo.Tests
             Assert.Contains("lblWithdrawMsg \"" + message + "\"", app.ShowUntil("lblWithdrawMsg"));
             Assert.Equal(25000, app.Server.FindAccount("player1").PlayerChip);
         }
+    
+
+        [Fact]
+        public void VipPointsAreRedeemedAsCredit()
+        {
+            using var app = OpenCashier();
+            app.Run("tap RedeemBox");
+            Assert.Matches("row 0:\\n.*\"100\"\\n.*\"₹10.00\"\\n.*\"10\"", app.ShowUntil("RedeemPointsList"));
+            app.Run("tap btnRedeemVipPoints");
+            Assert.Contains("lblWithdrawMsg \"Redeemed 12 credit.\"", app.ShowUntil("Redeemed"));
+            Assert.True(Got(app, "API RedeemVIPPoints"));
+            Assert.Equal(0, app.Server.FindAccount("player1").VIPChips);
+            app.Run("tap DashboardBox");
+            Assert.Contains("lblBalance \"₹25,012.00\"", app.ShowUntil("25,012"));
+        }
+
+        [Fact]
+        public void ABankAddedIsOfferedForWithdrawals()
+        {
+            using var app = OpenCashier();
+            app.Run("tap AddBankBox");
+            app.Run("tap lblSelectBank");
+            app.Run("tap Axis Bank");
+            app.Run("type txtAccountName Player One");
+            app.Run("type txtAccountNumber 9876543210");
+            app.Run("type txtIFSCCode UTIB0000001");
+            app.Run("tap btnSaveBank");
+            Assert.Contains("lblWithdrawMsg \"Bank account saved.\"", app.ShowUntil("Bank account saved."));
+            Assert.True(Got(app, "API GetBankDetailsSave {\"UserId\":101"));
+            app.Run("tap WithdrawBox");
+            app.ShowUntil("btnPendingRequest");
+            app.Run("tap lblSelectSavedBank");
+            app.Run("tap Axis Bank");
+            Assert.Contains("lblWithdrawAccount \"9876543210\"", app.ShowUntil("9876543210"));
+        }
+
+        [Fact]
+        public void TheKycTabShowsTheStatusAndOpensTheUpload()
+        {
+            using var app = OpenCashier();
+            app.Run("tap KYCDocumentBox");
+            Assert.Contains("lblKYCNote \"Upload your PAN and Aadhaar cards to withdraw.\"", app.ShowUntil("lblKYCNote \"U"));
+            Assert.True(Got(app, "API GetKYCStatus"));
+            app.Run("tap btnUploadKYC");
+            Assert.StartsWith("popup UploadKYCDocument", app.ShowUntil("popup UploadKYCDocument"));
+        }
+
+        [Fact]
+        public void TheEmailAddressIsChanged()
+        {
+            using var app = OpenCashier();
+            app.Run("tap lblChangeEmail");
+            Assert.Contains("lblOldEmail \"player1@example.com\"", app.ShowUntil("lblOldEmail"));
+            app.Run("type txtNewEmail p1@example.org");
+            app.Run("tap btnChangeEmail");
+            Assert.True(Got(app, "API ChangeEmailAddress"));
+            Assert.True(SpinWait.SpinUntil(() => app.Server.FindAccount("player1").EmailId == "p1@example.org", TimeSpan.FromSeconds(10)));
+            Assert.Contains("E-mail address changed.", app.ShowUntil("E-mail address changed."));
+        }
     }
 }
