@@ -127,6 +127,7 @@ namespace BriteNo.Tests
         [InlineData("30000", "pass123", "Your balance is too low for this withdrawal.")]
         [InlineData("50", "pass123", "The smallest withdrawal is 100.")]
         [InlineData("1000", "wrong", "The password is wrong.")]
+        [InlineData("0", "pass123", "Withdrawal amount must be greater than 0.")]
         public void AWithdrawalBreakingARuleIsRefusedWithItsMessage(string amount, string password, string message)
         {
             using var app = OpenCashier();
