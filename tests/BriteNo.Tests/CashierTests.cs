@@ -58,7 +58,9 @@ namespace BriteNo.Tests
             app.Run("tap Amount5000");
             app.Run("type txtPromoCode WELCOME");
             app.Run("tap btnDeposit");
-            string url = Regex.Match(app.ShowUntil("WebView DepositMoney"), "WebView DepositMoney (\\S+)").Groups[1].Value;
+            string gateway = app.ShowUntil("WebView DepositMoney");
+            Assert.StartsWith("popup DepositWebView", gateway);
+            string url = Regex.Match(gateway, "WebView DepositMoney (\\S+)").Groups[1].Value;
             Assert.True(Got(app, "API GetDepositAmount {\"UserId\":101,\"SkinId\":1,\"NickName\":\"player1\",\"IPAddress\":\"127.0.0.1\",\"Amount\":\"5000\",\"PromoCode\":\"WELCOME\""));
             PayOnGatewayPage(app, url);
             string screen = app.ShowUntil("₹30,000.00");

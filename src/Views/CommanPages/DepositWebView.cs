@@ -26,7 +26,7 @@ namespace BriteNo.Views.CommanPages
             web.RegisterAction(async data =>
             {
                 string[] r = data.Split('|');
-                if (r[0] == "TransID" && r.Length > 3) await WebServiceCall.GetDataFromAPI("UpdateTransaction", new UpdatePayUTxnid { OrderId = r[2], TxnId = r[1], hash = r[3] });
+                if (r[0] == "TransID") await WebServiceCall.GetDataFromAPI("UpdateTransaction", new UpdatePayUTxnid { OrderId = r[2], TxnId = r[1], hash = r[3] });
                 else if (r[0].ToLower() == "success" && PopupNavigation.Instance.PopupStack.Contains(this))
                 {
                     await PopupNavigation.Instance.RemovePageAsync(this);
