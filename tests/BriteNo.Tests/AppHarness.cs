@@ -41,6 +41,8 @@ namespace BriteNo.Tests
         public string Launch()
         {
             Phone?.Dispose();
+            // A new process: the old one's lobby socket ended with it (else it logs in again and the server forces a logout).
+            App.objMainUserViewModel?.CloseSocketConnection();
             // A new process starts with no table open; the tests share one process.
             BriteNo.UtilityClasses.ModCommon.ActiveGameList.Clear();
             BriteNo.UtilityClasses.ModCommon.IsGameTableOpen = false;
