@@ -71,9 +71,18 @@ namespace BriteNo.GameServer
         JObject GetMyActiveTableData(JObject b)
         {
             int user = (int?)b["UserId"] ?? 0;
-            var seats = (cashLobby["Seats"] as JArray ?? new JArray()).Where(s => (int)s["UserId"] == user);
-            var tables = seats.Select(s => RingTables().FirstOrDefault(t => (string)t["tableid"] == (string)s["tableid"]) is JObject t
-                                           ? WithServer(t).Also(c => c["IsWatcher"] = s["IsWatcher"]) : null).Where(t => t != null);
+            // The ring tables where the player sits, or watches, on the table server now.
+            string email; lock (accounts) email = accounts.FirstOrDefault(a => a.UserId == user)?.UserEmail;
+            List<GameTableState> open; lock (gameTables) open = gameTables.Values.ToList();
+            var seats = new List<(string id, bool watcher)>();
+            foreach (var g in open)
+                lock (g)
+                {
+                    if (g.Taken.Any(s => s.Email == email)) seats.Add((g.Id, false));
+                    else if (g.Watchers.Any(w => !w.IsClosed && w.Account?.UserId == user)) seats.Add((g.Id, true));
+                }
+            var tables = seats.Select(s => RingTables().FirstOrDefault(t => (string)t["tableid"] == s.id) is JObject t
+                                           ? WithServer(t).Also(c => c["IsWatcher"] = s.watcher) : null).Where(t => t != null);
             var mtts = Tournaments().Where(t => t["UserIds"]?.Any(u => (int)u == user) == true).Select(t => new JObject
             {
                 ["TournamentID"] = (int)t["Tournamentid"], ["TournamentName"] = t["TournamentName"], ["TournamentType"] = t["TourType"],
