@@ -207,11 +207,16 @@ namespace BriteNo.Phone
                 // The pages lay a transparent BoxView over a row to take its taps.
                 if (!sibling.IsVisible || !(sibling is BoxView) || !sibling.GestureRecognizers.OfType<TapGestureRecognizer>().Any()) continue;
                 bool covers = layout is Grid && SameCell(view, sibling)
-                    && (view.Bounds.Width <= 0 || sibling.Bounds.Width <= 0 || Drawn(sibling).Contains(centre));
+                    && (view.Bounds.Width <= 0 || sibling.Bounds.Width <= 0 ? !AtOtherEdge(view, sibling) : Drawn(sibling).Contains(centre));
                 if (covers) return sibling;
             }
             return null;
         }
+
+        // Not laid out: a narrow sibling held to one edge of the cell misses what is centred or at the other edge.
+        static bool AtOtherEdge(View view, View sibling) =>
+            sibling.WidthRequest > 0 && sibling.HorizontalOptions.Alignment is LayoutAlignment a
+            && (a == LayoutAlignment.Start || a == LayoutAlignment.End) && view.HorizontalOptions.Alignment != a;
 
         static Rectangle Drawn(View v) => v.Bounds.Offset(v.TranslationX, v.TranslationY);
 

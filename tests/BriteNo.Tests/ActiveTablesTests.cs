@@ -1,12 +1,14 @@
+using System.Linq;
+using BriteNo.UtilityClasses;
 using Xunit;
 
 namespace BriteNo.Tests
 {
-    /// <summary>The Active tab: the tables the player sits at or watches, with their count.</summary>
+    /// <summary>The Active tab: the tables the player sits at or watches, with their count; a row reopens or closes its table.</summary>
     public class ActiveTablesTests
     {
         [Fact]
-        public void ATableSatAtIsListedWithTheCount()
+        public void ATableSatAtIsListedWithTheCountAndReopensFromItsRow()
         {
             using var app = GameTableTests.AtTable("player1", "pass123");
             GameTableTests.Sit(app, 3);
@@ -16,6 +18,26 @@ namespace BriteNo.Tests
             // The table and the tournament player1 plays in (the server's data).
             Assert.Contains("lblActiveTableCount \"2\"", screen);
             Assert.DoesNotContain("Ankara", screen);
+            app.Run("tap Istanbul");
+            screen = app.ShowUntil("modal GameTable");
+            Assert.Contains("Player One", screen);
+        }
+
+        [Fact]
+        public void AWatchedTableClosedFromItsRowLeavesTheListAndTheStrip()
+        {
+            using var app = GameTableTests.AtTable("player1", "pass123", "Ankara");
+            app.Run("back");
+            app.Run("tap TabActive");
+            app.Run("tap Watching");
+            app.ShowUntil("\"Ankara\"");
+            Assert.Contains(App.PlayerCardsList, c => c.TableID == "2");
+            app.Run("tap Close_watcher");
+            string screen = app.ShowUntil("No tables to show.");
+            Assert.DoesNotContain("Ankara", screen);
+            Assert.Contains("MainTabPage > MainLobby > ActiveTablePage", screen);
+            Assert.DoesNotContain(App.PlayerCardsList, c => c.TableID == "2");
+            Assert.False(ModCommon.ActiveGameList.ContainsKey("2"));
         }
     }
 }

@@ -18,6 +18,7 @@ namespace BriteNo.Views.GameTables
     {
         readonly ObjInvokeGameTable objInvokeGameTable;
         GameTable CurrentTable;
+        string ClosedFromList;
 
         public MultiGameTable(ObjInvokeGameTable ObjInvoke)
         {
@@ -115,7 +116,10 @@ namespace BriteNo.Views.GameTables
         void CloseGameTable(string TableID)
         {
             if (TableID != null && ModCommon.ActiveGameList.TryGetValue(TableID, out object found) && found is GameTable page)
+            {
+                ClosedFromList = TableID;
                 page.OnExitTable(true);
+            }
         }
 
         /// <summary>A table was left: another open table comes to the front, or the lobby when none is left.</summary>
@@ -124,6 +128,13 @@ namespace BriteNo.Views.GameTables
             try
             {
                 if (CurrentTable?.RefererID == TableID) CurrentTable = null;
+                // Closed from the active list: that list stays in front and is fetched again.
+                if (TableID == ClosedFromList)
+                {
+                    ClosedFromList = null;
+                    MessagingCenter.Send((App)Application.Current, "ActiveTableListAndCount");
+                    return;
+                }
                 ModCommon.IsGameTableOpen = ModCommon.ActiveGameList.Count > 0;
                 if (ModCommon.IsGameTableOpen)
                     ShowGameTable(ModCommon.ActiveGameList.Keys.First());
