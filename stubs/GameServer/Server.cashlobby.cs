@@ -28,7 +28,6 @@ namespace BriteNo.GameServer
         }
 
         IEnumerable<JObject> RingTables() => (cashLobby["RingTables"] as JArray ?? new JArray()).Cast<JObject>();
-        IEnumerable<JObject> Tournaments() => (cashLobby["Tournaments"] as JArray ?? new JArray()).Cast<JObject>();
         static string Skin(JObject b) => (string)(b["SkinID"] ?? b["SkinId"]) ?? "1";
         bool IsPlayMoneyPlayer(JObject b)
         {
@@ -67,7 +66,7 @@ namespace BriteNo.GameServer
             return new JObject { ["RingGameTables"] = new JArray(tables.Select(WithServer)) };
         }
 
-        /// <summary>The player's seats and watched tables (from "Seats") and the running tournaments they play.</summary>
+        /// <summary>The player's seats and watched tables and the running tournaments they play.</summary>
         JObject GetMyActiveTableData(JObject b)
         {
             int user = (int?)b["UserId"] ?? 0;
@@ -83,13 +82,15 @@ namespace BriteNo.GameServer
                 }
             var tables = seats.Select(s => RingTables().FirstOrDefault(t => (string)t["tableid"] == s.id) is JObject t
                                            ? WithServer(t).Also(c => c["IsWatcher"] = s.watcher) : null).Where(t => t != null);
-            var mtts = Tournaments().Where(t => t["UserIds"]?.Any(u => (int)u == user) == true).Select(t => new JObject
+            // The running tournaments where the player holds a seat.
+            List<GameTableState> running; lock (tourneyTables) running = tourneyTables.Values.ToList();
+            var mtts = running.Where(g => { lock (g) return SeatOf(g, email) != null; }).Select(g => g.Tourney).Select(t => new JObject
             {
-                ["TournamentID"] = (int)t["Tournamentid"], ["TournamentName"] = t["TournamentName"], ["TournamentType"] = t["TourType"],
-                ["GameID"] = t["GameID"], ["GameType"] = t["GameType"], ["tableid"] = t["tableid"], ["TableName"] = t["TournamentName"],
+                ["TournamentID"] = (int)t["TourID"], ["TournamentName"] = t["TourName"], ["TournamentType"] = t["TourType"],
+                ["GameID"] = t["GameID"], ["GameType"] = t["GameType"], ["tableid"] = "1", ["TableName"] = t["TourName"],
                 ["MoneyType"] = t["MoneyType"], ["Limit"] = t["StakeType"], ["Maxplayers"] = t["Maxplayers"], ["IP"] = "127.0.0.1",
-                ["Port"] = SocketPort, ["CurrentLevel"] = t["CurrentLevel"], ["LevelTime"] = t["LevelTime"], ["StartDate"] = t["TourStart"],
-                ["ReBuyChips"] = t["ReBuyChips"], ["AddonChips"] = t["AddonChips"],
+                ["Port"] = SocketPort, ["CurrentLevel"] = CurrentLevel(t), ["LevelTime"] = t["LevelTime"], ["StartDate"] = t["StartAndTime"],
+                ["ReBuyChips"] = t["StartChips"].ToString(), ["AddonChips"] = t["StartChips"].ToString(),
             });
             return new JObject { ["TableListAll"] = new JArray(tables), ["MTTList"] = new JArray(mtts) };
         }

@@ -28,6 +28,7 @@ namespace BriteNo.GameServer
             public readonly HashSet<int> Reserved = new HashSet<int>();
             public List<int> Deck = new List<int>(); public List<int> Board = new List<int>();
             public double Pot, CurrentBet, MinRaise; public int Dealer, Turn, Street; public long Hand, Session; public bool Playing;
+            public JObject Tourney; public int Level; public DateTime LevelEnds;   // a tournament's table (Server.tourneytable.cs)
             public IEnumerable<TableSeat> Taken => Seats.Skip(1).Where(s => s != null);
         }
 
@@ -85,13 +86,14 @@ namespace BriteNo.GameServer
         /// <summary>JOINTBL email gameid tableid moneytype staketype maxplayers ip userid: the table's state for a watcher.</summary>
         void JoinGameTable(LobbyConnection c, string[] f)
         {
+            if (c.Account == null) c.Account = FindAccount(Field(f, 1));
+            // A tournament's table: JOINTBL email tourid tableid ip myip userid.
+            GameTableState t = TourneyTable(Field(f, 2));
             JObject info;
             lock (homeTables) info = RingTables().Concat(homeTables).FirstOrDefault(r => (string)r["tableid"] == Field(f, 3));
             // A table the lobby lists but data/gametable.json names closed is closed here too.
-            if (info == null || gameTableData["ClosedTables"]?.Any(id => (string)id == Field(f, 3)) == true) { c.Send("CLOSETBL	" + Field(f, 3)); return; }
-            if (c.Account == null) c.Account = FindAccount(Field(f, 1));
-            GameTableState t;
-            lock (gameTables)
+            if (t == null && (info == null || gameTableData["ClosedTables"]?.Any(id => (string)id == Field(f, 3)) == true)) { c.Send("CLOSETBL	" + Field(f, 3)); return; }
+            if (t == null) lock (gameTables)
             {
                 if (!gameTables.TryGetValue(Field(f, 3), out t))
                 {
@@ -117,6 +119,7 @@ namespace BriteNo.GameServer
                 foreach (var s in t.Taken) c.Send(PlayersLine(t, s, s == mine));
                 if (t.Reserved.Count > 0) c.Send("RESERVEDSEATS\t" + string.Join(",", t.Reserved));
                 if (t.Playing) { c.Send($"POTAMT\t{Account.Num(t.Pot)}"); c.Send(TableCardsLine(t)); }
+                if (t.Tourney != null) TourneyJoined(t, c);
             }
         }
 
@@ -177,7 +180,8 @@ namespace BriteNo.GameServer
 
         void LeaveSeat(GameTableState t, TableSeat s)
         {
-            if (s == null) return;
+            // A tournament seat is kept: its player is dealt in and acted for while away.
+            if (s == null || t.Tourney != null) return;
             if (s.InPlay && t.Playing) { s.Folded = true; TableSend(t, "REFOLD", t.Id, s.No.ToString()); }
             CashOut(t, s);
             if (t.Playing && t.Taken.Count(p => p.InPlay) < 2) FinishHand(t);
@@ -315,6 +319,8 @@ namespace BriteNo.GameServer
                 Account.Num(Math.Min(t.CurrentBet + t.MinRaise, s.Bet + s.Chips)), Account.Num(s.Bet + s.Chips), Pace("ActionSeconds", 20).ToString());
             if (s.IsRobot)
                 Later(t, Pace("RobotDelayMs", 600), _ => { if (t.Turn == s.No && t.Playing) PlayerActs(t, s, toCall <= 0 ? "CHECK" : "CALL", 0); });
+            else if (t.Tourney != null && (s.Connection == null || s.Connection.IsClosed))
+                Later(t, Pace("RobotDelayMs", 600), _ => { if (t.Turn == s.No && t.Playing) PlayerActs(t, s, toCall <= 0 ? "CHECK" : "FOLD", 0); });
         }
 
         void NextStreet(GameTableState t)
@@ -366,7 +372,9 @@ namespace BriteNo.GameServer
                 TableSend(tt, "CLEARINSTANCE", tt.Id);
                 foreach (var p in tt.Taken.Where(p => p.SitOut && p.Cards != null)) TableSend(tt, "IS_SITOUT", p.No.ToString(), p.Email);
                 foreach (var p in tt.Taken) p.Cards = null;
-                foreach (var broke in tt.Taken.Where(p => p.Chips <= 0).ToList()) CashOut(tt, broke);
+                var broke = tt.Taken.Where(p => p.Chips <= 0).ToList();
+                foreach (var p in broke) CashOut(tt, p);
+                if (tt.Tourney != null) TourneyPlayersOut(tt, broke);
                 StartHandSoon(tt);
             });
         }

@@ -26,6 +26,8 @@ namespace BriteNo.GameServer
             {
                 t["StartAndTime"] = now.AddSeconds((double?)t["StartInSeconds"] ?? 0).ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
                 registrations[(long)t["TourID"]] = (t["UserIds"] as JArray ?? new JArray()).ToDictionary(u => (int)u, u => "O");
+                // Robots (negative ids) hold the seats the data gives them from the start.
+                for (int r = 1; r <= ((int?)t["Robots"] ?? 0); r++) registrations[(long)t["TourID"]][-r] = "O";
                 tourneys.Add(t);
             }
             tourneyTickets = data["Tickets"] as JArray ?? new JArray();
@@ -68,7 +70,7 @@ namespace BriteNo.GameServer
             ["Tournamentid"] = t["TourID"].ToString(), ["tableid"] = "1", ["TournamentName"] = t["TourName"], ["TourType"] = t["TourType"],
             ["GameID"] = t["GameID"], ["GameType"] = t["GameType"], ["MoneyType"] = t["MoneyType"], ["StakeType"] = t["StakeType"],
             ["Maxplayers"] = t["Maxplayers"], ["TourneyIP"] = "127.0.0.1", ["TourneyPORT"] = SocketPort.ToString(), ["TourStart"] = t["StartAndTime"],
-            ["CurrentLevel"] = "1", ["LevelTime"] = t["LevelTime"], ["ReBuyChips"] = t["StartChips"].ToString(), ["AddonChips"] = t["StartChips"].ToString()
+            ["CurrentLevel"] = CurrentLevel(t), ["LevelTime"] = t["LevelTime"], ["ReBuyChips"] = t["StartChips"].ToString(), ["AddonChips"] = t["StartChips"].ToString()
         };
 
         /// <summary>The structure, prize pool (buy-ins of the registered players, at least the guarantee) and the players.</summary>
@@ -78,7 +80,7 @@ namespace BriteNo.GameServer
             lock (registrations) players = registrations[(long)t["TourID"]].Keys.ToList();
             var levels = (t["Levels"] as JArray ?? new JArray()).Select(l => (string)l).ToList();
             var prizes = (t["Prizes"] as JArray ?? new JArray()).Select(p => (string)p).ToList();
-            double pool = Math.Max(players.Count * Fee(t), double.Parse((string)t["WinningAmt"] ?? "0", CultureInfo.InvariantCulture));
+            double pool = Pool(t, players.Count);
             long chips = (long)t["StartChips"];
             int n = 0;
             return new JObject
@@ -93,13 +95,16 @@ namespace BriteNo.GameServer
                     n++;
                     return new JObject
                     {
-                        ["Sr"] = n.ToString(), ["Players"] = a?.UserName ?? id.ToString(), ["Chips"] = chips.ToString(), ["ShowTableId"] = "1",
+                        ["Sr"] = n.ToString(), ["Players"] = a?.UserName ?? RobotName(id), ["Chips"] = chips.ToString(), ["ShowTableId"] = "1",
                         ["TicketPayout"] = n <= prizes.Count ? prizes[n - 1] : "-", ["IsBounty"] = (bool?)t["IsBounty"] ?? false,
                         ["Bounty"] = (string)t["BountyFee"] ?? "", ["ProfileImageURL"] = a?.ProfileImageSource ?? ""
                     };
                 }))
             };
         }
+
+        /// <summary>The prize pool: the buy-ins of the registered players, at least the guarantee.</summary>
+        static double Pool(JObject t, int players) => Math.Max(players * Fee(t), double.Parse((string)t["WinningAmt"] ?? "0", CultureInfo.InvariantCulture));
 
         JObject RegStatus(JObject t, int userId)
         {
@@ -215,9 +220,10 @@ namespace BriteNo.GameServer
                 }
             foreach (var (t, players) in started)
             {
+                SeatTourney(t, players);
                 string line = string.Join("\t", "OPENTOURNAMENTTABLE", t["TourID"], t["TourName"], string.Join("~", t["TourID"], t["TourName"], t["GameID"],
                     t["GameType"], t["Maxplayers"], t["StakeType"], "127.0.0.1", SocketPort, "1"));
-                foreach (int id in players)
+                foreach (int id in players.Where(id => id > 0))
                 {
                     string email; lock (accounts) email = accounts.FirstOrDefault(a => a.UserId == id)?.UserEmail;
                     if (email != null) SendToPlayer(email, line);

@@ -15,8 +15,8 @@ namespace BriteNo.Tests
             app.Run("back");
             app.Run("tap TabActive");
             string screen = app.ShowUntil("\"Istanbul\"");
-            // The table and the tournament player1 plays in (the server's data).
-            Assert.Contains("lblActiveTableCount \"2\"", screen);
+            // The table player1 sits at.
+            Assert.Contains("lblActiveTableCount \"1\"", screen);
             Assert.DoesNotContain("Ankara", screen);
             app.Run("tap Istanbul");
             screen = app.ShowUntil("modal GameTable");

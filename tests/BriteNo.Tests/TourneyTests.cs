@@ -1,4 +1,6 @@
 using System.Linq;
+using System.Text.RegularExpressions;
+using System.Threading;
 using BriteNo.GameServer;
 using BriteNo.Models;
 using Newtonsoft.Json.Linq;
@@ -31,7 +33,7 @@ namespace BriteNo.Tests
             server.Start(0, 0);
             var all = Lobby(server, 101);
             Reset();
-            Assert.Equal(new[] { "Daily Freeroll", "Omaha Bounty Hunter", "Texas Sit & Go" }, TournamentFilters.Filter(all).Select(t => t.TourName));
+            Assert.Equal(new[] { "Daily Freeroll", "Omaha Bounty Hunter", "Texas Sit & Go", "Heads-Up Turbo" }, TournamentFilters.Filter(all).Select(t => t.TourName));
 
             TournamentFilters.SetOmahaTab();
             Assert.Equal(new[] { "Omaha Bounty Hunter" }, TournamentFilters.Filter(all).Select(t => t.TourName));
@@ -72,18 +74,36 @@ namespace BriteNo.Tests
         }
 
         [Fact]
-        public void AStartingTournamentsTableIsJoinedFromItsPopup()
+        public void ASitAndGoStartsWhenItsSeatsFillAndIsPlayedToThePlace()
         {
             using var app = AppHarness.LoggedIn("player1", "pass123");
-            app.Server.SendToPlayer("player1", $"OPENTOURNAMENTTABLE\t303\tTexas Sit & Go\t303~Texas Sit & Go~1~Holdem~2~NL~127.0.0.1~{app.Server.SocketPort}~1");
-            Assert.StartsWith("popup AutoPopupTournament", app.ShowUntil("popup AutoPopupTournament"));
-            // The starting tournament comes ticked.
-            Assert.Contains("Image Tourney_TickOn", app.Run("show"));
+            app.Run("tap TabTourney");
+            app.ShowUntil("Heads-Up Turbo");
+            app.Run("tap Heads-Up Turbo");
+            app.ShowUntil("BtnRegister");
+            app.Run("tap BtnRegister");
+            app.ShowUntil("popup TournamentRegistration");
+            app.Run("tap OK");
+            // The robot holds the other seat: the table is full, the tournament starts and comes ticked.
+            Assert.Contains("Image Tourney_TickOn", app.ShowUntil("popup AutoPopupTournament"));
             app.Run("tap ImgJoin");
-            string table = app.ShowUntil("modal GameTable");
-            Assert.StartsWith("modal GameTable", table);
-            Assert.Contains("Seat2", table);
-            Assert.DoesNotContain("Seat3", table);
+            string screen = app.ShowUntil("Next level in:");
+            Assert.Contains("lblBlinds \"10 / 20 (0)\"", screen);
+            Assert.DoesNotContain("Seat3", screen);
+            // All in at each turn until one of the two has every chip.
+            for (int poll = 0; poll < 400 && !screen.Contains("Finished #"); poll++)
+            {
+                screen = app.Run("show");
+                if (!screen.Contains("btnBetBar")) { Thread.Sleep(100); continue; }
+                for (int key = 0; key < 60 && !screen.Contains("ALL IN"); key++) screen = app.Run("tap +") + app.Run("show");
+                app.Run("tap btnBetBar");
+            }
+            var place = Regex.Match(screen, "lblMyRank \"Finished #(\\d) Payout (\\d+)\"");
+            Assert.True(place.Success, screen);
+            // The winner takes the pool, the two buy-ins of 10 + 1, to the balance.
+            int prize = place.Groups[1].Value == "1" ? 22 : 0;
+            Assert.Equal(prize.ToString(), place.Groups[2].Value);
+            Assert.Equal(25000 - 11 + prize, app.Server.FindAccount("player1").PlayerChip);
         }
     }
 }

@@ -66,6 +66,8 @@ namespace BriteNo.Views.GameTables
         CloseGameTableView ObjCloseGameTableView;
         SwipeGestureRecognizer SwipeUpGeasture = new SwipeGestureRecognizer { Direction = SwipeDirection.Up };
         SharedTimer levelChangeTimer;
+        int levelChangeCounter;
+        Label lblBlinds;
 
         CreditForm ObjTableCreditForm;
         TableExitPopup ObjTableExitPopup;
@@ -168,6 +170,16 @@ namespace BriteNo.Views.GameTables
             var potLabel = new Label { TextColor = Color.White, HorizontalOptions = LayoutOptions.Center, VerticalOptions = LayoutOptions.Center, TranslationY = App.ConvertHeightPixelsToDp(120) * -1 };
             potLabel.SetBinding(Label.TextProperty, new Binding("PotValue", stringFormat: "POT {0:0.##}"));
             PlayerControlSet.Children.Add(potLabel);
+            // A tournament's table shows its blinds, the time to the next level and the user's rank.
+            if (IsTourney)
+            {
+                lblBlinds = new Label { TextColor = Color.White, StyleId = "lblBlinds" };
+                var levelTime = new Label { TextColor = Color.White, StyleId = "LevelTime" };
+                levelTime.SetBinding(Label.TextProperty, "LevelTime");
+                var rank = new Label { TextColor = Color.White, StyleId = "lblMyRank" };
+                rank.SetBinding(Label.TextProperty, "MyRank");
+                PlayerControlSet.Children.Add(new StackLayout { HorizontalOptions = LayoutOptions.End, VerticalOptions = LayoutOptions.Start, Children = { lblBlinds, levelTime, rank } });
+            }
 
             imgSlider = new Image { Source = "slideup.png", HorizontalOptions = LayoutOptions.Center, VerticalOptions = LayoutOptions.End, HeightRequest = 20 };
             PlayerMenuControl = new CSTPlayerMenuControl { IsVisible = false, VerticalOptions = LayoutOptions.End };
@@ -541,6 +553,25 @@ namespace BriteNo.Views.GameTables
                         case "DISABLEINVITE":
                             ActionControl.OnDisableInviteFriendPanel(true);
                             break;
+                        case "LEVEL":   // LEVEL small big ante: the blinds from the next hand
+                            lblBlinds.Text = $"{cmd[1]} / {cmd[2]} ({cmd[3]})";
+                            break;
+                        case "LEVELTIME":   // LEVELTIME seconds: the countdown to the next level
+                            levelChangeCounter = int.Parse(cmd[1]);
+                            levelChangeTimer?.Stop();
+                            levelChangeTimer = new SharedTimer(TimeSpan.FromSeconds(1), OnLevelTimeTick).Start();
+                            break;
+                        case "TOURNAMENTPAYOUT":   // TOURNAMENTPAYOUT tournament place prize: the user's place
+                            objGameTablesViewModel.TourenyName = cmd[1];
+                            objGameTablesViewModel.TourenyWinAmt = cmd[3];
+                            objGameTablesViewModel.MyRank = App.translateExtension.TranslateTextValue("lblTFFinished") + " #" + cmd[2] + " " + App.translateExtension.TranslateTextValue("lblPayout") + " " + cmd[3];
+                            break;
+                        case "TOURNAMENTFINISHED":   // TOURNAMENTFINISHED winner: the table closes a little later
+                            objGameTablesViewModel.TourenyWinnerName = cmd[1];
+                            levelChangeTimer?.Stop();
+                            objGameTablesViewModel.LevelTime = "Tournament finished";
+                            await CloseTableAfterTourneyFinishAsync();
+                            break;
                     }
                 }
                 catch (Exception ex)
@@ -549,6 +580,18 @@ namespace BriteNo.Views.GameTables
                 }
             });
             return Task.CompletedTask;
+        }
+
+        /// <summary>The level countdown, once a second.</summary>
+        void OnLevelTimeTick()
+        {
+            if (levelChangeCounter <= 0)
+            {
+                objGameTablesViewModel.LevelTime = App.translateExtension.TranslateTextValue("lblLavelChangeHand");
+                return;
+            }
+            levelChangeCounter--;
+            objGameTablesViewModel.LevelTime = App.translateExtension.TranslateTextValue("lblLavelTime") + TimeSpan.FromSeconds(levelChangeCounter).ToString(@"mm\:ss");
         }
 
         /// <summary>
