@@ -1,6 +1,6 @@
 // Stands in for the game's servers: the settings' API (table themes, card decks and backs, chat colours,
-// avatars, change of password, e-mail binding by a one-time code) and the career statistics computed
-// from the players' sessions, seeded from data/settings.json.
+// avatars, change of password, e-mail binding by a one-time code), seeded from data/settings.json, and the
+// career statistics computed from the hands the dealer dealt (as the table popups record them).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -16,25 +16,15 @@ namespace BriteNo.GameServer
             public List<JObject> Themes { get; set; } = new List<JObject>();
             public List<JObject> ChatColors { get; set; } = new List<JObject>();
             public List<string> Avatars { get; set; } = new List<string>();
-            public List<CareerSession> Sessions { get; set; } = new List<CareerSession>();
+            /// <summary>The career's game type (the page's FilterSubType) of each table's GameID.</summary>
+            public Dictionary<string, string> CareerGameTypes { get; set; } = new Dictionary<string, string>();
         }
-        /// <summary>A session the player played: DaysAgo/Hour place it before today; the counts feed the career figures.</summary>
-        public class CareerSession
+
+        /// <summary>The user's part in one hand the dealer dealt, read from the hand's recorded actions.</summary>
+        sealed class CareerHand
         {
-            public int UserId { get; set; }
-            public string GameType { get; set; }
-            public string Sessionid { get; set; }
-            public int DaysAgo { get; set; }
-            public int Hour { get; set; }
-            public int HandsCount { get; set; }
-            public double Balance { get; set; }
-            public int VPIPHands { get; set; }
-            public int PFRHands { get; set; }
-            public int ShowdownHands { get; set; }
-            public int ShowdownWins { get; set; }
-            public int Bet3Hands { get; set; }
-            public int CBetHands { get; set; }
-            public DateTime StartDate => DateTime.Today.AddDays(-DaysAgo).AddHours(Hour);
+            public DateTime Start; public string GameType, Sessionid; public double Balance;
+            public bool VPIP, PFR, Bet3, CBet, Showdown, ShowdownWin;
         }
 
         SettingsData settingsData;
@@ -148,35 +138,76 @@ namespace BriteNo.GameServer
 
         static double Percent(int part, int whole) => whole == 0 ? 0 : Math.Round(100.0 * part / whole, 1);
 
+        /// <summary>The user's finished hands at the tables (a hand is finished once it has a winner).</summary>
+        List<CareerHand> CareerHands(Account account)
+        {
+            var mine = new List<CareerHand>();
+            List<GameTableState> tables;
+            lock (gameTables) tables = gameTables.Values.ToList();
+            foreach (var t in tables)
+                lock (t)
+                {
+                    List<PlayedHand> hands;
+                    lock (handsAtTable) hands = handsAtTable.TryGetValue(t.Id, out var list) ? list.ToList() : new List<PlayedHand>();
+                    foreach (var h in hands.Where(h => h.Winners.Count > 0 && h.Cards.ContainsKey(account.UserEmail)))
+                    {
+                        bool Mine(JToken a) => (string)a["Nickname"] == account.UserName;
+                        bool Raise(JToken a) => new[] { "BET", "RAISE", "ALLIN" }.Contains((string)a["ActionType"]);
+                        var acts = h.Actions.Where(Mine).ToList();
+                        var preflop = h.Actions.Where(a => (string)a["Round"] == "PreFlopS").ToList();
+                        var folded = h.Actions.Where(a => (string)a["ActionType"] == "FOLD").Select(a => (string)a["Nickname"]).ToList();
+                        bool showdown = !folded.Contains(account.UserName) && h.Names.Count - folded.Distinct().Count() > 1;
+                        mine.Add(new CareerHand
+                        {
+                            Start = DateTime.Parse(h.Start, CultureInfo.InvariantCulture),
+                            GameType = settingsData.CareerGameTypes.TryGetValue(t.GameID ?? "", out var type) ? type : "",
+                            Sessionid = t.Session.ToString(CultureInfo.InvariantCulture),
+                            // His chips after his last action (a win included) less those before his first (the credit left plus the bet).
+                            Balance = acts.Count == 0 ? 0 : (double)acts.Last()["PlayerCurrentCredit"] - (double)acts[0]["PlayerCurrentCredit"] - (double)acts[0]["ActionAmount"],
+                            VPIP = preflop.Any(a => Mine(a) && (Raise(a) || (string)a["ActionType"] == "CALL")),
+                            PFR = preflop.Any(a => Mine(a) && Raise(a)),
+                            Bet3 = preflop.Where(Raise).Skip(1).Any(Mine),
+                            CBet = preflop.LastOrDefault(Raise) is JToken raiser && Mine(raiser) && h.Actions.Any(a => Mine(a) && (string)a["Round"] == "FlopS" && Raise(a)),
+                            Showdown = showdown,
+                            ShowdownWin = showdown && h.Winners.Contains(account.UserEmail),
+                        });
+                    }
+                }
+            return mine;
+        }
+
         /// <summary>
         /// The career figures of one game type (FilterSubType) over the report's days (RptStartDate to RptEndDate,
-        /// MM/dd/yyyy, both included): the sessions, their totals and rates, and the balance per day of the graph's days.
+        /// MM/dd/yyyy, both included), from the hands the user played: his sessions (a table's session), their totals
+        /// and rates, and the balance per day of the graph's days.
         /// </summary>
         object GetCareerTabData(JObject b)
         {
             var account = AccountOf(b);
             if (account == null) return Fail("Unknown player.");
             string gameType = (string)b["FilterSubType"] ?? "";
-            var mine = settingsData.Sessions.Where(s => s.UserId == account.UserId && s.GameType == gameType).ToList();
+            var mine = CareerHands(account).Where(h => h.GameType == gameType).ToList();
             DateTime start = ReportDate(b, "RptStartDate"), end = ReportDate(b, "RptEndDate");
             DateTime graphStart = ReportDate(b, "RptGraphStartDate"), graphEnd = ReportDate(b, "RptGraphEndDate");
-            var sessions = mine.Where(s => s.StartDate.Date >= start && s.StartDate.Date <= end).OrderByDescending(s => s.StartDate).ToList();
-            int hands = sessions.Sum(s => s.HandsCount), showdowns = sessions.Sum(s => s.ShowdownHands);
+            var hands = mine.Where(h => h.Start.Date >= start && h.Start.Date <= end).ToList();
+            var sessions = hands.GroupBy(h => h.Sessionid).Select(g => new { StartDate = g.Min(h => h.Start), Sessionid = g.Key, HandsCount = g.Count(), Balance = g.Sum(h => h.Balance) })
+                .OrderByDescending(s => s.StartDate).ToList();
+            int showdowns = hands.Count(h => h.Showdown);
             return new
             {
                 Status = true,
                 TotalGames = sessions.Count,
                 TotalWinner = sessions.Count(s => s.Balance > 0),
-                TotalHands = hands,
-                VPIP = Percent(sessions.Sum(s => s.VPIPHands), hands),
-                PFR = Percent(sessions.Sum(s => s.PFRHands), hands),
-                WTSD = Percent(showdowns, hands),
-                WSSD = Percent(sessions.Sum(s => s.ShowdownWins), showdowns),
-                BET3 = Percent(sessions.Sum(s => s.Bet3Hands), hands),
-                CBET = Percent(sessions.Sum(s => s.CBetHands), hands),
-                CareerClubGameList = sessions.Select(s => new { s.StartDate, s.Sessionid, s.HandsCount, s.Balance }),
-                CareerGraphDataList = mine.Where(s => s.StartDate.Date >= graphStart && s.StartDate.Date <= graphEnd)
-                    .GroupBy(s => s.StartDate.Date).OrderBy(g => g.Key).Select(g => new { GameDate = g.Key, Balance = g.Sum(s => s.Balance) })
+                TotalHands = hands.Count,
+                VPIP = Percent(hands.Count(h => h.VPIP), hands.Count),
+                PFR = Percent(hands.Count(h => h.PFR), hands.Count),
+                WTSD = Percent(showdowns, hands.Count),
+                WSSD = Percent(hands.Count(h => h.ShowdownWin), showdowns),
+                BET3 = Percent(hands.Count(h => h.Bet3), hands.Count),
+                CBET = Percent(hands.Count(h => h.CBet), hands.Count),
+                CareerClubGameList = sessions,
+                CareerGraphDataList = mine.Where(h => h.Start.Date >= graphStart && h.Start.Date <= graphEnd)
+                    .GroupBy(h => h.Start.Date).OrderBy(g => g.Key).Select(g => new { GameDate = g.Key, Balance = g.Sum(h => h.Balance) })
             };
         }
     }

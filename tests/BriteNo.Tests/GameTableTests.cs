@@ -75,7 +75,7 @@ namespace BriteNo.Tests
         }
 
         /// <summary>Waits for the player's turn and folds (past the free check offered).</summary>
-        static void Fold(AppHarness app)
+        internal static void Fold(AppHarness app)
         {
             app.ShowUntil("btnFold");
             app.Run("tap btnFold");

@@ -166,22 +166,22 @@ namespace BriteNo.Tests
         }
 
         [Fact]
-        public void TheCareerReportShowsTheLastSevenDaysSessionsOfTheGameType()
+        public void TheCareerCountsAHandPlayedAtATable()
         {
-            using var app = ProfileOpen("player1", "pass123");
+            using var app = GameTableTests.AtTable("player1", "pass123");
+            GameTableTests.Sit(app, 3);
+            GameTableTests.Fold(app);
+            app.ShowUntil("WINNER");
+            app.Run("back");
+            app.Run("tap TabProfile");
             app.Run("tap ProfileStats");
             app.ShowUntil("zero_count");
-            app.Run("tap ImgCareerMenu");
-            app.Run("tap Omaha");
-            app.ShowUntil("Omaha");
             app.Run("tap Report");
-            app.Run("tap Last 7 days");
-            string screen = app.ShowUntil("S00012");
-            // player1's Omaha sessions were 0, 2, 4, 12 and 40 days ago: the last seven days hold the first three.
-            Assert.Contains("S00010", screen);
-            Assert.Contains("S00012", screen);
-            Assert.DoesNotContain("S00013", screen);
-            Assert.DoesNotContain("S00014", screen);
+            // Istanbul is a Texas Hold'em table: today's Texas report holds its session (the table's session number),
+            // one hand and the blind he folded (1 or 2); the figures count one game, no winner and one hand.
+            Assert.Matches("row 0:\\s+Label \"[^\"]+\"\\s+Label \"\\d+\"\\s+Label \"1\"\\s+Label \"-[12]\"", app.ShowUntil("row 0:"));
+            app.Run("tap Data");
+            Assert.Matches("lblTotalGames \"Games\"\\s+Label \"1\"\\s+Label lblWinner \"Winner\"\\s+Label \"0\"\\s+Label lblNoHands \"Hands\"\\s+Label \"1\"", app.Run("show"));
         }
     }
 }
