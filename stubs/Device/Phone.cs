@@ -15,6 +15,7 @@ using Android.Text;
 using MotionEvent = Android.Views.MotionEvent;
 using MotionEventActions = Android.Views.MotionEventActions;
 using Xamarin.Forms;
+using Xamarin.Forms.Internals;
 using Xamarin.Forms.Platform.Android;
 
 namespace BriteNo.Phone
@@ -173,6 +174,7 @@ namespace BriteNo.Phone
             switch (item.Target)
             {
                 case object dialog when Screen.Dialogs.Contains(dialog):
+                    if (item.Text == null) return "the prompt's field takes typing";
                     Screen.Answer(dialog, item.Text);
                     return "tapped \"" + item.Text + "\"";
                 case Page tab when tab.Parent is TabbedPage tabs:
@@ -273,8 +275,9 @@ namespace BriteNo.Phone
             int space = arg.IndexOf(' ');
             string key = space < 0 ? arg : arg.Substring(0, space), text = space < 0 ? "" : Unquote(arg.Substring(space + 1));
             if (key.Length == 0) return "usage: type NAME TEXT";
-            var item = Find(key, i => i.Target is InputView);
+            var item = Find(key, i => i.Target is InputView || i.Target is PromptArguments);
             if (item == null) return "no entry named \"" + key + "\" on the screen";
+            if (item.Target is PromptArguments prompt) { Screen.Answer(prompt, prompt.Accept, text); return "typed into the prompt, then " + prompt.Accept; }
             var input = (InputView)item.Target;
             if (!input.IsEnabled || input.IsReadOnly) return ScreenText.Describe(input) + " is read-only";
             input.SetValueFromRenderer(VisualElement.IsFocusedPropertyKey, true);

@@ -1,5 +1,5 @@
 // Stand-in for the phone's display: reads what the top of the Forms screen shows as lines of text, and the
-// elements a touch can reach (dialog buttons, tabs, toolbar items, named or texted elements, list rows).
+// elements a touch can reach (dialog buttons and a prompt's field, tabs, toolbar items, named or texted elements, list rows).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -29,7 +29,7 @@ namespace BriteNo.Phone
         public static string Title()
         {
             var dialog = Screen.Dialogs.LastOrDefault();
-            if (dialog != null) return dialog is AlertArguments ? "Alert" : "ActionSheet";
+            if (dialog != null) return dialog is AlertArguments ? "Alert" : dialog is PromptArguments ? "Prompt" : "ActionSheet";
             var top = Screen.Top;
             if (top == null) return "(no page)";
             var names = new List<string>();
@@ -47,6 +47,15 @@ namespace BriteNo.Phone
                 Add(items, null, a.Title, "Title");
                 Add(items, null, a.Message, "Message");
                 foreach (var b in new[] { a.Accept, a.Cancel }.Where(b => b != null)) Add(items, dialog, b, "Button");
+                return items;
+            }
+            if (dialog is PromptArguments pr)
+            {
+                // Its field is named Prompt: type into it to answer OK with the text.
+                Add(items, null, pr.Title, "Title");
+                Add(items, null, pr.Message, "Message");
+                items.Add(new ScreenItem { Target = dialog, Name = "Prompt", Line = "Entry Prompt " + Q(pr.InitialValue) + (pr.Placeholder != null ? " placeholder " + Q(pr.Placeholder) : "") });
+                foreach (var b in new[] { pr.Accept, pr.Cancel }.Where(b => b != null)) Add(items, dialog, b, "Button");
                 return items;
             }
             if (dialog is ActionSheetArguments s)

@@ -1,6 +1,6 @@
 // Stand-in for the Android platform's screen (Xamarin.Forms' Platform class and its renderers): which pages
 // are shown (popups, modal stack, main page), their Appearing/Disappearing, layout to the 360x640 screen,
-// the app's renderers for the elements shown, and the dialogs of DisplayAlert/DisplayActionSheet.
+// the app's renderers for the elements shown, and the dialogs of DisplayAlert/DisplayActionSheet/DisplayPromptAsync.
 using System;
 using System.Collections;
 using System.Collections.Concurrent;
@@ -29,7 +29,7 @@ namespace Xamarin.Forms.Platform.Android
         // Uris the app opened (Device.OpenUri / Launcher); the phone prints them.
         public static ConcurrentQueue<Uri> OpenedUris { get; } = new ConcurrentQueue<Uri>();
 
-        // Open DisplayAlert (AlertArguments) and DisplayActionSheet (ActionSheetArguments) dialogs, top last.
+        // Open DisplayAlert (AlertArguments), DisplayActionSheet (ActionSheetArguments) and DisplayPromptAsync (PromptArguments) dialogs, top last.
         public static IReadOnlyList<object> Dialogs => OpenDialogs;
 
         // Rg.Plugins.Popup's PopupNavigation.Instance.PopupStack, read by reflection (empty without it).
@@ -73,12 +73,13 @@ namespace Xamarin.Forms.Platform.Android
         // The page a container shows: a NavigationPage's CurrentPage, a TabbedPage's tab, a FlyoutPage's Detail.
         public static Page Child(Page page) => page is FlyoutPage f ? (f.IsPresented ? f.Flyout : f.Detail) : (page as IPageContainer<Page>)?.CurrentPage;
 
-        // Answers a dialog with the button pressed (null: dismissed with back).
-        public static void Answer(object dialog, string button)
+        // Answers a dialog with the button pressed (null: dismissed with back); a prompt's OK gives the text in its field.
+        public static void Answer(object dialog, string button, string text = null)
         {
             OpenDialogs.Remove(dialog);
             if (dialog is AlertArguments a) a.SetResult(button != null && button == a.Accept);
             else if (dialog is ActionSheetArguments s) s.SetResult(button ?? s.Cancel);
+            else if (dialog is PromptArguments p) p.SetResult(button != null && button == p.Accept ? text ?? p.InitialValue : null);
         }
 
         internal static void Reset()
@@ -102,6 +103,7 @@ namespace Xamarin.Forms.Platform.Android
             loop.Idle += Update;
             MessagingCenter.Subscribe<Page, AlertArguments>(Subscriber, Page.AlertSignalName, (p, a) => OpenDialogs.Add(a));
             MessagingCenter.Subscribe<Page, ActionSheetArguments>(Subscriber, Page.ActionSheetSignalName, (p, a) => OpenDialogs.Add(a));
+            MessagingCenter.Subscribe<Page, PromptArguments>(Subscriber, Page.PromptSignalName, (p, a) => OpenDialogs.Add(a));
         }
 
         // One frame: enables and lays out the shown pages, then sends Disappearing/Appearing for what changed.

@@ -185,6 +185,31 @@ namespace BriteNo.Tests
         }
 
         [Fact]
+        public void KycDocumentsPickedOnThePhoneAreUploadedAndUnderReview()
+        {
+            using var app = OpenCashier();
+            string picture = System.IO.Path.Combine(app.DataDirectory, "card.png");
+            System.IO.File.WriteAllBytes(picture, new byte[] { 137, 80, 78, 71 });
+            app.Run("tap KYCDocumentBox");
+            app.ShowUntil("lblKYCNote \"U");
+            app.Run("tap btnUploadKYC");
+            app.ShowUntil("popup UploadKYCDocument");
+            Assert.Contains("Message \"Path of the image file\"", app.Run("tap KYCDocument1") + app.Run("show"));
+            app.Run("type Prompt " + picture);
+            app.Run("tap KYCDocument2");
+            app.Run("type Prompt " + picture);
+            Assert.Contains("KYCDocument2 Check.png", app.Run("show"));
+            app.Run("type txt_FirstName Player");
+            app.Run("type txt_LastName One");
+            app.Run("type lblPanNo ABCDE1234F");
+            app.Run("type lblAdharNo 123456789012");
+            app.Run("tap SubmitButton");
+            Assert.True(Got(app, "API SaveKycDocument"));
+            Assert.Contains("lblKYCNote \"Your documents are under review.\"", app.ShowUntil("under review"));
+            Assert.Contains("lblKYCStatus \"P\"", app.Run("show"));
+        }
+
+        [Fact]
         public void TheEmailAddressIsChanged()
         {
             using var app = OpenCashier();

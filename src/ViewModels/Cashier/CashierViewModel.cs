@@ -321,6 +321,9 @@ namespace BriteNo.ViewModels.Cashier
             filter.LastName = PlayerLastName;
             filter.PANCardNumber = PANCardNumber;
             filter.AdharCardNumber = AdharCardNumber;
+            // The documents' pictures are read from the files picked.
+            ImageArray = Doc1Path == "" ? null : System.IO.File.ReadAllBytes(Doc1Path);
+            ImageArray1 = Doc2Path == "" ? null : System.IO.File.ReadAllBytes(Doc2Path);
             filter.Doc1Image = ImageArray == null ? "" : Convert.ToBase64String(ImageArray);
             filter.Doc2Image = ImageArray1 == null ? "" : Convert.ToBase64String(ImageArray1);
             JObject reply = await CallAPI("SaveKycDocument", filter);
