@@ -58,7 +58,7 @@ namespace BriteNo.Tests
         }
 
         [Fact]
-        public void RegisteringFromTheTournamentsTabListsThePlayer()
+        public void RegisteringListsThePlayerAndTakesTheFeeUnregisteringGivesItBack()
         {
             using var app = AppHarness.LoggedIn("player1", "pass123");
             app.Run("tap TabTourney");
@@ -70,7 +70,17 @@ namespace BriteNo.Tests
             app.Run("tap OK");
             string details = app.ShowUntil("Ranking: 1");
             Assert.Contains("Label \"Player One\"", details);
-            Assert.Contains("BtnUnregister", details);
+            app.Run("back");
+            Assert.Contains("lblNavChips \"₹24,978.00\"", app.ShowUntil("NewTourneyLobby"));
+
+            app.Run("tap Texas Sit & Go");
+            app.ShowUntil("BtnUnregister");
+            app.Run("tap BtnUnregister");
+            app.ShowUntil("popup UnregisterTournament");
+            app.Run("tap lblBtnConfirm");
+            Assert.DoesNotContain("Player One", app.ShowUntil("BtnRegister"));
+            app.Run("back");
+            app.ShowUntil("₹25,000.00");
         }
 
         [Fact]
