@@ -1,5 +1,5 @@
 // Stands in for the game's servers: the hand replayer's web API (the game list of its filter, and the recorded hands
-// of a player, GetHandVisualizerData). Seed data: data/replayer.json.
+// of a player, GetHandVisualizerData: the seed hands of data/replayer.json and the hands the dealer dealt here).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -11,10 +11,12 @@ namespace BriteNo.GameServer
     public partial class Server
     {
         JObject replayerData;
+        long lastHandId;   // the dealt hands are numbered on from the seed hands
 
         void AddreplayerMethods()
         {
             replayerData = ReadJson<JObject>("replayer.json") ?? new JObject();
+            lastHandId = replayerData["Hands"]?.Max(h => (long?)h["HandID"]) ?? 0;
             ApiMethods["GetGameList"] = body => new { ObjGameListDetails = replayerData["Games"] ?? new JArray() };
             ApiMethods["GetHandVisualizerData"] = GetHandVisualizerData;
         }
@@ -28,7 +30,7 @@ namespace BriteNo.GameServer
             bool won = (bool?)body["WonHands"] ?? false, lost = (bool?)body["LostHands"] ?? false;
             string email = Accounts.FirstOrDefault(a => a.UserId == userId)?.UserEmail;
             DateTime? from = ParseDate((string)body["StartDate"]), to = ParseDate((string)body["EndDate"]);
-            var hands = ((JArray)replayerData["Hands"] ?? new JArray()).OfType<JObject>().Where(h =>
+            var hands = ((JArray)replayerData["Hands"] ?? new JArray()).OfType<JObject>().Concat(DealtHands()).Where(h =>
             {
                 DateTime played = (DateTime)h["Played"];
                 bool iWon = (int)h["WinnerUserId"] == userId;
@@ -54,6 +56,24 @@ namespace BriteNo.GameServer
                 return hand;
             }).ToList();
             return new { ObjHandVisualizerList = hands };
+        }
+
+        /// <summary>The finished hands the dealer dealt at the tables (Server.tablepopups.cs), in the seed hands' shape.</summary>
+        List<JObject> DealtHands()
+        {
+            lock (handsAtTable)
+                return handsAtTable.Values.SelectMany(hands => hands).Where(h => h.WinnerName != null).Select(h =>
+                {
+                    var humans = h.Cards.Keys.Select(FindAccount).Where(a => a != null).ToList();
+                    return new JObject
+                    {
+                        ["HandID"] = h.Id, ["Played"] = h.Played, ["SkinID"] = humans.FirstOrDefault()?.SkinID ?? 0, ["SessionId"] = h.Table.Session,
+                        ["tableid"] = int.TryParse(h.Table.Id, out int id) ? id : 0, ["TableName"] = h.Table.Name, ["GameID"] = h.Table.GameID,
+                        ["Maxplayers"] = h.Table.Max, ["IsAnonymous"] = false, ["UserIds"] = new JArray(humans.Select(a => a.UserId)),
+                        ["WinnerUserId"] = h.WinnerUserId, ["WinnerName"] = h.WinnerName, ["PotValue"] = h.Pot, ["WinnerCards"] = h.WinnerCards,
+                        ["HandCommands"] = new JArray(h.Commands),
+                    };
+                }).ToList();
         }
 
         static DateTime? ParseDate(string text) =>

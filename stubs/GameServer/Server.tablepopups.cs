@@ -1,12 +1,14 @@
 // Stands in for the game's servers: what the table's popups ask for. The table chat (CHAT relayed with
 // its sender), each player's figures on the table (GetProfileDataOnTable, data/tablepopups.json plus the
 // hands dealt here), reports of other players (SaveOtherUserComplaint), and, read from the lines the
-// dealer sends to each table, the last hands there (GetTableHandHistory) and each player's session
-// (GetRealtimeResult).
+// dealer sends to each table, the last hands there (GetTableHandHistory, and each hand's lines as the
+// hand replayer reads them, Server.replayer.cs) and each player's session (GetRealtimeResult).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using System.Numerics;
+using System.Threading;
 using Newtonsoft.Json.Linq;
 
 namespace BriteNo.GameServer
@@ -21,6 +23,10 @@ namespace BriteNo.GameServer
             public readonly List<int> Board = new List<int>();
             public readonly JArray Actions = new JArray();
             public readonly HashSet<string> Winners = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
+            // The replayer's record: a number unique across tables, the table, the hand's lines until CLEARINSTANCE, its (first) winner.
+            public long Id; public DateTime Played = DateTime.Now; public GameTableState Table; public bool Open = true;
+            public readonly List<string> Commands = new List<string>();
+            public string WinnerName, WinnerCards; public int WinnerUserId; public double Pot;
         }
 
         sealed class SessionAtTable { public string Name; public double BuyIn, Credit; public int Hands; }
@@ -132,7 +138,7 @@ namespace BriteNo.GameServer
             switch (f[0])
             {
                 case "STARTGAME":   // STARTGAME tableid hand dealer sb bb players sbseat bbseat
-                    hand = new PlayedHand { No = (long)Amount(2), Start = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture), Blinds = At(4) + "/" + At(5), Dealer = Seat(3), SB = Seat(7), BB = Seat(8) };
+                    hand = new PlayedHand { Id = Interlocked.Increment(ref lastHandId), Table = t, No = (long)Amount(2), Start = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture), Blinds = At(4) + "/" + At(5), Dealer = Seat(3), SB = Seat(7), BB = Seat(8) };
                     var sessions = SessionsAt(t.Id);
                     foreach (var s in t.Taken.Where(s => s.Cards != null))
                     {
@@ -140,6 +146,9 @@ namespace BriteNo.GameServer
                         hand.Names[s.No] = s.Name;
                         lock (sessions) if (sessions.TryGetValue(s.Email, out var session)) session.Hands++;
                     }
+                    // The replayer's hand opens with the table's size, its number, the seats dealt in (their cards: the server hides them per viewer) and the button.
+                    hand.Commands.AddRange(new[] { "MAXPLAYERS\t" + t.Max, "THISHAND\t" + hand.Id }.Concat(t.Taken.Where(s => s.Cards != null).Select(s => PlayersLine(t, s, true))));
+                    hand.Commands.AddRange(new[] { "DEALERBTN\t" + At(3), line });
                     lock (handsAtTable) { hands.Add(hand); if (hands.Count > 100) hands.RemoveAt(0); }
                     break;
                 case "POSTSMALLBLIND":
@@ -158,14 +167,52 @@ namespace BriteNo.GameServer
                     if (hand == null) break;
                     hand.Board.Clear(); hand.Board.AddRange(t.Board);
                     hand.Winners.Add(At(1));
+                    var winner = t.Seats[Seat(3)];
+                    if (hand.WinnerName == null && winner?.Cards != null)
+                    {
+                        // At a showdown the replayer marks the winner's best five (CRDCOMBINATION tableid "c1 … c5" seat); the list shows them, or his two cards.
+                        var shown = t.Taken.Count(p => p.InPlay) > 1 ? BestFive(winner.Cards.Concat(t.Board).ToList()) : winner.Cards;
+                        if (shown.Length == 5) lock (handsAtTable) hand.Commands.Add(string.Join("\t", "CRDCOMBINATION", t.Id, string.Join(" ", shown), At(3)));
+                        hand.WinnerName = At(2); hand.WinnerUserId = FindAccount(At(1))?.UserId ?? 0; hand.Pot = Amount(7);
+                        hand.WinnerCards = string.Join(",", shown.Select(c => "23456789TJQKA"[c % 13] + "CDHS"[c / 13].ToString()));
+                    }
                     hand.Actions.Add(Action(hand, Seat(3), "WIN", double.TryParse(At(4).Split('#')[0], NumberStyles.Any, CultureInfo.InvariantCulture, out double won) ? won : 0, t.Seats[Seat(3)]?.Chips ?? 0));
                     break;
                 case "CREDIT":   // CREDIT email seat chips
                     var all = SessionsAt(t.Id);
                     lock (all) if (all.TryGetValue(At(1), out var session)) session.Credit = Amount(3);
                     break;
+                case "TBLCARDS":   // the board run out at an all-in: the replayer deals the rounds not dealt yet
+                    if (hand == null || !hand.Open || t.Board.Count < 5) break;
+                    lock (handsAtTable)
+                    {
+                        if (hand.Board.Count < 3) hand.Commands.Add("ROUND1\t" + string.Join("\t", t.Board.Take(3)));
+                        if (hand.Board.Count < 4) hand.Commands.Add("ROUND2\t" + t.Board[3]);
+                        if (hand.Board.Count < 5) hand.Commands.Add("ROUND3\t" + t.Board[4]);
+                    }
+                    hand.Board.Clear(); hand.Board.AddRange(t.Board);
+                    break;
+                case "CLEARINSTANCE":
+                    if (hand != null) hand.Open = false;
+                    break;
             }
+            // The hand's lines in the replayer's reading: the blinds with the stack (and the button), the pot's five fields, the shown cards a field each.
+            string replayed = hand == null || !hand.Open ? null : f[0] switch
+            {
+                "POSTSMALLBLIND" => line + "\t" + Account.Num(t.Seats[Seat(1)]?.Chips ?? 0) + "\t" + hand.Dealer,
+                "POSTBIGBLIND" => line + "\t" + Account.Num(t.Seats[Seat(1)]?.Chips ?? 0),
+                "POTAMT" => line + "\t0\t0\t0\t0",
+                "ALLPLAYERCARDS" => string.Join("\t", f[0], At(1), At(3).Replace(' ', '\t')),
+                "CREDIT" or "VIEWCHIPS" or "PLAYERCARDS" or "MOVE" or "PLAYERSTATUS" or "REFOLD" or "ROUND1" or "ROUND2" or "ROUND3" or "WINNER" => line,
+                _ => null,
+            };
+            if (replayed != null) lock (handsAtTable) hand.Commands.Add(replayed);
         }
+
+        /// <summary>The best five of the cards (by the dealer's FiveScore).</summary>
+        static int[] BestFive(IList<int> cards) =>
+            Enumerable.Range(0, 1 << cards.Count).Where(m => BitOperations.PopCount((uint)m) == 5)
+                .Select(m => cards.Where((c, i) => (m >> i & 1) == 1).ToArray()).OrderByDescending(FiveScore).First();
 
         /// <summary>The seated player's user id and picture, as the PLAYERS line carries them after the status (the robot has none).</summary>
         string[] SeatProfile(TableSeat s)

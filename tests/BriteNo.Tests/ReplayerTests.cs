@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using System.Threading;
 using BriteNo.Views.GameTableVisualizer;
 using Newtonsoft.Json.Linq;
@@ -96,6 +97,33 @@ namespace BriteNo.Tests
             Assert.Contains("Hand No. 700101", app.Run("show"));
             Tap("IconMenu");
             Assert.StartsWith("popup SelectHandForVisualizer", app.ShowUntil("popup SelectHandForVisualizer"));
+        }
+
+        [Fact]
+        public void AHandPlayedAtTheTableIsReplayedFromTheTableMenu()
+        {
+            using var app = GameTableTests.AtTable("player1", "pass123");
+            GameTableTests.Sit(app, 3);
+            // One hand checked or called down to its winner.
+            string screen = "";
+            for (int poll = 0; poll < 100 && !screen.Contains("WINNER"); poll++)
+            {
+                screen = app.Run("show");
+                if (screen.Contains("btnCheckCall")) app.Run("tap btnCheckCall");
+                else Thread.Sleep(100);
+            }
+            Assert.Contains("WINNER", screen);
+
+            // The table menu's replayer lists this table session's hand (newest first); picked, it is played to its winner:
+            // the two players' cards, shown at the showdown, and the board.
+            app.Run("tap btnTableMenu");
+            app.Run("tap btnHandReplayer");
+            string hand = Regex.Match(app.ShowUntil("row 0:"), "row 0:\\s+Label \"(\\d+)\"").Groups[1].Value;
+            Assert.Contains("tapped row 0", app.Run("pick hand_List 0"));
+            Assert.Contains("Hand No. " + hand + "\"", app.ShowUntil("GameTableHandVisualizer"));
+            Tap("BtnForward"); Tap("BtnForward");
+            Tap("BtnPlay");
+            Assert.Equal(9, Regex.Matches(app.ShowUntil("WINNER", 30000), "Image facecards1_\\d+").Count);
         }
 
         [Fact]

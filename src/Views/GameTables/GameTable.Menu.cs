@@ -24,6 +24,12 @@ namespace BriteNo.Views.GameTables
                 PlayerHandHistory.TourID = IsTourney ? objTable.Tournamentid : "";
                 return ObjPlayerHandHistory;
             });
+            // The replayer's search opens (MainLobby) on this table session's hands.
+            AddMenuItem("btnHandReplayer", "lblHandReplayer", () =>
+            {
+                MessagingCenter.Send<App, string[]>(Application.Current as App, "OPENVISUALIZERFILTER", new[] { "1", objTable.tableid, objGameTablesViewModel.SessionID.ToString() });
+                return null;
+            });
             AddMenuItem("btnTableInfo", IsTourney ? "lblTournamentInformation" : "lblTableInfo", () =>
             {
                 if (IsTourney)
