@@ -574,6 +574,9 @@ namespace BriteNo.Views.GameTables
             try
             {
                 PlayerMenuControl.IsTournamentWatcher(IsWatcher);
+                // A tournament table watched without a seat is listed on the Active tab's Watching list.
+                if (IsWatcher)
+                    MessagingCenter.Send((App)Application.Current, "AddTourneyWatcherTables", Newtonsoft.Json.JsonConvert.DeserializeObject<TournamentInfo>(Newtonsoft.Json.JsonConvert.SerializeObject(objTable)));
             }
             catch (Exception ex)
             {

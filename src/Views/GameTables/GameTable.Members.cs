@@ -731,6 +731,7 @@ namespace BriteNo.Views.GameTables
                 var card = App.PlayerCardsList.FirstOrDefault(c => c.TableID == RefererID);
                 if (card != null) App.PlayerCardsList.Remove(card);
                 ModCommon.ActiveGameList.Remove(RefererID);
+                if (IsTourney) MessagingCenter.Send((App)Application.Current, "RemoveTourneyWatcherTables", RefererID);
                 MessagingCenter.Send((App)Application.Current, "ChangeTopHeader");
                 App.objMainUserViewModel.objAsyncSocketClient.SendCommand.Execute("CREDITINFO\n");
                 ReleaseGameTableMemory();

@@ -112,7 +112,7 @@ namespace BriteNo.Views.GlobalTournaments
                 BtnRegister.IsVisible = status.REGALWD == "Y";
                 BtnUnregister.IsVisible = registered && !running;
                 BtnBounty.IsVisible = tournamentInfo?.IsBounty == true;
-                BtnOpenTable.IsVisible = registered && running;
+                BtnOpenTable.IsVisible = running;
                 if (data != null)
                 {
                     var conv = new CurrencyConverter();
@@ -162,7 +162,7 @@ namespace BriteNo.Views.GlobalTournaments
                 await PopupNavigation.Instance.PushAsync(new BountyTournamentInfo(tvm.TourID));
         }
 
-        /// <summary>A running tournament the player is in: its table (GetTournamentInfo) opens.</summary>
+        /// <summary>A running tournament: its table (GetTournamentInfo) opens, to play or to watch.</summary>
         async void OnOpenTableClicked(object sender, EventArgs e)
         {
             if (IsTapped) return;
