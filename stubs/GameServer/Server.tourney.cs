@@ -82,13 +82,16 @@ namespace BriteNo.GameServer
             var prizes = (t["Prizes"] as JArray ?? new JArray()).Select(p => (string)p).ToList();
             double pool = Pool(t, players.Count);
             long chips = (long)t["StartChips"];
+            // The stacks at the running table, else each player's starting chips.
+            var table = TourneyTable((string)t["TourID"]);
+            List<double> stacks; if (table != null) lock (table) stacks = table.Taken.Select(s => s.Chips).ToList(); else stacks = players.Select(_ => (double)chips).ToList();
             int n = 0;
             return new JObject
             {
                 ["Gametype"] = t["GameType"], ["Limit"] = t["StakeType"], ["MoveTime"] = t["MoveTime"], ["BonusTime"] = t["BonusTime"],
-                ["CurrentLevel"] = levels.FirstOrDefault() ?? "-", ["NextLevel"] = levels.Skip(1).FirstOrDefault() ?? "-",
+                ["CurrentLevel"] = CurrentLevel(t), ["NextLevel"] = levels.SkipWhile(l => l != CurrentLevel(t)).Skip(1).FirstOrDefault() ?? "-",
                 ["CurrentPlacesPaid"] = prizes.Count.ToString(), ["TotalPrize"] = pool.ToString(CultureInfo.InvariantCulture),
-                ["LargestStack"] = players.Count > 0 ? chips.ToString() : "0", ["AverageStack"] = players.Count > 0 ? chips.ToString() : "0",
+                ["LargestStack"] = Account.Num(stacks.DefaultIfEmpty(0).Max()), ["AverageStack"] = Account.Num(stacks.DefaultIfEmpty(0).Average()),
                 ["PlayerList"] = new JArray(players.Select(id =>
                 {
                     Account a; lock (accounts) a = accounts.FirstOrDefault(x => x.UserId == id);
