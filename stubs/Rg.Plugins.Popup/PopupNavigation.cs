@@ -54,8 +54,8 @@ namespace Rg.Plugins.Popup.Services
                     throw new InvalidOperationException("The page has been pushed already. Pop or remove the page before pushing it again.");
                 stack.Add(page);
             }
-            // With the application as parent, the app's resources and styles reach the popup.
-            page.Parent = Application.Current;
+            // The main page is the popup's parent: the app's resources and styles reach it, and its Navigation is the app's.
+            page.Parent = Application.Current.MainPage ?? (Element)Application.Current;
             page.SendAppearing();
         });
 
@@ -87,7 +87,8 @@ namespace Rg.Plugins.Popup.Services
                     throw new InvalidOperationException("The page has not been pushed yet or has been removed already.");
             }
             page.SendDisappearing();
-            page.Parent = null;
+            // The popup lets go of its parent once its closing has run, after the work it queued as it closed.
+            Device.BeginInvokeOnMainThread(() => { lock (gate) if (!stack.Contains(page)) page.Parent = null; });
         }
 
         static Task OnUiThread(Action action)
