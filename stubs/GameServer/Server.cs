@@ -43,6 +43,7 @@ namespace BriteNo.GameServer
             AddSessionMethods();
             AddtourneyMethods();
             AddgametableMethods();
+            AddtourneytableMethods();
             AddsettingsMethods();
             AddtablepopupsMethods();
             AddquickplayMethods();

@@ -16,6 +16,7 @@ namespace BriteNo.GameServer
         sealed class TableSeat
         {
             public int No; public string Email, Name; public double Chips, Bet, InHand; public bool IsRobot, SitOut, Folded, Acted, AllIn;
+            public int Rebuys; public bool AddOnOffered, DealReady, DealAccepted;   // a tournament's seat (Server.tourneytable.cs)
             public int[] Cards; public LobbyConnection Connection;
             public bool InPlay => Cards != null && !Folded;
         }
@@ -29,6 +30,7 @@ namespace BriteNo.GameServer
             public List<int> Deck = new List<int>(); public List<int> Board = new List<int>();
             public double Pot, CurrentBet, MinRaise; public int Dealer, Turn, Street; public long Hand, Session; public bool Playing;
             public JObject Tourney; public int Level; public DateTime LevelEnds;   // a tournament's table (Server.tourneytable.cs)
+            public double Buys; public bool BreakDue; public DateTime BreakEnds; public Dictionary<TableSeat, double> Deal;
             public IEnumerable<TableSeat> Taken => Seats.Skip(1).Where(s => s != null);
         }
 
@@ -59,7 +61,7 @@ namespace BriteNo.GameServer
             LobbyCommands["EMOJI"] = (c, f) => AtTable(c, t => { var s = SeatOf(t, c.Account?.UserEmail); if (s != null) TableSend(t, "EMOJI", s.Email, Field(f, 2), Field(f, 3), s.No.ToString()); });
             // MYAVATAR userid seat → MYAVATAR seat picture to the whole table
             LobbyCommands["MYAVATAR"] = (c, f) => AtTable(c, t => { var s = SeatOf(t, c.Account?.UserEmail); if (s != null) TableSend(t, "MYAVATAR", s.No.ToString(), c.Account.ProfileImageSource); });
-            foreach (var ignored in new[] { "AUTOPOSTBLINDON", "AUTOPOSTBLINDOFF", "AUTOMUCK", "STRADDLE", "RELOADCHK", "RELOADCHKFALSE" })
+            foreach (var ignored in new[] { "AUTOPOSTBLINDON", "AUTOPOSTBLINDOFF", "AUTOMUCK", "STRADDLE", "RELOADCHK", "RELOADCHKFALSE", "CHKADDON", "CHKADDOFF" })
                 LobbyCommands[ignored] = (c, f) => { };
         }
 
@@ -246,7 +248,7 @@ namespace BriteNo.GameServer
         void StartHand(GameTableState t)
         {
             var players = t.Taken.Where(s => !s.SitOut && s.Chips > 0).ToList();
-            if (t.Playing || players.Count < 2) return;
+            if (t.Playing || players.Count < 2 || t.Tourney != null && ((string)t.Tourney["Status"] != "Running" || OnBreak(t))) return;
             t.Playing = true; t.Hand++; t.Board.Clear(); t.Pot = 0; t.Street = 0;
             t.Deck = Enumerable.Range(0, 52).OrderBy(_ => dealerRandom.Next()).ToList();
             foreach (var s in t.Taken) { s.Cards = null; s.Folded = false; s.Bet = s.InHand = 0; s.AllIn = false; }
@@ -372,7 +374,7 @@ namespace BriteNo.GameServer
                 TableSend(tt, "CLEARINSTANCE", tt.Id);
                 foreach (var p in tt.Taken.Where(p => p.SitOut && p.Cards != null)) TableSend(tt, "IS_SITOUT", p.No.ToString(), p.Email);
                 foreach (var p in tt.Taken) p.Cards = null;
-                var broke = tt.Taken.Where(p => p.Chips <= 0).ToList();
+                var broke = tt.Taken.Where(p => p.Chips <= 0 && !OfferRebuy(tt, p)).ToList();
                 foreach (var p in broke) CashOut(tt, p);
                 if (tt.Tourney != null) TourneyPlayersOut(tt, broke);
                 StartHandSoon(tt);

@@ -33,7 +33,7 @@ namespace BriteNo.Tests
             server.Start(0, 0);
             var all = Lobby(server, 101);
             Reset();
-            Assert.Equal(new[] { "Daily Freeroll", "Omaha Bounty Hunter", "Texas Sit & Go", "Heads-Up Turbo" }, TournamentFilters.Filter(all).Select(t => t.TourName));
+            Assert.Equal(new[] { "Daily Freeroll", "Omaha Bounty Hunter", "Texas Sit & Go", "Heads-Up Turbo", "Rebuy Turbo", "Deal Sit & Go" }, TournamentFilters.Filter(all).Select(t => t.TourName));
 
             TournamentFilters.SetOmahaTab();
             Assert.Equal(new[] { "Omaha Bounty Hunter" }, TournamentFilters.Filter(all).Select(t => t.TourName));
@@ -73,37 +73,99 @@ namespace BriteNo.Tests
             Assert.Contains("BtnUnregister", details);
         }
 
-        [Fact]
-        public void ASitAndGoStartsWhenItsSeatsFillAndIsPlayedToThePlace()
+        /// <summary>The sit-and-go registered from the Tournaments tab; the robots fill it, it starts and its table is joined.</summary>
+        static string JoinSitAndGo(AppHarness app, string name)
         {
-            using var app = AppHarness.LoggedIn("player1", "pass123");
             app.Run("tap TabTourney");
-            app.ShowUntil("Heads-Up Turbo");
-            app.Run("tap Heads-Up Turbo");
+            app.ShowUntil(name);
+            app.Run("tap " + name);
             app.ShowUntil("BtnRegister");
             app.Run("tap BtnRegister");
             app.ShowUntil("popup TournamentRegistration");
             app.Run("tap OK");
-            // The robot holds the other seat: the table is full, the tournament starts and comes ticked.
+            // The robots hold the other seats: the table is full, the tournament starts and comes ticked.
             Assert.Contains("Image Tourney_TickOn", app.ShowUntil("popup AutoPopupTournament"));
             app.Run("tap ImgJoin");
-            string screen = app.ShowUntil("Next level in:");
-            Assert.Contains("lblBlinds \"10 / 20 (0)\"", screen);
-            Assert.DoesNotContain("Seat3", screen);
-            // All in at each turn until one of the two has every chip.
-            for (int poll = 0; poll < 400 && !screen.Contains("Finished #"); poll++)
+            return app.ShowUntil("Next level in:");
+        }
+
+        /// <summary>All in at each turn until the screen shows the text.</summary>
+        static string AllInUntil(AppHarness app, string text, string screen)
+        {
+            for (int poll = 0; poll < 600 && !screen.Contains(text); poll++)
             {
                 screen = app.Run("show");
                 if (!screen.Contains("btnBetBar")) { Thread.Sleep(100); continue; }
                 for (int key = 0; key < 60 && !screen.Contains("ALL IN"); key++) screen = app.Run("tap +") + app.Run("show");
                 app.Run("tap btnBetBar");
             }
+            return screen;
+        }
+
+        [Fact]
+        public void ASitAndGoStartsWhenItsSeatsFillAndIsPlayedToThePlace()
+        {
+            using var app = AppHarness.LoggedIn("player1", "pass123");
+            string screen = JoinSitAndGo(app, "Heads-Up Turbo");
+            Assert.Contains("lblBlinds \"10 / 20 (0)\"", screen);
+            Assert.DoesNotContain("Seat3", screen);
+            // All in at each turn until one of the two has every chip.
+            screen = AllInUntil(app, "Finished #", screen);
             var place = Regex.Match(screen, "lblMyRank \"Finished #(\\d) Payout (\\d+)\"");
             Assert.True(place.Success, screen);
             // The winner takes the pool, the two buy-ins of 10 + 1, to the balance.
             int prize = place.Groups[1].Value == "1" ? 22 : 0;
             Assert.Equal(prize.ToString(), place.Groups[2].Value);
             Assert.Equal(25000 - 11 + prize, app.Server.FindAccount("player1").PlayerChip);
+        }
+
+        [Fact]
+        public void APlayerOutOfChipsInTheRebuyPeriodRebuysAndPlaysOn()
+        {
+            using var app = AppHarness.LoggedIn("player1", "pass123");
+            // All in until the player loses his chips (the robot rebuys when it loses): the rebuy is offered.
+            string screen = AllInUntil(app, "ImgRebuy1", JoinSitAndGo(app, "Rebuy Turbo"));
+            Assert.Contains("lblTourneyPopupHeader \"REBUY\"", screen);
+            app.Run("tap ImgRebuy1");
+            // The buy-in once more from the balance, the starting chips to the seat, and play goes on.
+            Assert.True(SpinWait.SpinUntil(() => app.Server.FindAccount("player1").PlayerChip == 25000 - 11 - 11, 10000));
+            Assert.Contains("btnBetBar", app.ShowUntil("btnBetBar", 30000));
+        }
+
+        [Fact]
+        public void TheBreakCountsDownAndOffersTheAddOn()
+        {
+            using var app = AppHarness.LoggedIn("player1", "pass123");
+            string screen = JoinSitAndGo(app, "Rebuy Turbo");
+            // Check or call until the break after the first level.
+            for (int poll = 0; poll < 400 && !screen.Contains("Tournament resumes in:"); poll++)
+            {
+                screen = app.Run("show");
+                if (screen.Contains("btnCheckCall")) app.Run("tap btnCheckCall"); else Thread.Sleep(100);
+            }
+            Assert.Matches("Tournament resumes in: 00:\\d\\d", screen);
+            Assert.Contains("lblTourneyPopupHeader \"ADD ON\"", app.ShowUntil("ImgAddOn"));
+            app.Run("tap ImgAddOn");
+            Assert.True(SpinWait.SpinUntil(() => app.Server.FindAccount("player1").PlayerChip == 25000 - 11 - 11, 5000));
+            // Play resumes after the break.
+            Assert.DoesNotContain("Tournament resumes in:", app.ShowUntil("Next level in:", 20000));
+        }
+
+        [Fact]
+        public void ADealAgreedAtTheFinalTableEndsTheTournamentWithItsPayouts()
+        {
+            using var app = AppHarness.LoggedIn("player1", "pass123");
+            JoinSitAndGo(app, "Deal Sit & Go");
+            // Three left: the deal can be made from the table's settings panel; the robots agree.
+            app.Run("tap slideup.png");
+            Assert.StartsWith("tapped", app.Run("tap Make a Deal"));
+            string screen = app.ShowUntil("ImgAccept");
+            var mine = Regex.Match(screen, "\"player1\"\\s+Label \"([\\d.]+)\"");
+            Assert.True(mine.Success, screen);
+            app.Run("tap ImgAccept");
+            var place = Regex.Match(app.ShowUntil("Finished #"), "lblMyRank \"Finished #\\d Payout ([\\d.]+)\"");
+            Assert.Equal(mine.Groups[1].Value, place.Groups[1].Value);
+            Assert.Equal(25000 - 11 + double.Parse(place.Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture), app.Server.FindAccount("player1").PlayerChip, 2);
         }
     }
 }

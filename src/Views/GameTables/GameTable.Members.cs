@@ -67,7 +67,10 @@ namespace BriteNo.Views.GameTables
         SwipeGestureRecognizer SwipeUpGeasture = new SwipeGestureRecognizer { Direction = SwipeDirection.Up };
         SharedTimer levelChangeTimer;
         int levelChangeCounter;
+        bool IsBreakTime;
         Label lblBlinds;
+        TourneyAddOnRebuyView ObjTourneyAddOnRebuyView;
+        TourneyDealDetailsView ObjTourneyDealDetailsView;
 
         CreditForm ObjTableCreditForm;
         TableExitPopup ObjTableExitPopup;
@@ -182,6 +185,9 @@ namespace BriteNo.Views.GameTables
             }
 
             imgSlider = new Image { Source = "slideup.png", HorizontalOptions = LayoutOptions.Center, VerticalOptions = LayoutOptions.End, HeightRequest = 20 };
+            var sliderTap = new TapGestureRecognizer();
+            sliderTap.Tapped += (s, e) => ShowBottomMenuAnimation(true);
+            imgSlider.GestureRecognizers.Add(sliderTap);
             PlayerMenuControl = new CSTPlayerMenuControl { IsVisible = false, VerticalOptions = LayoutOptions.End };
             var exit = new Button { Text = App.translateExtension.TranslateTextValue("lblTableExit"), StyleId = "btnExitTable" };
             exit.Clicked += (s, e) => { PlayerMenuControl.IsVisible = false; ShowPopupPage(ObjTableExitPopup, true); };
@@ -191,6 +197,13 @@ namespace BriteNo.Views.GameTables
             menu.Clicked += (s, e) => ShowMenuControl(!PlayerMenuControl.IsVisible);
 
             slideUp = new CSTGameTableSlideUpPanel(IsRITTable, IsTourney) { IsVisible = false };
+            slideUp.OnCloseSlideUp += () => ShowBottomMenuAnimation(false);
+            slideUp.PropertyChanged += (s, e) => SendTourenySettingsCommand();
+            // A tournament's rebuy / add-on offer and its deal.
+            ObjTourneyAddOnRebuyView = new TourneyAddOnRebuyView { IsVisible = false };
+            ObjTourneyAddOnRebuyView.PopupCommand += obj => All_PopupCommand(obj);
+            ObjTourneyDealDetailsView = new TourneyDealDetailsView { IsVisible = false };
+            ObjTourneyDealDetailsView.PopupCommand += obj => All_PopupCommand(obj);
             ObjCloseGameTableView = new CloseGameTableView { IsVisible = false };
             ObjCloseGameTableView.PopupCommand += obj => All_PopupCommand(obj);
             NoInterNetConnectionView = Overlay("lblNoInternetConnection");
@@ -205,6 +218,8 @@ namespace BriteNo.Views.GameTables
             page.Children.Add(menu);
             page.Children.Add(NoInterNetConnectionView);
             page.Children.Add(GettingLocatioLodderView);
+            page.Children.Add(ObjTourneyAddOnRebuyView);
+            page.Children.Add(ObjTourneyDealDetailsView);
             page.Children.Add(ObjCloseGameTableView);
             Content = page;
         }
@@ -557,9 +572,37 @@ namespace BriteNo.Views.GameTables
                             lblBlinds.Text = $"{cmd[1]} / {cmd[2]} ({cmd[3]})";
                             break;
                         case "LEVELTIME":   // LEVELTIME seconds: the countdown to the next level
+                        case "BREAKTIME":   // BREAKTIME seconds: the countdown to the end of the break
+                            IsBreakTime = e.command == "BREAKTIME";
                             levelChangeCounter = int.Parse(cmd[1]);
                             levelChangeTimer?.Stop();
                             levelChangeTimer = new SharedTimer(TimeSpan.FromSeconds(1), OnLevelTimeTick).Start();
+                            break;
+                        case "CLEARBREAK":
+                            levelChangeTimer?.Stop();
+                            objGameTablesViewModel.LevelTime = "";
+                            break;
+                        case "REBUYPOPUP":   // REBUYPOPUP message seconds cost+fee chips rebuys balance twice(Y/N): the rebuy offered to a player out of chips
+                            ObjTourneyAddOnRebuyView.LoadTourneyAddonRebuyInfo(new TournamentRebuyAddOnData
+                            {
+                                HeaderText = App.translateExtension.TranslateTextValue("lblRebuyHeader"), TotalTime = cmd[2], RubuyCost = cmd[3], ChipsToAdded = cmd[4],
+                                TotalRebuys = cmd[5], EligibleBalance = cmd[6], IsTwiseRebuy = cmd[7] == "Y",
+                            });
+                            ObjTourneyAddOnRebuyView.IsVisible = true;
+                            break;
+                        case "ADDONCHIPS":   // ADDONCHIPS seconds amount chips: the add-on offered at the break
+                            ObjTourneyAddOnRebuyView.LoadTourneyAddonRebuyInfo(new TournamentRebuyAddOnData { HeaderText = "ADD ON", TotalTime = cmd[1], AddOnAmount = cmd[2], AddOnChips = cmd[3] });
+                            ObjTourneyAddOnRebuyView.IsVisible = true;
+                            break;
+                        case "VISIBLEICM":   // few enough players are left to make a deal
+                            slideUp.EnableDealOption();
+                            break;
+                        case "ICMAGREEDCOUNT":   // ICMAGREEDCOUNT ready/players
+                            slideUp.SetDealCount(cmd);
+                            break;
+                        case "FINALDEAL":   // FINALDEAL place]email-payout|… seconds elapsed: the deal to accept or reject
+                            ObjTourneyDealDetailsView.LoadTourneyDealInfo(cmd[1], Convert.ToInt32(cmd[2]), Convert.ToInt32(cmd[3]));
+                            ObjTourneyDealDetailsView.IsVisible = true;
                             break;
                         case "TOURNAMENTPAYOUT":   // TOURNAMENTPAYOUT tournament place prize: the user's place
                             objGameTablesViewModel.TourenyName = cmd[1];
@@ -582,16 +625,16 @@ namespace BriteNo.Views.GameTables
             return Task.CompletedTask;
         }
 
-        /// <summary>The level countdown, once a second.</summary>
+        /// <summary>The level (or break) countdown, once a second.</summary>
         void OnLevelTimeTick()
         {
             if (levelChangeCounter <= 0)
             {
-                objGameTablesViewModel.LevelTime = App.translateExtension.TranslateTextValue("lblLavelChangeHand");
+                objGameTablesViewModel.LevelTime = IsBreakTime ? "" : App.translateExtension.TranslateTextValue("lblLavelChangeHand");
                 return;
             }
             levelChangeCounter--;
-            objGameTablesViewModel.LevelTime = App.translateExtension.TranslateTextValue("lblLavelTime") + TimeSpan.FromSeconds(levelChangeCounter).ToString(@"mm\:ss");
+            objGameTablesViewModel.LevelTime = (IsBreakTime ? "Tournament resumes in: " : App.translateExtension.TranslateTextValue("lblLavelTime")) + TimeSpan.FromSeconds(levelChangeCounter).ToString(@"mm\:ss");
         }
 
         /// <summary>
