@@ -199,11 +199,6 @@ namespace BriteNo.Views.GameTables
             slideUp = new CSTGameTableSlideUpPanel(IsRITTable, IsTourney) { IsVisible = false };
             slideUp.OnCloseSlideUp += () => ShowBottomMenuAnimation(false);
             slideUp.PropertyChanged += (s, e) => SendTourenySettingsCommand();
-            // A tournament's rebuy / add-on offer and its deal.
-            ObjTourneyAddOnRebuyView = new TourneyAddOnRebuyView { IsVisible = false };
-            ObjTourneyAddOnRebuyView.PopupCommand += obj => All_PopupCommand(obj);
-            ObjTourneyDealDetailsView = new TourneyDealDetailsView { IsVisible = false };
-            ObjTourneyDealDetailsView.PopupCommand += obj => All_PopupCommand(obj);
             ObjCloseGameTableView = new CloseGameTableView { IsVisible = false };
             ObjCloseGameTableView.PopupCommand += obj => All_PopupCommand(obj);
             NoInterNetConnectionView = Overlay("lblNoInternetConnection");
@@ -218,8 +213,16 @@ namespace BriteNo.Views.GameTables
             page.Children.Add(menu);
             page.Children.Add(NoInterNetConnectionView);
             page.Children.Add(GettingLocatioLodderView);
-            page.Children.Add(ObjTourneyAddOnRebuyView);
-            page.Children.Add(ObjTourneyDealDetailsView);
+            // A tournament's rebuy / add-on offer and its deal.
+            if (IsTourney)
+            {
+                ObjTourneyAddOnRebuyView = new TourneyAddOnRebuyView { IsVisible = false };
+                ObjTourneyAddOnRebuyView.PopupCommand += obj => All_PopupCommand(obj);
+                ObjTourneyDealDetailsView = new TourneyDealDetailsView { IsVisible = false };
+                ObjTourneyDealDetailsView.PopupCommand += obj => All_PopupCommand(obj);
+                page.Children.Add(ObjTourneyAddOnRebuyView);
+                page.Children.Add(ObjTourneyDealDetailsView);
+            }
             page.Children.Add(ObjCloseGameTableView);
             Content = page;
         }
