@@ -46,6 +46,8 @@ namespace BriteNo.Tests
             // A new process starts with no table open; the tests share one process.
             BriteNo.UtilityClasses.ModCommon.ActiveGameList.Clear();
             BriteNo.UtilityClasses.ModCommon.IsGameTableOpen = false;
+            // Nor do the old one's pages hear the new one's messages.
+            typeof(Xamarin.Forms.MessagingCenter).GetMethod("ClearSubscribers", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).Invoke(null, null);
             Phone = new Phone.Phone(DataDirectory, Server == null ? null : "127.0.0.1:" + Server.HttpPort);
             // The lobby's timers and animations keep the UI thread busy: a command waits for it at most this long.
             Phone.IdleTimeout = TimeSpan.FromSeconds(3);
