@@ -6,9 +6,9 @@ namespace BriteNo.Models
     /// </summary>
     public class PlayerCards : ChangePropertyClass
     {
-        string _PlayerCard1, _PlayerCard2, _PlayerCard3, _PlayerCard4, _PlayerCard5, _PlayerCard6, _PlayerCard7, _HighLightCard;
+        string _TableID, _PlayerCard1, _PlayerCard2, _PlayerCard3, _PlayerCard4, _PlayerCard5, _PlayerCard6, _PlayerCard7, _HighLightCard;
         bool _IsHighlight, _IsSelected;
-        public string TableID { get; set; }
+        public string TableID { get => _TableID; set => SetProperty(ref _TableID, value); }
         public string PlayerCard1 { get => _PlayerCard1; set => SetProperty(ref _PlayerCard1, value); }
         public string PlayerCard2 { get => _PlayerCard2; set => SetProperty(ref _PlayerCard2, value); }
         public string PlayerCard3 { get => _PlayerCard3; set => SetProperty(ref _PlayerCard3, value); }

@@ -90,7 +90,7 @@ namespace BriteNo.GameServer
         {
             if (c.Account == null) c.Account = FindAccount(Field(f, 1));
             // A tournament's table: JOINTBL email tourid tableid ip myip userid.
-            GameTableState t = TourneyTable(Field(f, 2));
+            GameTableState t = TourneyTable(Field(f, 2), Field(f, 3));
             JObject info;
             lock (homeTables) info = RingTables().Concat(homeTables).FirstOrDefault(r => (string)r["tableid"] == Field(f, 3));
             // A table the lobby lists but data/gametable.json names closed is closed here too.

@@ -33,7 +33,7 @@ namespace BriteNo.GameServer
             tourneyTickets = data["Tickets"] as JArray ?? new JArray();
 
             ApiMethods["GetHomeTabTourney"] = b => new JObject { ["MTTList"] = new JArray(tourneys.Where(t => SameMoney(b, (string)t["MoneyType"])).Select(LobbyRow)) };
-            ApiMethods["GetTournamentInfo"] = b => TourneyOf(b) is JObject t ? (object)TableInfo(t) : false;
+            ApiMethods["GetTournamentInfo"] = b => TourneyOf(b) is JObject t ? (object)TableInfo(t, UserIdOf(b)) : false;
             ApiMethods["GetTourneyInfoData"] = b => TourneyOf(b) is JObject t ? (object)InfoData(t) : false;
             ApiMethods["GetTournamentRegStatus"] = b => TourneyOf(b) is JObject t ? (object)RegStatus(t, UserIdOf(b)) : false;
             ApiMethods["GetTourTicketList"] = b => new JArray(tourneyTickets.Where(k => (int)k["UserId"] == UserIdOf(b)
@@ -64,10 +64,18 @@ namespace BriteNo.GameServer
             return row;
         }
 
-        /// <summary>What a client needs to open the tournament's table (the table server is this stand-in's socket).</summary>
-        JObject TableInfo(JObject t) => new JObject
+        /// <summary>The table where the player sits in the tournament, else its first.</summary>
+        string TableIdOf(JObject t, int userId)
         {
-            ["Tournamentid"] = t["TourID"].ToString(), ["tableid"] = "1", ["TournamentName"] = t["TourName"], ["TourType"] = t["TourType"],
+            string email; lock (accounts) email = accounts.FirstOrDefault(a => a.UserId == userId)?.UserEmail;
+            var tables = TablesOf(t);
+            return (tables.FirstOrDefault(x => { lock (x) return SeatOf(x, email) != null; }) ?? tables.FirstOrDefault())?.Id ?? "1";
+        }
+
+        /// <summary>What a client needs to open the tournament's table (the table server is this stand-in's socket).</summary>
+        JObject TableInfo(JObject t, int userId) => new JObject
+        {
+            ["Tournamentid"] = t["TourID"].ToString(), ["tableid"] = TableIdOf(t, userId), ["TournamentName"] = t["TourName"], ["TourType"] = t["TourType"],
             ["GameID"] = t["GameID"], ["GameType"] = t["GameType"], ["MoneyType"] = t["MoneyType"], ["StakeType"] = t["StakeType"],
             ["Maxplayers"] = t["Maxplayers"], ["TourneyIP"] = "127.0.0.1", ["TourneyPORT"] = SocketPort.ToString(), ["TourStart"] = t["StartAndTime"],
             ["CurrentLevel"] = CurrentLevel(t), ["LevelTime"] = t["LevelTime"], ["ReBuyChips"] = t["StartChips"].ToString(), ["AddonChips"] = t["StartChips"].ToString()
@@ -82,9 +90,9 @@ namespace BriteNo.GameServer
             var prizes = (t["Prizes"] as JArray ?? new JArray()).Select(p => (string)p).ToList();
             double pool = Pool(t, players.Count);
             long chips = (long)t["StartChips"];
-            // The stacks at the running table, else each player's starting chips.
-            var table = TourneyTable((string)t["TourID"]);
-            List<double> stacks; if (table != null) lock (table) stacks = table.Taken.Select(s => s.Chips).ToList(); else stacks = players.Select(_ => (double)chips).ToList();
+            // The stacks at the running tables, else each player's starting chips.
+            var tables = TablesOf(t);
+            var stacks = tables.Count > 0 ? tables.SelectMany(x => { lock (x) return x.Taken.Select(s => s.Chips).ToList(); }).ToList() : players.Select(_ => (double)chips).ToList();
             int n = 0;
             return new JObject
             {
@@ -98,7 +106,7 @@ namespace BriteNo.GameServer
                     n++;
                     return new JObject
                     {
-                        ["Sr"] = n.ToString(), ["Players"] = a?.UserName ?? RobotName(id), ["Chips"] = chips.ToString(), ["ShowTableId"] = "1",
+                        ["Sr"] = n.ToString(), ["Players"] = a?.UserName ?? RobotName(id), ["Chips"] = chips.ToString(), ["ShowTableId"] = TableIdOf(t, id),
                         ["TicketPayout"] = n <= prizes.Count ? prizes[n - 1] : "-", ["IsBounty"] = (bool?)t["IsBounty"] ?? false,
                         ["Bounty"] = (string)t["BountyFee"] ?? "", ["ProfileImageURL"] = a?.ProfileImageSource ?? ""
                     };
@@ -224,12 +232,11 @@ namespace BriteNo.GameServer
             foreach (var (t, players) in started)
             {
                 SeatTourney(t, players);
-                string line = string.Join("\t", "OPENTOURNAMENTTABLE", t["TourID"], t["TourName"], string.Join("~", t["TourID"], t["TourName"], t["GameID"],
-                    t["GameType"], t["Maxplayers"], t["StakeType"], "127.0.0.1", SocketPort, "1"));
                 foreach (int id in players.Where(id => id > 0))
                 {
                     string email; lock (accounts) email = accounts.FirstOrDefault(a => a.UserId == id)?.UserEmail;
-                    if (email != null) SendToPlayer(email, line);
+                    if (email != null) SendToPlayer(email, string.Join("\t", "OPENTOURNAMENTTABLE", t["TourID"], t["TourName"], string.Join("~", t["TourID"], t["TourName"], t["GameID"],
+                        t["GameType"], t["Maxplayers"], t["StakeType"], "127.0.0.1", SocketPort, TableIdOf(t, id))));
                 }
             }
         }

@@ -1,5 +1,6 @@
-// Stands in for the game's servers: a tournament's table. When a tournament starts its registered players (and the
-// robots the data registers) sit at one table with the starting chips; the table server's plain dealer plays it with
+// Stands in for the game's servers: a tournament's tables. When a tournament starts its registered players (and the
+// robots the data registers) fill its tables (Maxplayers each) in the order they registered, with the starting chips;
+// once the players left fit at one table fewer, the table with the fewest breaks and its players move (NEWTABLEID); the table server's plain dealer plays it with
 // the blinds of the tournament's levels, raised every TourneyLevelSeconds (data/gametable.json). A player who loses
 // his chips is out: TOURNAMENTPAYOUT tells him his place and prize (paid to his balance); the last one left wins
 // and the table hears TOURNAMENTFINISHED. The tournament's data may allow rebuys (ReBuys per player while the level is
@@ -16,10 +17,18 @@ namespace BriteNo.GameServer
 {
     public partial class Server
     {
-        // TourID → its running table
+        // TourID-tableid → a running table of a tournament
         readonly Dictionary<string, GameTableState> tourneyTables = new Dictionary<string, GameTableState>();
 
-        GameTableState TourneyTable(string tourId) { lock (tourneyTables) return tourneyTables.TryGetValue(tourId ?? "", out var t) ? t : null; }
+        /// <summary>The tournament's table with that id, or its first table.</summary>
+        GameTableState TourneyTable(string tourId, string tableId = null)
+        {
+            lock (tourneyTables) return tourneyTables.Values.Where(t => (string)t.Tourney["TourID"] == tourId).OrderBy(t => int.Parse(t.Id)).FirstOrDefault(t => tableId == null || t.Id == tableId);
+        }
+
+        List<GameTableState> TablesOf(JObject tourney) { lock (tourneyTables) return tourneyTables.Values.Where(t => t.Tourney == tourney).OrderBy(t => int.Parse(t.Id)).ToList(); }
+
+        void RemoveTables(JObject tourney) { lock (tourneyTables) foreach (var t in TablesOf(tourney)) tourneyTables.Remove(tourney["TourID"] + "-" + t.Id); }
 
         string RobotName(int id) => ((string)gameTableData["Robot"]?["Name"] ?? "Robot") + (id < -1 ? " " + -id : "");
 
@@ -62,28 +71,74 @@ namespace BriteNo.GameServer
         /// <summary>The blinds now played ("small/big"): the running table's level, else the first.</summary>
         string CurrentLevel(JObject t) => Levels(t)[TourneyTable((string)t["TourID"])?.Level ?? 0];
 
-        /// <summary>Seats the players (in the order they registered) with the starting chips at the tournament's table.</summary>
+        /// <summary>Seats the players (in the order they registered) with the starting chips, filling the tournament's tables in turn.</summary>
         void SeatTourney(JObject t, List<int> players)
         {
             var blinds = Levels(t)[0].Split('/');
-            var table = new GameTableState
+            int max = int.Parse((string)t["Maxplayers"]);
+            for (int first = 0, number = 1; first < Math.Max(1, players.Count); first += max, number++)
             {
-                Id = "1", Name = (string)t["TourName"], GameID = (string)t["GameID"], Max = Math.Max(int.Parse((string)t["Maxplayers"]), players.Count),
-                SB = double.Parse(blinds[0], CultureInfo.InvariantCulture), BB = double.Parse(blinds[1], CultureInfo.InvariantCulture),
-                Session = 1000 + dealerRandom.Next(9000), Tourney = t, LevelEnds = DateTime.UtcNow.AddSeconds(LevelSeconds(t))
-            };
-            table.Seats = new TableSeat[table.Max + 1];
-            int seat = 0;
-            foreach (int id in players)
-            {
-                Account a; lock (accounts) a = accounts.FirstOrDefault(x => x.UserId == id);
-                table.Seats[++seat] = new TableSeat
+                var table = new GameTableState
                 {
-                    No = seat, IsRobot = a == null, Email = a?.UserEmail ?? "robot" + -id + "@table", Name = a?.UserName ?? RobotName(id), Chips = (double)t["StartChips"]
+                    Id = number.ToString(), Name = (string)t["TourName"], GameID = (string)t["GameID"], Max = max,
+                    SB = double.Parse(blinds[0], CultureInfo.InvariantCulture), BB = double.Parse(blinds[1], CultureInfo.InvariantCulture),
+                    Session = 1000 + dealerRandom.Next(9000), Tourney = t, LevelEnds = DateTime.UtcNow.AddSeconds(LevelSeconds(t))
                 };
+                table.Seats = new TableSeat[table.Max + 1];
+                int seat = 0;
+                foreach (int id in players.Skip(first).Take(max))
+                {
+                    Account a; lock (accounts) a = accounts.FirstOrDefault(x => x.UserId == id);
+                    table.Seats[++seat] = new TableSeat
+                    {
+                        No = seat, IsRobot = a == null, Email = a?.UserEmail ?? "robot" + -id + "@table", Name = a?.UserName ?? RobotName(id), Chips = (double)t["StartChips"]
+                    };
+                }
+                lock (tourneyTables) tourneyTables[t["TourID"] + "-" + table.Id] = table;
+                Later(table, LevelSeconds(t) * 1000, NextLevel);
+                // A table of robots plays at once; one with players waits for them to open it.
+                if (table.Taken.All(p => p.IsRobot)) StartHandSoon(table);
             }
-            lock (tourneyTables) tourneyTables[(string)t["TourID"]] = table;
-            Later(table, LevelSeconds(t) * 1000, NextLevel);
+        }
+
+        /// <summary>
+        /// When the players left fit at one table fewer, the table with the fewest (between its hands) breaks: its
+        /// players hear their seats go (LOGOUT) and each moves to the free seat of the emptiest other table.
+        /// </summary>
+        void Balance(JObject tourney)
+        {
+            var tables = TablesOf(tourney);
+            if (tables.Count < 2) return;
+            foreach (var x in tables) System.Threading.Monitor.Enter(x);   // in table order: the one place holding more than one table
+            try
+            {
+                if (tables.Sum(x => x.Taken.Count()) > tables[0].Max * (tables.Count - 1) || (string)tourney["Status"] != "Running") return;
+                var broken = tables.OrderBy(x => x.Taken.Count()).ThenByDescending(x => int.Parse(x.Id)).First();
+                if (broken.Playing) return;   // it breaks after its hand
+                lock (tourneyTables) tourneyTables.Remove(tourney["TourID"] + "-" + broken.Id);
+                var moving = broken.Taken.ToList();
+                foreach (var s in moving) TableSend(broken, "LOGOUT", broken.Id, s.Email, s.Name, s.No.ToString());
+                foreach (var s in moving)
+                {
+                    var to = tables.Where(x => x != broken && x.Taken.Count() < x.Max).OrderBy(x => x.Taken.Count()).First();
+                    broken.Seats[s.No] = null;
+                    s.No = Enumerable.Range(1, to.Max).First(n => to.Seats[n] == null);
+                    s.Cards = null;
+                    to.Seats[s.No] = s;
+                    TableSend(to, PlayersLine(to, s, false));
+                    if (s.Connection == null) continue;
+                    var c = s.Connection;
+                    broken.Watchers.Remove(c);
+                    lock (tableOf) tableOf[c] = to;
+                    to.Watchers.Add(c);
+                    c.Send($"NEWTABLEID\t{to.Id}");
+                    c.Send($"OK\t{to.Id}\t{s.No}\t{to.Session}");
+                    foreach (var p in to.Taken) c.Send(PlayersLine(to, p, p == s));
+                    TourneyJoined(to, c);
+                }
+                foreach (var x in tables.Where(x => x != broken)) StartHandSoon(x);
+            }
+            finally { foreach (var x in tables) System.Threading.Monitor.Exit(x); }
         }
 
         /// <summary>The blinds go up a level (from the next hand), until the last level; the break the data puts after this level is due.</summary>
@@ -216,7 +271,7 @@ namespace BriteNo.GameServer
             int place = 0;
             foreach (var s in deal.Keys) Finish(t, s, ++place, deal[s]);
             t.Tourney["Status"] = "Finished";
-            lock (tourneyTables) tourneyTables.Remove((string)t.Tourney["TourID"]);
+            RemoveTables(t.Tourney);
             TableSend(t, "TOURNAMENTFINISHED", deal.Keys.First().Email);
         }
 
@@ -244,17 +299,20 @@ namespace BriteNo.GameServer
         void TourneyPlayersOut(GameTableState t, List<TableSeat> broke)
         {
             if ((string)t.Tourney["Status"] != "Running") return;
-            int left = t.Taken.Count();
+            var tables = TablesOf(t.Tourney);
+            int left = tables.Sum(x => x.Taken.Count());
             for (int i = 0; i < broke.Count; i++) Finish(t, broke[i], left + broke.Count - i);
             if (left == 1)
             {
                 var winner = t.Taken.First();
                 Finish(t, winner, 1);
                 t.Tourney["Status"] = "Finished";
-                lock (tourneyTables) tourneyTables.Remove((string)t.Tourney["TourID"]);
+                RemoveTables(t.Tourney);
                 TableSend(t, "TOURNAMENTFINISHED", winner.Email);
+                return;
             }
-            else if (broke.Count > 0) SendRanks(t);
+            if (broke.Count > 0) SendRanks(t);
+            if (tables.Count > 1) System.Threading.Tasks.Task.Run(() => Balance(t.Tourney));
         }
 
         /// <summary>TOURNAMENTPAYOUT tourname place prize to the player; the prize (his place's share of the pool, or his deal) goes to his balance.</summary>

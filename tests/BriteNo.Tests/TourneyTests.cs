@@ -3,6 +3,7 @@ using System.Text.RegularExpressions;
 using System.Threading;
 using BriteNo.GameServer;
 using BriteNo.Models;
+using BriteNo.UtilityClasses;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -33,7 +34,7 @@ namespace BriteNo.Tests
             server.Start(0, 0);
             var all = Lobby(server, 101);
             Reset();
-            Assert.Equal(new[] { "Daily Freeroll", "Omaha Bounty Hunter", "Texas Sit & Go", "Heads-Up Turbo", "Rebuy Turbo", "Deal Sit & Go" }, TournamentFilters.Filter(all).Select(t => t.TourName));
+            Assert.Equal(new[] { "Daily Freeroll", "Omaha Bounty Hunter", "Texas Sit & Go", "Heads-Up Turbo", "Rebuy Turbo", "Deal Sit & Go", "Two Table Turbo" }, TournamentFilters.Filter(all).Select(t => t.TourName));
 
             TournamentFilters.SetOmahaTab();
             Assert.Equal(new[] { "Omaha Bounty Hunter" }, TournamentFilters.Filter(all).Select(t => t.TourName));
@@ -176,6 +177,20 @@ namespace BriteNo.Tests
             var place = Regex.Match(app.ShowUntil("Finished #"), "lblMyRank \"Finished #\\d Payout ([\\d.]+)\"");
             Assert.Equal(mine.Groups[1].Value, place.Groups[1].Value);
             Assert.Equal(25000 - 11 + double.Parse(place.Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture), app.Server.FindAccount("player1").PlayerChip, 2);
+        }
+
+        [Fact]
+        public void APlayerWhoseTableBreaksIsMovedToTheOtherTable()
+        {
+            using var app = AppHarness.LoggedIn("player1", "pass123");
+            // Three robots fill the first table, player1 waits alone at the second; once a robot is out, the three left fit at one.
+            string screen = JoinSitAndGo(app, "Two Table Turbo");
+            Assert.Contains("Label \"308-2\"", screen);
+            screen = app.ShowUntil("Label \"308-1\"", 90000);
+            Assert.Contains("Robo Dealer Bot", screen);
+            Assert.Contains("Player One", screen);
+            Assert.True(ModCommon.ActiveGameList.ContainsKey("308-1"));
+            Assert.False(ModCommon.ActiveGameList.ContainsKey("308-2"));
         }
     }
 }

@@ -571,6 +571,13 @@ namespace BriteNo.Views.GameTables
                         case "DISABLEINVITE":
                             ActionControl.OnDisableInviteFriendPanel(true);
                             break;
+                        case "NEWTABLEID":   // NEWTABLEID table: the tournament moved the user to another of its tables
+                            if (objGameTablesViewModel.tableid != cmd[1])
+                                MessagingCenter.Send((App)Application.Current, BriteNo.Constants.CommandConstants.CHANGETABLEID, new[] { RefererID, objGameTablesViewModel.TourneyID + "-" + cmd[1] });
+                            objGameTablesViewModel.tableid = cmd[1];
+                            objGameTablesViewModel.TableNameId = $"{objGameTablesViewModel.TourneyName} [{objGameTablesViewModel.TourneyID}-{objGameTablesViewModel.tableid}]";
+                            RefererID = objGameTablesViewModel.TourneyID + "-" + objGameTablesViewModel.tableid;
+                            break;
                         case "LEVEL":   // LEVEL small big ante: the blinds from the next hand
                             lblBlinds.Text = $"{cmd[1]} / {cmd[2]} ({cmd[3]})";
                             break;

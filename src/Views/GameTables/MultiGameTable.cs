@@ -35,6 +35,7 @@ namespace BriteNo.Views.GameTables
             MessagingCenter.Subscribe<App, string>((App)Application.Current, "SwitchGameTable", (sender, TableID) => ShowGameTable(TableID));
             MessagingCenter.Subscribe<App, string>((App)Application.Current, "CloseTableFromActiveList", (sender, TableID) => CloseGameTable(TableID));
             MessagingCenter.Subscribe<App, string>((App)Application.Current, "GameTableClosed", (sender, TableID) => OnGameTableClosed(TableID));
+            MessagingCenter.Subscribe<App, string[]>((App)Application.Current, BriteNo.Constants.CommandConstants.CHANGETABLEID, (sender, ids) => ChangeTableID(ids[0], ids[1]));
         }
 
         /// <summary>The lobby handed over a table to open (a lobby row or a Table).</summary>
@@ -120,6 +121,17 @@ namespace BriteNo.Views.GameTables
                 ClosedFromList = TableID;
                 page.OnExitTable(true);
             }
+        }
+
+        /// <summary>A tournament moved the user from one of its tables to another: the open table keeps its page under the new key.</summary>
+        void ChangeTableID(string from, string to)
+        {
+            if (ModCommon.ActiveGameList.TryGetValue(from, out object page))
+            {
+                ModCommon.ActiveGameList.Remove(from);
+                ModCommon.ActiveGameList[to] = page;
+            }
+            foreach (var card in App.PlayerCardsList.Where(c => c.TableID == from)) card.TableID = to;
         }
 
         /// <summary>A table was left: another open table comes to the front, or the lobby when none is left.</summary>
