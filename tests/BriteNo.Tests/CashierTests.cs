@@ -97,6 +97,7 @@ namespace BriteNo.Tests
             app.Run("tap WithdrawBox");
             app.ShowUntil("btnPendingRequest");
             app.Run("tap lblSelectSavedBank");
+            app.ShowUntil("HDFC Bank");
             app.Run("tap HDFC Bank");
             app.Run("type txtWithdrawAmount " + amount);
             app.Run("type txtWithdrawPassword " + password);
@@ -159,6 +160,7 @@ namespace BriteNo.Tests
             using var app = OpenCashier();
             app.Run("tap AddBankBox");
             app.Run("tap lblSelectBank");
+            app.ShowUntil("Axis Bank");
             app.Run("tap Axis Bank");
             app.Run("type txtAccountName Player One");
             app.Run("type txtAccountNumber 9876543210");
@@ -169,6 +171,7 @@ namespace BriteNo.Tests
             app.Run("tap WithdrawBox");
             app.ShowUntil("btnPendingRequest");
             app.Run("tap lblSelectSavedBank");
+            app.ShowUntil("Axis Bank");
             app.Run("tap Axis Bank");
             Assert.Contains("lblWithdrawAccount \"9876543210\"", app.ShowUntil("9876543210"));
         }
