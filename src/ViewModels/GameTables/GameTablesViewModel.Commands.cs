@@ -26,9 +26,9 @@ namespace BriteNo.ViewModels.GameTables
                 while (MessageQueue.Count != 0 
                     && !IsAnimating)
                 {
-                    // FullCommand starts as an empty string because TryDequeue is skipped when the
-                    // queue is null. An empty string splits into one empty field, which matches no
-                    // case and leaves nothing behind.
+                    // FullCommand is empty when TryDequeue is skipped (a null queue) or finds the
+                    // queue already emptied by another drain. An empty string splits into one empty
+                    // field, which matches no case and leaves nothing behind.
                     string FullCommand = string.Empty;
                     if (MessageQueue != null)
                     MessageQueue.TryDequeue(out FullCommand);
@@ -36,7 +36,7 @@ namespace BriteNo.ViewModels.GameTables
                     // fixed positions such as cmd[2] or cmd[12], so a short message throws
                     // IndexOutOfRangeException. The inner catch logs that error and the loop goes
                     // on to the next message.
-                    string[] cmd = FullCommand.Split('\t').ToArray();
+                    string[] cmd = (FullCommand ?? string.Empty).Split('\t').ToArray();
                     // The command name is kept in a field so the outer catch can log which command
                     // was being handled when something failed outside the inner try.
                     CaptureCommand = cmd[0];
