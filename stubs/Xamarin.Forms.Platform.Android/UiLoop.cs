@@ -16,7 +16,8 @@ namespace Xamarin.Forms.Platform.Android
         readonly List<Timer> _timers = new List<Timer>();
         readonly Stopwatch _clock = Stopwatch.StartNew();
         readonly Thread _thread;
-        bool _stopped, _busy, _dirty;
+        // _dirtyCounts: the pending frame follows work that counts (not only animation ticks).
+        bool _stopped, _busy, _dirty, _dirtyCounts;
 
         // The current UI loop (the one Forms.Init and the phone use).
         public static UiLoop Main { get; private set; }
@@ -103,7 +104,7 @@ namespace Xamarin.Forms.Platform.Android
                 lock (_lock)
                 {
                     long now = _clock.ElapsedMilliseconds;
-                    idle = _queue.Count == 0 && !_busy && !_dirty && !_timers.Exists(t => t.Counts && t.Due <= now);
+                    idle = _queue.Count == 0 && !_busy && !(_dirty && _dirtyCounts) && !_timers.Exists(t => t.Counts && t.Due <= now);
                 }
                 if (!idle) idleSince = -1;
                 else if (idleSince < 0) idleSince = watch.ElapsedMilliseconds;
@@ -141,7 +142,9 @@ namespace Xamarin.Forms.Platform.Android
                         if (_dirty) { frame = true; break; }
                         Monitor.Wait(_lock, next == null ? Timeout.Infinite : (int)Math.Min(int.MaxValue, next.Due - now));
                     }
-                    _busy = true;
+                    // Animation ticks, and the frames that only they made, don't keep WaitIdle from returning.
+                    _busy = frame ? _dirtyCounts : work != null || timer.Counts;
+                    _dirtyCounts = !frame && (_dirtyCounts || _busy);
                     _dirty = !frame;
                 }
                 var started = _clock.ElapsedMilliseconds;

@@ -130,7 +130,7 @@ namespace BriteNo.Views.GameTableVisualizer
         TapGestureRecognizer ForwardRecognizer = new TapGestureRecognizer();
         TapGestureRecognizer NextRecognizer = new TapGestureRecognizer();
 
-        SafeHandle handle = new SafeFileHandle(IntPtr.Zero, true);
+        SafeHandle handle = new SafeFileHandle(IntPtr.Zero, false);
         #endregion
 
         #region Initial controller setup and trigger default action ...

@@ -42,7 +42,7 @@ namespace BriteNo.Views.GameTables
         Dictionary<int, PlayerChipCoOrdinates> PlayerSeatCoordinate, PlayerChipCoordinate, PlayerDealerCoordinate, TempPlayerDealerCoordinate;
         LastHandDetailsList CurrentHandDeatials = new LastHandDetailsList();
         PlayerCards ObjPlayerCards = new PlayerCards();
-        SafeHandle handle = new Microsoft.Win32.SafeHandles.SafeFileHandle(IntPtr.Zero, true);
+        SafeHandle handle = new Microsoft.Win32.SafeHandles.SafeFileHandle(IntPtr.Zero, false);
 
         Grid PlayerControlSet;
         View MultiTableTabBarView;

@@ -29,7 +29,7 @@ namespace BriteNo.Views.GlobalTournaments
         TournamentInfo tournamentInfo;
         bool IsTapped, disposed;
         SharedTimer TournamentLobbyRefreshTimer;
-        System.Runtime.InteropServices.SafeHandle handle = new Microsoft.Win32.SafeHandles.SafeFileHandle(IntPtr.Zero, true);
+        System.Runtime.InteropServices.SafeHandle handle = new Microsoft.Win32.SafeHandles.SafeFileHandle(IntPtr.Zero, false);
 
         readonly Label LblTourName = new Label { FontSize = App.DefaultFontSize18, TextColor = Color.White, StyleId = "LblTourName" };
         readonly Label LblStatus = new Label { FontSize = App.DefaultFontSize14, TextColor = Color.FromHex("#52A2F4"), StyleId = "LblStatus" };

@@ -37,7 +37,7 @@ namespace BriteNo.Views.Home
         UrlWebViewSource BottomBannerSource;
         HtmlWebViewSource htmlSource;
         bool disposed;
-        SafeHandle handle = new SafeFileHandle(IntPtr.Zero, true);
+        SafeHandle handle = new SafeFileHandle(IntPtr.Zero, false);
         #endregion
 
         #region Constructor

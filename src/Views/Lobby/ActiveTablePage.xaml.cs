@@ -18,7 +18,7 @@ namespace BriteNo.Views.Lobby
         /// The handle wraps a zero pointer and owns it. Dispose(true) is the only place it is
         /// released.
         /// </summary>
-        readonly SafeHandle handle = new SafeFileHandle(IntPtr.Zero, true);
+        readonly SafeHandle handle = new SafeFileHandle(IntPtr.Zero, false);
         bool disposed = false;
         #endregion
 

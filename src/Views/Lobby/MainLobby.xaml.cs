@@ -37,7 +37,7 @@ namespace BriteNo.Views.Lobby
         bool disposed = false;
         
         CommonPagesViewModel vm = new CommonPagesViewModel();
-        System.Runtime.InteropServices.SafeHandle handle = new Microsoft.Win32.SafeHandles.SafeFileHandle(IntPtr.Zero, true);
+        System.Runtime.InteropServices.SafeHandle handle = new Microsoft.Win32.SafeHandles.SafeFileHandle(IntPtr.Zero, false);
         public MainLobby()
         {
             

@@ -22,7 +22,7 @@ namespace BriteNo.Views.Lobby
         GameLobbyViewModel vm;
         ModelLobbyData ObjLobbyData;
 
-        SafeHandle handle = new Microsoft.Win32.SafeHandles.SafeFileHandle(IntPtr.Zero, true);
+        SafeHandle handle = new Microsoft.Win32.SafeHandles.SafeFileHandle(IntPtr.Zero, false);
         public bool isBlindsAscDscClicked = false, isBuyInAscDscClicked = false;
 
         bool IsTapped = false;

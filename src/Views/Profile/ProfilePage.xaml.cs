@@ -22,7 +22,7 @@ namespace BriteNo.Views.Profile
         /// it, and SetLoadValues and the nickname message write into it.
         /// </summary>
         ProfilePageViewModel vm = new ProfilePageViewModel();
-        SafeHandle handle = new SafeFileHandle(IntPtr.Zero, true);
+        SafeHandle handle = new SafeFileHandle(IntPtr.Zero, false);
         private bool disposed = false;
         #region Constructor
         /// <summary>

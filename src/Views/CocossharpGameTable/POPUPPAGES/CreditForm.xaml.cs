@@ -34,7 +34,7 @@ namespace BriteNo.Views.CocossharpGameTable.POPUPPAGES
         public bool IsSeated;
         private bool disposed;
         int ClickCounter = 0;
-        SafeHandle handle = new SafeFileHandle(IntPtr.Zero, true);
+        SafeHandle handle = new SafeFileHandle(IntPtr.Zero, false);
         /// <summary>
         /// Builds the popup with a countdown length in seconds. The countdown is formatted as the
         /// seconds field of a TimeSpan string, so it only parses for values 0 to 59. Outside that

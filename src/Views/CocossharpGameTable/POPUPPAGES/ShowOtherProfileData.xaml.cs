@@ -506,7 +506,7 @@ namespace BriteNo.Views.CocossharpGameTable.POPUPPAGES
             // disposed flag makes repeated calls a no-op.
             Dispose();
         }
-        private System.Runtime.InteropServices.SafeHandle handle = new Microsoft.Win32.SafeHandles.SafeFileHandle(System.IntPtr.Zero, true);
+        private System.Runtime.InteropServices.SafeHandle handle = new Microsoft.Win32.SafeHandles.SafeFileHandle(System.IntPtr.Zero, false);
         private bool disposed;
         public void Dispose()
         {

@@ -170,7 +170,7 @@ namespace BriteNo.Views.CocossharpGameTable.POPUPPAGES
             // Returning false leaves back-button handling to the default behaviour.
             return false;
         }
-        SafeHandle handle = new Microsoft.Win32.SafeHandles.SafeFileHandle(IntPtr.Zero, true);
+        SafeHandle handle = new Microsoft.Win32.SafeHandles.SafeFileHandle(IntPtr.Zero, false);
 
         ~ShowOwnProfileData()
         {

@@ -20,7 +20,7 @@ namespace BriteNo.Views.CocossharpGameTable.POPUPPAGES
         /// Track whether Dispose has been called.  
         /// </summary>  
         private bool disposed;
-        private System.Runtime.InteropServices.SafeHandle handle = new Microsoft.Win32.SafeHandles.SafeFileHandle(IntPtr.Zero, true);
+        private System.Runtime.InteropServices.SafeHandle handle = new Microsoft.Win32.SafeHandles.SafeFileHandle(IntPtr.Zero, false);
 
         #endregion
         public TableExitPopup()

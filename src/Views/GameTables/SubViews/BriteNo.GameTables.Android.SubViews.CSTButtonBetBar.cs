@@ -190,7 +190,7 @@ namespace BriteNo.Views.GameTables.SubViews
         }
 
         // Other managed resources this class uses.
-        SafeHandle handle = new Microsoft.Win32.SafeHandles.SafeFileHandle(IntPtr.Zero, true);
+        SafeHandle handle = new Microsoft.Win32.SafeHandles.SafeFileHandle(IntPtr.Zero, false);
 
         public void Dispose()
         {

@@ -157,7 +157,7 @@ namespace BriteNo.Views.GameTables.SubViews
 			}
 		}
 
-		System.Runtime.InteropServices.SafeHandle handle = new Microsoft.Win32.SafeHandles.SafeFileHandle(IntPtr.Zero, true);
+		System.Runtime.InteropServices.SafeHandle handle = new Microsoft.Win32.SafeHandles.SafeFileHandle(IntPtr.Zero, false);
 		public CSTGameTableSlideUpPanel(bool IsRITTable,bool IsToureny)
 		{
 			// This must run first. It creates the checkboxes and TableSettingsGrid that the rest
