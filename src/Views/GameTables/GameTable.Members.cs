@@ -104,7 +104,7 @@ namespace BriteNo.Views.GameTables
                 IsOmahaTable5 = id == "3" || id == "19" || id == "23";
                 IsOmahaTable6 = id == "6" || id == "20" || id == "24";
                 IsOmahaTable7 = id == "18" || id == "21" || id == "25";
-                IsOmahaTourney = IsTourney && (id == "10" || id == "12");
+                IsOmahaTourney = IsTourney && (id == "10" || id == "11");
                 BuildTable();
                 AddCommunityCards();
                 DealCards();
