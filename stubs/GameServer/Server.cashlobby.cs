@@ -84,14 +84,14 @@ namespace BriteNo.GameServer
                                            ? WithServer(t).Also(c => c["IsWatcher"] = s.watcher) : null).Where(t => t != null);
             // The running tournaments where the player holds a seat.
             List<GameTableState> running; lock (tourneyTables) running = tourneyTables.Values.ToList();
-            var mtts = running.Where(g => { lock (g) return SeatOf(g, email) != null; }).Select(g => g.Tourney is JObject t ? new JObject
+            var mtts = running.Where(g => { lock (g) return SeatOf(g, email) != null; }).Select(g => new JObject
             {
-                ["TournamentID"] = (int)t["TourID"], ["TournamentName"] = t["TourName"], ["TournamentType"] = t["TourType"],
-                ["GameID"] = t["GameID"], ["GameType"] = t["GameType"], ["tableid"] = g.Id, ["TableName"] = t["TourName"],
-                ["MoneyType"] = t["MoneyType"], ["Limit"] = t["StakeType"], ["Maxplayers"] = t["Maxplayers"], ["IP"] = "127.0.0.1",
-                ["Port"] = SocketPort, ["CurrentLevel"] = CurrentLevel(t), ["LevelTime"] = t["LevelTime"], ["StartDate"] = t["StartAndTime"],
-                ["ReBuyChips"] = t["StartChips"].ToString(), ["AddonChips"] = t["StartChips"].ToString(),
-            } : null);
+                ["TournamentID"] = (int)g.Tourney["TourID"], ["TournamentName"] = g.Tourney["TourName"], ["TournamentType"] = g.Tourney["TourType"],
+                ["GameID"] = g.Tourney["GameID"], ["GameType"] = g.Tourney["GameType"], ["tableid"] = g.Id, ["TableName"] = g.Tourney["TourName"],
+                ["MoneyType"] = g.Tourney["MoneyType"], ["Limit"] = g.Tourney["StakeType"], ["Maxplayers"] = g.Tourney["Maxplayers"], ["IP"] = "127.0.0.1",
+                ["Port"] = SocketPort, ["CurrentLevel"] = CurrentLevel(g.Tourney), ["LevelTime"] = g.Tourney["LevelTime"], ["StartDate"] = g.Tourney["StartAndTime"],
+                ["ReBuyChips"] = g.Tourney["StartChips"].ToString(), ["AddonChips"] = g.Tourney["StartChips"].ToString(),
+            });
             return new JObject { ["TableListAll"] = new JArray(tables), ["MTTList"] = new JArray(mtts) };
         }
     }

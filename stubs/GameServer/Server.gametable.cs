@@ -384,14 +384,12 @@ namespace BriteNo.GameServer
         static readonly string[] HandNames = { "High Card", "One Pair", "Two Pair", "Three of a Kind", "Straight", "Flush", "Full House", "Four of a Kind", "Straight Flush" };
 
         /// <summary>The best five of the cards: category &lt;&lt; 20, then up to five ranks of 4 bits each.</summary>
-        public static long HandScore(IList<int> cards)
-        {
-            long best = 0;
-            int n = cards.Count;
-            for (int a = 0; a < n; a++) for (int b = a + 1; b < n; b++) for (int c = b + 1; c < n; c++) for (int d = c + 1; d < n; d++) for (int e = d + 1; e < n; e++)
-                best = Math.Max(best, FiveScore(new[] { cards[a], cards[b], cards[c], cards[d], cards[e] }));
-            return best;
-        }
+        public static long HandScore(IList<int> cards) => FiveScore(BestFive(cards));
+
+        /// <summary>The five of the cards that score best.</summary>
+        static int[] BestFive(IList<int> cards) =>
+            Enumerable.Range(0, 1 << cards.Count).Where(m => System.Numerics.BitOperations.PopCount((uint)m) == 5)
+                .Select(m => cards.Where((c, i) => (m >> i & 1) == 1).ToArray()).OrderByDescending(FiveScore).First();
 
         static long FiveScore(int[] five)
         {

@@ -7,7 +7,6 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
-using System.Numerics;
 using System.Threading;
 using Newtonsoft.Json.Linq;
 
@@ -208,11 +207,6 @@ namespace BriteNo.GameServer
             };
             if (replayed != null) lock (handsAtTable) hand.Commands.Add(replayed);
         }
-
-        /// <summary>The best five of the cards (by the dealer's FiveScore).</summary>
-        static int[] BestFive(IList<int> cards) =>
-            Enumerable.Range(0, 1 << cards.Count).Where(m => BitOperations.PopCount((uint)m) == 5)
-                .Select(m => cards.Where((c, i) => (m >> i & 1) == 1).ToArray()).OrderByDescending(FiveScore).First();
 
         /// <summary>The seated player's user id and picture, as the PLAYERS line carries them after the status (the robot has none).</summary>
         string[] SeatProfile(TableSeat s)

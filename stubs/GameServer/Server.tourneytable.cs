@@ -270,9 +270,15 @@ namespace BriteNo.GameServer
             var deal = t.Deal;
             int place = 0;
             foreach (var s in deal.Keys) Finish(t, s, ++place, deal[s]);
+            EndTourney(t, deal.Keys.First());
+        }
+
+        /// <summary>The tournament is over: its tables go and the last table hears its winner.</summary>
+        void EndTourney(GameTableState t, TableSeat winner)
+        {
             t.Tourney["Status"] = "Finished";
             RemoveTables(t.Tourney);
-            TableSend(t, "TOURNAMENTFINISHED", deal.Keys.First().Email);
+            TableSend(t, "TOURNAMENTFINISHED", winner.Email);
         }
 
         /// <summary>A player (or a watcher) opened the table: the level, its time left and his rank; play starts.</summary>
@@ -306,9 +312,7 @@ namespace BriteNo.GameServer
             {
                 var winner = t.Taken.First();
                 Finish(t, winner, 1);
-                t.Tourney["Status"] = "Finished";
-                RemoveTables(t.Tourney);
-                TableSend(t, "TOURNAMENTFINISHED", winner.Email);
+                EndTourney(t, winner);
                 return;
             }
             if (broke.Count > 0) SendRanks(t);
