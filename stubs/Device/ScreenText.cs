@@ -174,6 +174,8 @@ namespace BriteNo.Phone
             if (view == null) return "";
             var set = new List<string>();
             if (view is Android.Widget.TextView t && t.InputType != 0) set.Add("input " + t.InputType);
+            if (view is Xamarin.RangeSlider.RangeSliderControl slider)
+                set.Add("active " + slider.ActiveColor + ", default " + slider.DefaultColor + ", thumb " + slider.Thumb + "/" + slider.ThumbPressed);
             if (view.Background != null) set.Add("background " + view.Background);
             if (view.PaddingLeft != 0 || view.PaddingTop != 0 || view.PaddingRight != 0 || view.PaddingBottom != 0)
                 set.Add("padding " + view.PaddingLeft + "," + view.PaddingTop + "," + view.PaddingRight + "," + view.PaddingBottom);

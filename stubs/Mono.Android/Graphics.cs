@@ -32,11 +32,18 @@ namespace Android.Graphics
         public override string ToString() => _name;
     }
 
-    public class Bitmap : Java.Lang.Object { }
+    // A picture named by the resource it was decoded from.
+    public class Bitmap : Java.Lang.Object
+    {
+        readonly string _name;
+        public Bitmap(string resourceName = null) { _name = resourceName; }
+
+        public override string ToString() => _name ?? base.ToString();
+    }
 
     public static class BitmapFactory
     {
-        public static Bitmap DecodeResource(Android.Content.Res.Resources res, int id) { res.GetResourceEntryName(id); return new Bitmap(); }
+        public static Bitmap DecodeResource(Android.Content.Res.Resources res, int id) => new Bitmap(res.GetResourceEntryName(id));
     }
 
     public class Path : Java.Lang.Object

@@ -25,11 +25,18 @@ namespace Xamarin.Forms
             Context = activity;
             if (!_registered)
             {
-                // The renderer registry: the [assembly: ExportRenderer] attributes of the loaded assemblies.
+                // The renderer and effect registries: the [assembly: ExportRenderer] and [assembly: ExportEffect] attributes
+                // of the loaded assemblies, the app's own head and what it references among them (all of them are in an APK).
                 _registered = true;
+                foreach (var name in activity.GetType().Assembly.GetReferencedAssemblies()) Assembly.Load(name);
                 foreach (var assembly in AppDomain.CurrentDomain.GetAssemblies())
-                    if (!assembly.IsDynamic && Array.Exists(assembly.GetReferencedAssemblies(), a => a.Name == "Xamarin.Forms.Core"))
+                    if (!assembly.IsDynamic && Array.Exists(assembly.GetReferencedAssemblies(), a => a.Name == "Xamarin.Forms.Core" || a.Name == "Xamarin.Forms.Platform.Android"))
+                    {
                         Registrar.RegisterRenderers((HandlerAttribute[])assembly.GetCustomAttributes(typeof(HandlerAttribute), true));
+                        foreach (var group in assembly.GetCustomAttributesData())
+                            if (group.AttributeType == typeof(ResolutionGroupNameAttribute))
+                                Registrar.RegisterEffects((string)group.ConstructorArguments[0].Value, (ExportEffectAttribute[])assembly.GetCustomAttributes(typeof(ExportEffectAttribute), true));
+                    }
             }
             var loop = UiLoop.Main is UiLoop main && !main.IsStopped ? main : UiLoop.StartNew();
             Device.PlatformServices = new PhoneServices(loop);

@@ -31,7 +31,8 @@ namespace Xamarin.Forms.Platform.Android
         void SetElement(VisualElement element);
     }
 
-    public abstract class VisualElementRenderer<TElement> : ViewGroup, IVisualElementRenderer where TElement : VisualElement
+    // A renderer is its element's effect control provider: the element's effects attach to its native views.
+    public abstract class VisualElementRenderer<TElement> : ViewGroup, IVisualElementRenderer, IEffectControlProvider where TElement : VisualElement
     {
         [Obsolete("Use the constructor that takes a Context")]
         protected VisualElementRenderer() : this(Forms.Context) { }
@@ -54,10 +55,18 @@ namespace Xamarin.Forms.Platform.Android
             element.PropertyChanged += OnElementPropertyChanged;
             element.SizeChanged += (s, e) => { if (Element == s) OnLayout(true, 0, 0, (int)(element.Width * 3), (int)(element.Height * 3)); };
             OnElementChanged(new ElementChangedEventArgs<TElement>(old, element));
+            EffectUtilities.RegisterEffectControlProvider(this, old, element);
             if (old == null) OnAttachedToWindow();
         }
 
         protected virtual void OnElementChanged(ElementChangedEventArgs<TElement> e) { }
+
+        void IEffectControlProvider.RegisterEffect(Effect effect)
+        {
+            if (effect is PlatformEffect platformEffect) OnRegisterEffect(platformEffect);
+        }
+
+        protected virtual void OnRegisterEffect(PlatformEffect effect) => effect.SetContainer(this);
         protected virtual void OnElementPropertyChanged(object sender, PropertyChangedEventArgs e) { }
     }
 
@@ -78,6 +87,12 @@ namespace Xamarin.Forms.Platform.Android
         protected override void OnElementChanged(ElementChangedEventArgs<TView> e)
         {
             if (Control == null && e.NewElement != null && CreateNativeControl() is TNativeView control) SetNativeControl(control);
+        }
+
+        protected override void OnRegisterEffect(PlatformEffect effect)
+        {
+            base.OnRegisterEffect(effect);
+            effect.SetControl(Control);
         }
     }
 

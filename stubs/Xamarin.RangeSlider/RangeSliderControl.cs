@@ -11,9 +11,10 @@ namespace Xamarin.RangeSlider
 
         public Color ActiveColor { get; set; }
         public Color DefaultColor { get; set; }
-        Bitmap _thumb, _thumbPressed;
+        public Bitmap Thumb { get; private set; }
+        public Bitmap ThumbPressed { get; private set; }
 
-        public void SetCustomThumbImage(Bitmap thumb) => _thumb = thumb;
-        public void SetCustomThumbPressedImage(Bitmap thumbPressed) => _thumbPressed = thumbPressed;
+        public void SetCustomThumbImage(Bitmap thumb) => Thumb = thumb;
+        public void SetCustomThumbPressedImage(Bitmap thumbPressed) => ThumbPressed = thumbPressed;
     }
 }

@@ -9,12 +9,12 @@ using Android.Graphics;
 using Android.Views;
 using System;
 
-[assembly: ExportRenderer(typeof(ProfileImage), typeof(NativeProfileImageRenderer))]
+[assembly: ExportRenderer(typeof(NativeProfileImage), typeof(NativeProfileImageRenderer))]
 namespace BriteNo.Droid.CustomRenderer
 
 {
     /// <summary>
-    /// Clips a ProfileImage's content to a circle centred in the view.
+    /// Clips a NativeProfileImage's content to a circle centred in the view.
     /// </summary>
     class NativeProfileImageRenderer : ImageRenderer
     {

@@ -61,7 +61,7 @@ namespace BriteNo.Views.CocossharpGameTable.POPUPPAGES
                     lblStakesHeader.FontSize = 11;
                     lblStakes.FontSize = 11;
                 }
-                BlindsRangeSlider.Effects.Add(Effect.Resolve("EffectsSlider.NativeRangeSliderRenderer"));
+                BlindsRangeSlider.Effects.Add(Effect.Resolve("BriteNo.NativeRangeSliderRenderer"));
                 // Keeps the centre amount label in step with the slider. The handler is detached
                 // again in OnDisappearing and CleanUpView.
                 BlindsRangeSlider.UpperValueChanged += BlindsRangeSliderOnUpperValueChanged;
