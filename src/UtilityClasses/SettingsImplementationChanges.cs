@@ -62,7 +62,7 @@ namespace BriteNo.UtilityClasses
         public static bool AUTOMUCK { get => GetBool(nameof(AUTOMUCK), false); set => SetBool(nameof(AUTOMUCK), value); }
         public static bool IsAutopPostBlind { get => GetBool(nameof(IsAutopPostBlind), true); set => SetBool(nameof(IsAutopPostBlind), value); }
         public static string APPLOGINSTATUS { get => GetString(nameof(APPLOGINSTATUS), "Online"); set => SetString(nameof(APPLOGINSTATUS), value); }
-        public static string DefaultCreditSit { get => GetString(nameof(DefaultCreditSit), "Min"); set => SetString(nameof(DefaultCreditSit), value); }
+        public static string DefaultCreditSit { get => GetString(nameof(DefaultCreditSit), "SITMINILIMIT"); set => SetString(nameof(DefaultCreditSit), value); }
         public static string PreFlopBtn1 { get => GetString(nameof(PreFlopBtn1), "Min"); set => SetString(nameof(PreFlopBtn1), value); }
         public static string PreFlopBtn2 { get => GetString(nameof(PreFlopBtn2), "Big Blind"); set => SetString(nameof(PreFlopBtn2), value); }
         public static string PreFlopBtn3 { get => GetString(nameof(PreFlopBtn3), "Big Blind"); set => SetString(nameof(PreFlopBtn3), value); }

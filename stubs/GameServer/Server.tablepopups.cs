@@ -154,8 +154,11 @@ namespace BriteNo.GameServer
                 case "POSTBIGBLIND":
                     hand?.Actions.Add(Action(hand, Seat(1), f[0] == "POSTSMALLBLIND" ? "SB" : "BB", Amount(2), t.Seats[Seat(1)]?.Chips ?? 0));
                     break;
-                case "MOVE":   // MOVE seat action bet chips pot
-                    hand?.Actions.Add(Action(hand, Seat(1), At(2), Amount(3), Amount(4)));
+                case "REFOLD":   // REFOLD tableid seat: a fold, and a player leaving during the hand, who sends no MOVE
+                    hand?.Actions.Add(Action(hand, Seat(2), "FOLD", t.Seats[Seat(2)]?.Bet ?? 0, t.Seats[Seat(2)]?.Chips ?? 0));
+                    break;
+                case "MOVE":   // MOVE seat action bet chips pot (a fold is recorded from its REFOLD)
+                    if (At(2) != "FOLD") hand?.Actions.Add(Action(hand, Seat(1), At(2), Amount(3), Amount(4)));
                     break;
                 case "ROUND1": case "ROUND2": case "ROUND3":
                     if (hand == null) break;

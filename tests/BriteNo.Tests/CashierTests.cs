@@ -213,6 +213,40 @@ namespace BriteNo.Tests
         }
 
         [Fact]
+        public void ARefusedKycUploadShowsTheServersMessage()
+        {
+            using var app = OpenCashier();
+            app.Run("tap KYCDocumentBox");
+            app.ShowUntil("lblKYCNote \"U");
+            app.Run("tap btnUploadKYC");
+            app.ShowUntil("popup UploadKYCDocument");
+            app.Run("type lblPanNo ABC");
+            app.Run("tap SubmitButton");
+            string screen = app.ShowUntil("lblWithdrawMsg");
+            Assert.StartsWith("popup UploadKYCDocument", screen);
+            Assert.Contains("lblWithdrawMsg \"The PAN number has 10 characters.\"", screen);
+        }
+
+        [Fact]
+        public void AfterAnEmailChangeBindEmailOffersTheCodeFields()
+        {
+            using var app = OpenCashier();
+            app.Run("tap lblChangeEmail");
+            app.ShowUntil("lblOldEmail");
+            app.Run("type txtNewEmail p1@example.org");
+            app.Run("tap btnChangeEmail");
+            app.ShowUntil("E-mail address changed.");
+            app.Run("back");
+            app.Run("tap TabProfile");
+            app.Run("tap ProfileSettings.png");
+            app.ShowUntil("Bind E-mail");
+            app.Run("tap Bind E-mail");
+            string screen = app.ShowUntil("popup BindMailBox");
+            Assert.Contains("EmailOTP", screen);
+            Assert.DoesNotContain("Email Verified!!", screen);
+        }
+
+        [Fact]
         public void TheEmailAddressIsChanged()
         {
             using var app = OpenCashier();

@@ -60,6 +60,18 @@ namespace BriteNo.Tests
             Assert.StartsWith("MainTabPage > MainLobby > NewTourneyLobby", app.Run("show"));
         }
 
+        [Fact]
+        public void TheGiftIconOpensTheRewardsPageTheServerGave()
+        {
+            using var app = AppHarness.LoggedIn("player1", "pass123");
+            Assert.True(app.Server.WaitForReceived(l => l.StartsWith("API GetRewards"), TimeSpan.FromSeconds(10)));
+            app.Run("tap btnGift");
+            string screen = app.ShowUntil("popup GiftPopup");
+            Assert.StartsWith("popup GiftPopup", screen);
+            Assert.Contains("lblHeader \"Rewards\"", screen);
+            Assert.Contains("WebView ObjWebView app/rewards.asp", screen);
+        }
+
         [Theory]
         [InlineData("1.0.0.1", true)]
         [InlineData("1.0.0.0", false)]

@@ -149,6 +149,30 @@ namespace BriteNo.Tests
         }
 
         [Fact]
+        public void TheNameOnTheProfileOpensTheNicknameChangeAndTheNewNicknameShows()
+        {
+            using var app = ProfileOpen("player1", "pass123");
+            app.Run("tap lblPlayerName");
+            Assert.StartsWith("popup ChangeNicknamePopup", app.ShowUntil("popup ChangeNicknamePopup"));
+            app.Run("type UserName Ace_King");
+            app.Run("tap btnConfirm");
+            string screen = app.ShowUntil("lblPlayerName \"Ace_King\"");
+            Assert.StartsWith("MainTabPage > MainLobby > ProfilePage", screen);
+            Assert.Contains("lblPlayerName \"Ace_King\"", screen);
+        }
+
+        [Fact]
+        public void TheContactPopupOpensThePlayersFeedbackAndItsMessage()
+        {
+            using var app = ProfileOpen("player1", "pass123");
+            app.Run("tap ProfileContact.png");
+            app.Run("tap lblFeedback");
+            Assert.Matches("popup FeedbackRecordList(.*\\n)*.*row 0:(.*\\n)*.*\"Suggestion\"(.*\\n)*.*row 1:(.*\\n)*.*\"Complaint\"", app.ShowUntil("Complaint"));
+            app.Run("pick FeedBackListView 1");
+            Assert.Contains("The table froze during a hand yesterday.", app.ShowUntil("popup DetailedFeedbackMessage"));
+        }
+
+        [Fact]
         public void ATableThemeIsSavedAndTheOpenTablesAreTold()
         {
             using var app = SettingsOpen("player1", "pass123");

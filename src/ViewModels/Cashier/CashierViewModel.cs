@@ -344,6 +344,8 @@ namespace BriteNo.ViewModels.Cashier
             if (reply != null)
             {
                 App.objMainUserViewModel.UserEmailID = NewEmailId;
+                // The server takes the new address as not verified yet.
+                App.objMainUserViewModel.IsEmailVerified = false;
                 OldEmailId = NewEmailId;
                 NewEmailId = "";
                 ShowMessage((string)reply["Message"]);

@@ -142,10 +142,10 @@ namespace BriteNo.Views.Cashier
 			};
 			Grid.SetRow (formGrid, 1);
 			// All form rows have fixed heights. From top to bottom they are: 120 for the document
-			// images, 40 for captions and delete icons, a 10 spacer, four 55 rows for entries 3–6,
-			// 50 for submit, 20 for the note title and 110 for the note. That totals 460 units,
-			// and content taller than the star row is not scrolled.
-			foreach (var height in new double[] { 120, 40, 10, 55, 55, 55, 55, 50, 20, 110 })
+			// images, 40 for captions and delete icons, 30 for the server's message, four 55 rows for
+			// entries 3–6, 50 for submit, 20 for the note title and 110 for the note. That totals 480
+			// units, and content taller than the star row is not scrolled.
+			foreach (var height in new double[] { 120, 40, 30, 55, 55, 55, 55, 50, 20, 110 })
 				formGrid.RowDefinitions.Add (new RowDefinition { Height = new GridLength (height) });
 			// The star widths are 30/20/30/20. Each document spans two columns, which is 50% of
 			// the width, and its delete icon sits right-aligned in that pair's narrower 20 column.
@@ -243,6 +243,19 @@ namespace BriteNo.Views.Cashier
 			adharDeleteTap.Tapped += OnDelete2Click;
 			adharDeleteImage.GestureRecognizers.Add (adharDeleteTap);
 			formGrid.Children.Add (adharDeleteImage);
+
+			// A refused upload's message from the server, as the cashier page shows its answers.
+			var messageLabel = new Label {
+				FontSize = 13,
+				TextColor = Color.FromHex ("#F5A623"),
+				HorizontalTextAlignment = TextAlignment.Center,
+				VerticalOptions = LayoutOptions.Center
+			};
+			Grid.SetRow (messageLabel, 2);
+			Grid.SetColumnSpan (messageLabel, 4);
+			messageLabel.SetBinding (Label.TextProperty, "WithdrawMsg");
+			messageLabel.SetBinding (VisualElement.IsVisibleProperty, "IsShowWithdrawMsg");
+			formGrid.Children.Add (messageLabel);
 
 			// Every entry spans all four columns and binds Text to a property of the
 			// BindingContext named by textPath.
@@ -389,6 +402,7 @@ namespace BriteNo.Views.Cashier
 			RegisterName ("SubmitButton", submitImage);
 			RegisterName ("LblSubmitButton", submitLabel);
 			RegisterName ("KycNote1", noteLabel);
+			RegisterName ("lblWithdrawMsg", messageLabel);
 			RegisterName ("LoginPageLoder", loader);
 
 			// The fields are assigned only here, so the event handlers must not run before

@@ -33,6 +33,19 @@ namespace BriteNo.Views.Profile
             }
         }
         
+        private async void OnFeedbackClick(object sender, EventArgs args)
+        {
+            try
+            {
+                // The player's feedback and the replies to it open over this popup.
+                await PopupNavigation.Instance.PushAsync(new FeedbackRecordList(), true);
+            }
+            catch (Exception ex)
+            {
+                ModCommon.TraceLog("Error ContactPopup-OnFeedbackClick " + ex.Message.ToString());
+            }
+        }
+
         protected override void OnDisappearing()
         {
             base.OnDisappearing();

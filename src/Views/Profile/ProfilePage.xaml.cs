@@ -253,6 +253,30 @@ namespace BriteNo.Views.Profile
         }
         #endregion
 
+        #region OnPlayerNameClick
+        /// <summary>
+        /// OnPlayerNameClick event method used to navigate to ChangeNicknamePopup Page
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="args"></param>
+        private async void OnPlayerNameClick(object sender, EventArgs args)
+        {
+            try
+            {
+                if (!IsClicked)
+                {
+                    IsClicked = true;
+                    await PopupNavigation.Instance.PushAsync(new ChangeNicknamePopup(), true);
+                    IsClicked = false;
+                }
+            }
+            catch (Exception ex)
+            {
+                ModCommon.TraceLog("Error Profile-OnPlayerNameClick " + ex.Message.ToString());
+            }
+        }
+        #endregion
+
         #region OnStatClick
         /// <summary>
         /// OnStatClick event method used to navigate to Career Page
