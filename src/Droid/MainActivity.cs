@@ -7,6 +7,7 @@ using BriteNo.Models;
 [assembly: Xamarin.Forms.Dependency(typeof(BriteNo.Droid.CloseApplication))]
 [assembly: Xamarin.Forms.Dependency(typeof(BriteNo.Droid.ToastMessage))]
 [assembly: Xamarin.Forms.Dependency(typeof(BriteNo.Droid.AppVersion))]
+[assembly: Xamarin.Forms.Dependency(typeof(BriteNo.UtilityClasses.SoundHelperClass))]
 namespace BriteNo.Droid
 {
     [Activity(Label = "BriteNo", Icon = "@mipmap/icon", Theme = "@style/MainTheme", MainLauncher = true, ScreenOrientation = ScreenOrientation.Portrait,

@@ -36,12 +36,22 @@ namespace BriteNo.GameServer
         }
         bool SameMoney(JObject b, string moneyType) => (moneyType == "P") == IsPlayMoneyPlayer(b);
 
-        /// <summary>A copy of a table with its table server: this server's socket port.</summary>
+        /// <summary>A copy of a table with its table server (this server's socket port) and the players seated there now.</summary>
         JObject WithServer(JObject table)
         {
             var copy = (JObject)table.DeepClone();
             copy["TableServer"] = "127.0.0.1:" + SocketPort;
+            copy["TotalPlayers"] = Players(table).ToString();
             return copy;
+        }
+
+        /// <summary>The players seated at the table on the table server; none before anyone opened it.</summary>
+        int Players(JObject table)
+        {
+            GameTableState g;
+            lock (gameTables) gameTables.TryGetValue((string)table["tableid"], out g);
+            if (g == null) return 0;
+            lock (g) return g.Taken.Count();
         }
 
         /// <summary>The ring tables that pass every filter the lobby sent; an empty list means "any".</summary>
@@ -58,8 +68,8 @@ namespace BriteNo.GameServer
                 (string)t["MoneyType"] == money
                 && Any("GameTableType", (string)t["GameTableType"]) && Any("GameSpeed", (string)t["GameSpeed"])
                 && Any("Limit", (string)t["StakeType"]) && Any("Players", (string)t["Maxplayers"]) && Any("Stakes", (string)t["Stakes"])
-                && (!On("HF") || (int)t["TotalPlayers"] < (int)t["Maxplayers"])
-                && (!On("HE") || (int)t["TotalPlayers"] > 0)
+                && (!On("HF") || Players(t) < (int)t["Maxplayers"])
+                && (!On("HE") || Players(t) > 0)
                 && (!On("PT") || (bool)t["IsPassword"])
                 && (!On("Anonym") || (bool)t["IsAnonymous"])
                 && (!On("BB") || (bool)t["IsBadBeatJackpot"]));
@@ -70,7 +80,7 @@ namespace BriteNo.GameServer
         JObject GetMyActiveTableData(JObject b)
         {
             int user = (int?)b["UserId"] ?? 0;
-            // The ring tables where the player sits, or watches, on the table server now.
+            // The ring and home tables where the player sits, or watches, on the table server now.
             string email; lock (accounts) email = accounts.FirstOrDefault(a => a.UserId == user)?.UserEmail;
             List<GameTableState> open; lock (gameTables) open = gameTables.Values.ToList();
             var seats = new List<(string id, bool watcher)>();
@@ -80,7 +90,8 @@ namespace BriteNo.GameServer
                     if (g.Taken.Any(s => s.Email == email)) seats.Add((g.Id, false));
                     else if (g.Watchers.Any(w => !w.IsClosed && w.Account?.UserId == user)) seats.Add((g.Id, true));
                 }
-            var tables = seats.Select(s => RingTables().FirstOrDefault(t => (string)t["tableid"] == s.id) is JObject t
+            List<JObject> known; lock (homeTables) known = RingTables().Concat(homeTables).ToList();
+            var tables = seats.Select(s => known.FirstOrDefault(t => (string)t["tableid"] == s.id) is JObject t
                                            ? WithServer(t).Also(c => c["IsWatcher"] = s.watcher) : null).Where(t => t != null);
             // The running tournaments where the player holds a seat.
             List<GameTableState> running; lock (tourneyTables) running = tourneyTables.Values.ToList();

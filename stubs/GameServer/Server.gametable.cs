@@ -327,7 +327,8 @@ namespace BriteNo.GameServer
 
         void NextStreet(GameTableState t)
         {
-            foreach (var p in t.Taken) { t.Pot += p.Bet; p.Bet = 0; p.Acted = false; }
+            GatherBets(t);
+            foreach (var p in t.Taken) p.Acted = false;
             t.CurrentBet = 0; t.MinRaise = t.BB;
             TableSend(t, "POTAMT", Account.Num(t.Pot));
             if (t.Street == 3) { FinishHand(t); return; }
@@ -339,10 +340,25 @@ namespace BriteNo.GameServer
             NextTurn(t);
         }
 
+        /// <summary>The round's bets go to the pot, but what no other seat matched (an all-in called by a shorter stack) goes back to its owner.</summary>
+        void GatherBets(GameTableState t)
+        {
+            var top = t.Taken.OrderByDescending(p => p.Bet).Take(2).ToList();
+            double uncalled = top.Count == 0 ? 0 : top[0].Bet - (top.Count > 1 ? top[1].Bet : 0);
+            if (uncalled > 0)
+            {
+                var s = top[0];
+                s.Bet -= uncalled; s.InHand -= uncalled; s.Chips += uncalled;
+                TableSend(t, "VIEWCHIPS", s.No.ToString(), Account.Num(s.Bet));
+                TableSend(t, "CREDIT", s.Email, s.No.ToString(), Account.Num(s.Chips));
+            }
+            foreach (var p in t.Taken) { t.Pot += p.Bet; p.Bet = 0; }
+        }
+
         void FinishHand(GameTableState t)
         {
             if (!t.Playing) return;
-            foreach (var p in t.Taken) { t.Pot += p.Bet; p.Bet = 0; }
+            GatherBets(t);
             var live = t.Taken.Where(p => p.InPlay).ToList();
             while (live.Count > 1 && t.Board.Count < 5) t.Board.Add(Draw(t));
             List<TableSeat> winners; string handName = "";

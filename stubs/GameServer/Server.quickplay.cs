@@ -14,7 +14,7 @@ namespace BriteNo.GameServer
         {
             // Of the player's money's open tables with a free seat, the highest stakes whose minimum buy-in the chips cover; null when none.
             ApiMethods["QuickPlayNow"] = b => RingTables().Where(t => SameMoney(b, (string)t["MoneyType"]) && !(bool)t["IsPassword"]
-                                                 && (int)t["TotalPlayers"] < (int)t["Maxplayers"] && (double)t["Min_Limit"] <= ((double?)b["PlayerChips"] ?? 0))
+                                                 && Players(t) < (int)t["Maxplayers"] && (double)t["Min_Limit"] <= ((double?)b["PlayerChips"] ?? 0))
                                              .OrderByDescending(t => (double)t["BigBlind"]).Select(WithServer).FirstOrDefault();
             ApiMethods["HomeGameTable"] = HomeGameTable;
             ApiMethods["JoinPrivateTable"] = b =>

@@ -1,4 +1,4 @@
-// Stand-in for Android.Content, Android.Content.Res and Android.OS (Mono.Android): Context with its resources,
+// Stand-in for Android.Content, Android.Content.Res and Android.OS (Mono.Android): Context with its package and resources,
 // Bundle, Build and the manifest enums.
 using System;
 using System.Collections.Generic;
@@ -14,6 +14,9 @@ namespace Android.Content
 
         public Android.Content.Res.Resources Resources { get; } = new Android.Content.Res.Resources();
         public Android.Content.Res.AssetManager Assets { get; } = new Android.Content.Res.AssetManager();
+
+        // The app's package: here the assembly of its activity, which holds its Resource class.
+        public string PackageName => GetType().Assembly.GetName().Name;
     }
 }
 
@@ -30,6 +33,13 @@ namespace Android.Content.Res
         {
             public NotFoundException(string message) : base(message) { }
         }
+
+        // The id of a resource by its type ("raw", "drawable", …) and name in the package's Resource class; 0 when there is none.
+        public int GetIdentifier(string name, string defType, string defPackage) =>
+            AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic && a.GetName().Name == defPackage)
+                .Select(a => a.GetType(defPackage + ".Resource+" + char.ToUpperInvariant(defType[0]) + defType.Substring(1))).Where(t => t != null)
+                .Select(t => t.GetField(name, BindingFlags.Public | BindingFlags.Static)).Where(f => f != null && f.IsLiteral)
+                .Select(f => (int)f.GetRawConstantValue()).FirstOrDefault();
 
         public Android.Graphics.Drawables.Drawable GetDrawable(int id) => new Android.Graphics.Drawables.Drawable(GetResourceEntryName(id));
 

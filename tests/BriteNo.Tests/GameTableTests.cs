@@ -146,6 +146,67 @@ namespace BriteNo.Tests
             Assert.Contains("MainTabPage > MainLobby > NewGameLobby", app.ShowUntil("NewGameLobby"));
         }
 
+        [Fact]
+        public void ABuyInTheBalanceDoesNotCoverShowsTheServersMessage()
+        {
+            using var app = AtTable("funplayer", "fun123", "Fun Texas");
+            app.Server.FindAccount("funplayer").PlayerChip = 0;
+            app.Run("tap btnSit4");
+            app.ShowUntil("CreditForm");
+            string shown = app.Run("tap btnMin");
+            Assert.Contains("(toast \"You need between 400 and 2000 in your balance to sit.\")", shown.Contains("(toast") ? shown : app.ShowUntil("(toast"));
+            Assert.Contains("btnSit4", app.Run("show"));
+        }
+
+        /// <summary>Checks or calls until the hand's winner shows; what the phone printed meanwhile.</summary>
+        static string PlayToTheWinner(AppHarness app)
+        {
+            string seen = app.ShowUntil("btnCheckCall");
+            for (int poll = 0; poll < 100 && !seen.Contains("WINNER"); poll++)
+                seen += app.Run(app.Run("show").Contains("btnCheckCall") ? "tap btnCheckCall" : "show");
+            Assert.Contains("WINNER", seen);
+            return seen;
+        }
+
+        [Fact]
+        public void AHandAtTheTablePlaysItsSoundsAndNoneWithMuteAll()
+        {
+            using var app = AtTable("player1", "pass123");
+            Sit(app, 3);
+            Assert.Contains("(sound dealccard)", PlayToTheWinner(app));
+
+            app.Run("back");
+            app.Run("tap TabProfile");
+            app.Run("tap ProfileSettings.png");
+            app.ShowUntil("Switch Account");
+            app.Run("tap Sound");
+            app.ShowUntil("Mute All");
+            app.Run("tap Mute All");
+            app.Run("tap lblSaveButton");
+            Assert.True(SettingsImplementationChanges.IsMuteAll);
+            app.Run("back");
+            app.Run("tap TabActive");
+            app.ShowUntil("\"Istanbul\"");
+            app.Run("tap Istanbul");
+            Assert.DoesNotContain("(sound", PlayToTheWinner(app));
+        }
+
+        [Fact]
+        public void AnAllInCalledByAShorterStackGetsBackWhatWasNotCalled()
+        {
+            // A home game up to 150 big blinds: the robot sits with 100 (200), the player with 300.
+            using var app = QuickPlayTests.AtHomeGame("player1", "pass123", maxLimitIndex: 4);
+            Sit(app, 3, "btnMax");
+            app.ShowUntil("btnBetBar");
+            for (int tap = 0; tap < 150; tap++) app.Run("tap +");
+            Assert.Contains("ALL IN", app.Run("show"));
+            app.Run("tap btnBetBar");
+            // The robot calls with his 200: the pot is 400 and the 100 no one called is the player's again.
+            Assert.True(app.Server.WaitForReceived(l => l.StartsWith("LOBBY player1 ALLIN\tplayer1\t9001\t300"), TimeSpan.FromSeconds(5)));
+            Assert.Contains("\"POT 400\"", app.ShowUntil("\"POT 400\""));
+            Assert.Matches("Label \"Player One\"\\s+Label \"(100|300|500)\"", app.ShowUntil("WINNER"));
+        }
+
         /// <summary>The lobby's row of a ring table, with the table server the lobby names.</summary>
         static ModelLobbyData LobbyRow(Server server, string tableName)
         {

@@ -40,6 +40,19 @@ namespace BriteNo.Tests
         }
 
         [Fact]
+        public void ATablesPlayerCountRisesWhenTheUserSits()
+        {
+            using var app = LobbyOpen();
+            Assert.Matches("\"Istanbul\"(\\s+\\S+ \\S+){4}\\s+Label \"0/9\"", app.Run("show"));
+            app.Run("tap Istanbul");
+            app.ShowUntil("btnTableMenu");
+            GameTableTests.Sit(app, 3);
+            app.Run("back");
+            // The user and the dealer's robot.
+            Assert.Matches("\"Istanbul\"(\\s+\\S+ \\S+){4}\\s+Label \"2/9\"", app.ShowUntil("\"2/9\""));
+        }
+
+        [Fact]
         public void AProtectedTableOpensOnlyWithItsPassword()
         {
             using var app = LobbyOpen();

@@ -24,8 +24,33 @@ namespace BriteNo.Tests
             app.ShowUntil("BtnPlayNow");
             app.Run("tap BtnPlayNow");
             Assert.StartsWith("modal GameTable", app.ShowUntil("modal GameTable"));
-            // 800 chips: Ankara (5/10) is full and Izmir and Bursa (25/50) ask 1000, so Bodrum (pot-limit 5/10, 3 of 6) is chosen.
-            Assert.True(app.Server.WaitForReceived(l => l.StartsWith("LOBBY - JOINTBL\tplayer1\t2\t4\t"), TimeSpan.FromSeconds(10)));
+            // 800 chips: Izmir and Bursa (25/50) ask 1000, so the first 5/10 table with a free seat at the table server, Ankara, is chosen.
+            Assert.True(app.Server.WaitForReceived(l => l.StartsWith("LOBBY - JOINTBL\tplayer1\t1\t2\t"), TimeSpan.FromSeconds(10)));
+        }
+
+        /// <summary>Logs in and creates the home game "Friday" (blinds 1/2) from the side menu; its table opens.</summary>
+        internal static AppHarness AtHomeGame(string user, string password, int maxLimitIndex = 11)
+        {
+            var app = AppHarness.LoggedIn(user, password);
+            app.Run("tap ImgNavMenu");
+            app.Run("tap MenuHomeGame");
+            app.ShowUntil("BtnCreateTable");
+            app.Run("type txtTableName Friday");
+            app.Run("pick pickMaxLimit " + maxLimitIndex);
+            app.Run("tap BtnCreateTable");
+            Assert.Contains("modal GameTable", app.ShowUntil("btnTableMenu"));
+            return app;
+        }
+
+        [Fact]
+        public void AHomeGameSatAtIsOnTheActiveTab()
+        {
+            using var app = AtHomeGame("player1", "pass123");
+            GameTableTests.Sit(app, 3);
+            app.Run("back");
+            app.Run("tap TabActive");
+            string screen = app.ShowUntil("\"Friday\"");
+            Assert.Contains("lblActiveTableCount \"1\"", screen);
         }
 
         [Fact]

@@ -73,6 +73,17 @@ namespace BriteNo.Tests
         }
 
         [Fact]
+        public void ATickedTableSettingShowsItsTickedImage()
+        {
+            using var app = AtTable("player1", "pass123");
+            app.Run("tap btnTableMenu");
+            app.Run("tap btnTableSettings");
+            Assert.Matches("chkAUTOMUCK\\s+Image CheckLobbyFilter1\\s", app.ShowUntil("GameTableSettingPopup"));
+            app.Run("tap chkAUTOMUCK");
+            Assert.Matches("chkAUTOMUCK\\s+Image CheckLobbyFilter2\\s", app.Run("show"));
+        }
+
+        [Fact]
         public void AnotherPlayersProfileTakesANoteMutesHisChatAndReportsHim()
         {
             using var app = AtTable("player1", "pass123");

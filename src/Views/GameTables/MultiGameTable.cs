@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using BriteNo.Models;
 using BriteNo.UtilityClasses;
+using BriteNo.ViewModels.GameTables;
 using BriteNo.Views.Lobby;
 using Xamarin.Forms;
 
@@ -93,6 +94,7 @@ namespace BriteNo.Views.GameTables
             {
                 if (TableID == null || !ModCommon.ActiveGameList.TryGetValue(TableID, out object found) || !(found is GameTable page)) return;
                 ModCommon.IsGameTableOpen = true;
+                SetActiveTable(page);
                 foreach (var card in App.PlayerCardsList) card.IsSelected = card.TableID == TableID;
                 if (CurrentTable == page && Navigation.ModalStack.Contains(page)) return;
                 var previous = CurrentTable;
@@ -110,7 +112,15 @@ namespace BriteNo.Views.GameTables
         void ShowLobby()
         {
             ModCommon.IsGameTableOpen = false;
+            SetActiveTable(null);
             MessagingCenter.Send((App)Application.Current, "ShowTableGameTable", false);
+        }
+
+        /// <summary>The table in front is the active one (its messages show, its sounds play, its board animates); the others are not.</summary>
+        void SetActiveTable(GameTable front)
+        {
+            foreach (var table in ModCommon.ActiveGameList.Values.OfType<GameTable>())
+                if (table.BindingContext is GameTablesViewModel vm) vm.IsGameTabActive = table == front;
         }
 
         /// <summary>Leaves a table from the active-tables list.</summary>

@@ -17,10 +17,11 @@ namespace BriteNo.Views.GameTables.SubViews
             propertyChanged: (b, o, n) => ((CSTCheckBox)b).label.TextColor = Color.FromHex((string)n));
         public static readonly BindableProperty IsCheckedProperty = BindableProperty.Create(nameof(IsChecked), typeof(bool), typeof(CSTCheckBox), false,
             propertyChanged: (b, o, n) => ((CSTCheckBox)b).ShowState());
+        // Unless its user sets others, a box shows the images of the lobby's boxes (NewGameLobby.xaml).
         public static readonly BindableProperty ChackedImageSourceProperty = BindableProperty.Create(nameof(ChackedImageSource), typeof(ImageSource), typeof(CSTCheckBox), null,
-            propertyChanged: (b, o, n) => ((CSTCheckBox)b).ShowState());
+            propertyChanged: (b, o, n) => ((CSTCheckBox)b).ShowState(), defaultValueCreator: b => (ImageSource)"CheckLobbyFilter2");
         public static readonly BindableProperty UnCheckedImageSourceProperty = BindableProperty.Create(nameof(UnCheckedImageSource), typeof(ImageSource), typeof(CSTCheckBox), null,
-            propertyChanged: (b, o, n) => ((CSTCheckBox)b).ShowState());
+            propertyChanged: (b, o, n) => ((CSTCheckBox)b).ShowState(), defaultValueCreator: b => (ImageSource)"CheckLobbyFilter1");
 
         public string CheckID { get => (string)GetValue(CheckIDProperty); set => SetValue(CheckIDProperty, value); }
         public string CheckText { get => (string)GetValue(CheckTextProperty); set => SetValue(CheckTextProperty, value); }

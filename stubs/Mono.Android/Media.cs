@@ -1,0 +1,33 @@
+// Stand-in for Android.Media (Mono.Android): a MediaPlayer made from a raw resource; nothing is heard, each sound started is recorded.
+using System;
+using System.Collections.Concurrent;
+
+namespace Android.Media
+{
+    public class MediaPlayer : Java.Lang.Object
+    {
+        // Stand-in only: the names of the sounds started and not yet printed by the phone.
+        public static ConcurrentQueue<string> Played { get; } = new ConcurrentQueue<string>();
+
+        string _sound;
+        bool _released;
+
+        public event EventHandler Completion;
+
+        public float Volume { get; private set; } = 1;
+
+        public static MediaPlayer Create(Android.Content.Context context, int resid) => new MediaPlayer { _sound = context.Resources.GetResourceEntryName(resid) };
+
+        public void SetVolume(float leftVolume, float rightVolume) => Volume = Math.Max(leftVolume, rightVolume);
+
+        // The sound plays at once: it is recorded and the player has completed.
+        public void Start()
+        {
+            if (_released) throw new InvalidOperationException("MediaPlayer released");
+            Played.Enqueue(_sound);
+            Completion?.Invoke(this, EventArgs.Empty);
+        }
+
+        public void Release() => _released = true;
+    }
+}
