@@ -14,11 +14,10 @@ namespace Android.Media
 
         public event EventHandler Completion;
 
-        public float Volume { get; private set; } = 1;
-
         public static MediaPlayer Create(Android.Content.Context context, int resid) => new MediaPlayer { _sound = context.Resources.GetResourceEntryName(resid) };
 
-        public void SetVolume(float leftVolume, float rightVolume) => Volume = Math.Max(leftVolume, rightVolume);
+        // Nothing is heard, at any volume.
+        public void SetVolume(float leftVolume, float rightVolume) { }
 
         // The sound plays at once: it is recorded and the player has completed.
         public void Start()
