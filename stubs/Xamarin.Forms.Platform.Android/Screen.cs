@@ -94,6 +94,7 @@ namespace Xamarin.Forms.Platform.Android
             _loop = null;
             while (OpenedUris.TryDequeue(out _)) { }
             while (global::Android.Widget.Toast.Shown.TryDequeue(out _)) { }
+            while (global::Android.Media.MediaPlayer.Played.TryDequeue(out _)) { }
         }
 
         internal static void Attach(UiLoop loop)
