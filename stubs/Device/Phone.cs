@@ -126,6 +126,7 @@ namespace BriteNo.Phone
             while (Loop.Slow.TryDequeue(out var slow)) Line(output, "(the UI thread was busy " + slow + ")");
             while (Screen.OpenedUris.TryDequeue(out var uri)) Line(output, "(opened " + uri + ")");
             while (Android.Widget.Toast.Shown.TryDequeue(out var toast)) Line(output, "(toast \"" + toast + "\")");
+            while (Plugin.Share.CrossShare.Shared.TryDequeue(out var shared)) Line(output, "(shared " + System.IO.Path.GetFileName(shared) + ")");
             if (Finished) { Loop.Stop(); Line(output, "(app closed)"); }
             else if (before != null && TitleOrNull() is string now && now != before) Line(output, "now: " + now);
             return output.ToString();

@@ -64,6 +64,9 @@ namespace BriteNo.GameServer
             return row;
         }
 
+        /// <summary>The email a registered player (a robot: a negative id) sits under at the tournament's tables.</summary>
+        string SeatEmail(int id) { lock (accounts) return accounts.FirstOrDefault(a => a.UserId == id)?.UserEmail ?? "robot" + -id + "@table"; }
+
         /// <summary>The table where the player sits in the tournament, else its first.</summary>
         string TableIdOf(JObject t, int userId)
         {
@@ -90,9 +93,12 @@ namespace BriteNo.GameServer
             var prizes = (t["Prizes"] as JArray ?? new JArray()).Select(p => (string)p).ToList();
             double pool = Pool(t, players.Count);
             long chips = (long)t["StartChips"];
-            // The stacks at the running tables, else each player's starting chips.
+            // The stacks at the running tables (a player out has none), else each player's starting chips; the players ranked by them.
             var tables = TablesOf(t);
-            var stacks = tables.Count > 0 ? tables.SelectMany(x => { lock (x) return x.Taken.Select(s => s.Chips).ToList(); }).ToList() : players.Select(_ => (double)chips).ToList();
+            var seats = tables.SelectMany(x => { lock (x) return x.Taken.ToDictionary(s => s.Email, s => s.Chips); }).ToDictionary(s => s.Key, s => s.Value);
+            var stacks = tables.Count > 0 ? seats.Values.ToList() : players.Select(_ => (double)chips).ToList();
+            double ChipsOf(int id) => tables.Count == 0 ? chips : seats.TryGetValue(SeatEmail(id), out double c) ? c : 0;
+            players = players.OrderByDescending(ChipsOf).ToList();
             int n = 0;
             return new JObject
             {
@@ -106,7 +112,7 @@ namespace BriteNo.GameServer
                     n++;
                     return new JObject
                     {
-                        ["Sr"] = n.ToString(), ["Players"] = a?.UserName ?? RobotName(id), ["Chips"] = chips.ToString(), ["ShowTableId"] = TableIdOf(t, id),
+                        ["Sr"] = n.ToString(), ["Players"] = a?.UserName ?? RobotName(id), ["Chips"] = Account.Num(ChipsOf(id)), ["ShowTableId"] = TableIdOf(t, id),
                         ["TicketPayout"] = n <= prizes.Count ? prizes[n - 1] : "-", ["IsBounty"] = (bool?)t["IsBounty"] ?? false,
                         ["Bounty"] = (string)t["BountyFee"] ?? "", ["ProfileImageURL"] = a?.ProfileImageSource ?? ""
                     };
@@ -127,7 +133,7 @@ namespace BriteNo.GameServer
             {
                 ["REGALWD"] = open && !registered ? "Y" : "N", ["IsRegistered"] = registered ? "Y" : "N",
                 ["MinLimit"] = Fee(t).ToString(CultureInfo.InvariantCulture),
-                ["BountyType"] = t["BountyType"] ?? "", ["BountyFee"] = t["BountyFee"] ?? "", ["BountyPool"] = t["BountyPool"] ?? "",
+                ["BountyType"] = t["BountyType"] ?? "", ["BountyFee"] = t["BountyFee"] ?? "", ["BountyPool"] = t["BountyFee"] == null ? "" : Account.Num(Registered(t) * double.Parse((string)t["BountyFee"], CultureInfo.InvariantCulture)),
                 ["BountyDesc"] = t["BountyDesc"] ?? "", ["BountyPlayer"] = t["BountyPlayer"] ?? ""
             };
         }

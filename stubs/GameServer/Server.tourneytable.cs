@@ -91,7 +91,7 @@ namespace BriteNo.GameServer
                     Account a; lock (accounts) a = accounts.FirstOrDefault(x => x.UserId == id);
                     table.Seats[++seat] = new TableSeat
                     {
-                        No = seat, IsRobot = a == null, Email = a?.UserEmail ?? "robot" + -id + "@table", Name = a?.UserName ?? RobotName(id), Chips = (double)t["StartChips"]
+                        No = seat, IsRobot = a == null, Email = SeatEmail(id), Name = a?.UserName ?? RobotName(id), Chips = (double)t["StartChips"]
                     };
                 }
                 lock (tourneyTables) tourneyTables[t["TourID"] + "-" + table.Id] = table;

@@ -1,5 +1,5 @@
 // Stand-in for Android.Graphics and Android.Graphics.Drawables (Mono.Android): colours, typefaces, drawables
-// named by their resource, and a canvas that draws nothing.
+// named by their resource, bitmaps and a canvas that draw nothing.
 using System;
 
 namespace Android.Graphics
@@ -32,7 +32,24 @@ namespace Android.Graphics
         public override string ToString() => _name;
     }
 
-    public class Bitmap : Java.Lang.Object { }
+    // Nothing is drawn on this phone: a bitmap keeps only its size, and compressed it writes a note saying so.
+    public class Bitmap : Java.Lang.Object
+    {
+        public enum Config { Argb8888 }
+        public enum CompressFormat { Png, Jpeg }
+
+        public int Width { get; private set; }
+        public int Height { get; private set; }
+
+        public static Bitmap CreateBitmap(int width, int height, Config config) => new Bitmap { Width = width, Height = height };
+
+        public bool Compress(CompressFormat format, int quality, System.IO.Stream stream)
+        {
+            byte[] note = System.Text.Encoding.UTF8.GetBytes("Android stand-in: a " + Width + "x" + Height + " " + format + " picture; nothing is drawn on this phone, so it holds no pixels.\n");
+            stream.Write(note, 0, note.Length);
+            return true;
+        }
+    }
 
     public static class BitmapFactory
     {
@@ -57,6 +74,9 @@ namespace Android.Graphics
 
     public class Canvas
     {
+        public Canvas() { }
+        public Canvas(Bitmap bitmap) { }
+
         public int Save() => 1;
         public bool ClipPath(Path path) => true;
         public void Restore() { }

@@ -48,6 +48,7 @@ namespace Android.Views
         public void SetBackgroundDrawable(Drawable background) => Background = background;
         public void SetLayerType(LayerType layerType, Android.Graphics.Paint paint) => LayerType = layerType;
         public Android.Graphics.Bitmap GetDrawingCache(bool autoScale) => new Android.Graphics.Bitmap();
+        public void Draw(Android.Graphics.Canvas canvas) { }
         public T FindViewById<T>(int id) where T : View => Id == id ? this as T : null;
 
         public virtual bool OnTouchEvent(MotionEvent e) => false;

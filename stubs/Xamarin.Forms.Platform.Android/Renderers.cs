@@ -31,6 +31,12 @@ namespace Xamarin.Forms.Platform.Android
         void SetElement(VisualElement element);
     }
 
+    // Xamarin.Forms' Platform: the renderer made for an element shown, null when none is registered for it.
+    public static class Platform
+    {
+        public static IVisualElementRenderer GetRenderer(VisualElement element) => Screen.RendererOf(element) as IVisualElementRenderer;
+    }
+
     public abstract class VisualElementRenderer<TElement> : ViewGroup, IVisualElementRenderer where TElement : VisualElement
     {
         [Obsolete("Use the constructor that takes a Context")]

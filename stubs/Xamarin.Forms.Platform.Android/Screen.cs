@@ -67,8 +67,8 @@ namespace Xamarin.Forms.Platform.Android
             }
         }
 
-        // The top popup, else Root.
-        public static Page Top => Popups.LastOrDefault() ?? Root;
+        // The top popup shown (one hidden by IsVisible shows nothing), else Root.
+        public static Page Top => Popups.LastOrDefault(p => p.IsVisible) ?? Root;
 
         // The page a container shows: a NavigationPage's CurrentPage, a TabbedPage's tab, a FlyoutPage's Detail.
         public static Page Child(Page page) => page is FlyoutPage f ? (f.IsPresented ? f.Flyout : f.Detail) : (page as IPageContainer<Page>)?.CurrentPage;

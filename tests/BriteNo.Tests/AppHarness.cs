@@ -14,13 +14,13 @@ namespace BriteNo.Tests
         public string DataDirectory { get; } = Path.Combine(Path.GetTempPath(), "briteno-test-" + Guid.NewGuid().ToString("N"));
         public Phone.Phone Phone { get; private set; }
 
-        public AppHarness(bool withServer = true)
+        public AppHarness(bool withServer = true, string serverData = null)
         {
             if (!withServer)
             {
                 return;
             }
-            Server = new Server();
+            Server = new Server(serverData);
             // The app finds the lobby socket on the port after the web API's.
             for (int attempt = 0; ; attempt++)
             {
@@ -57,9 +57,9 @@ namespace BriteNo.Tests
         public string Run(string command) => Phone.Run(command);
 
         /// <summary>A first start, the language kept, and the account logged in.</summary>
-        public static AppHarness LoggedIn(string user, string password)
+        public static AppHarness LoggedIn(string user, string password, string serverData = null)
         {
-            var app = new AppHarness();
+            var app = new AppHarness(serverData: serverData);
             app.Launch();
             app.Run("tap lblConfirm");
             app.Run("type txt_UserName " + user);

@@ -1,4 +1,7 @@
+using System;
+using System.IO;
 using System.Linq;
+using System.Net.Sockets;
 using System.Text.RegularExpressions;
 using System.Threading;
 using BriteNo.GameServer;
@@ -56,6 +59,18 @@ namespace BriteNo.Tests
             TournamentFilters.ApplyFilters();
             Assert.Empty(TournamentFilters.Filter(all));
             Reset();
+        }
+
+        [Fact]
+        public void AfterTheTexasTabTheAllTabListsEveryTournamentAgain()
+        {
+            using var app = AppHarness.LoggedIn("player1", "pass123");
+            app.Run("tap TabTourney");
+            app.ShowUntil("Omaha Bounty Hunter");
+            app.Run("tap BtnTexas");
+            Assert.True(SpinWait.SpinUntil(() => !app.Run("show").Contains("Omaha Bounty Hunter"), 10000));
+            Assert.StartsWith("tapped", app.Run("tap BtnAllGames"));
+            Assert.Contains("Omaha Bounty Hunter", app.ShowUntil("Omaha Bounty Hunter"));
         }
 
         [Fact]
@@ -128,6 +143,43 @@ namespace BriteNo.Tests
             int prize = place.Groups[1].Value == "1" ? 22 : 0;
             Assert.Equal(prize.ToString(), place.Groups[2].Value);
             Assert.Equal(25000 - 11 + prize, app.Server.FindAccount("player1").PlayerChip);
+        }
+
+        [Fact]
+        public void ATournamentWonSharesTheWinnersPictureAndOpensOpponentsProfile()
+        {
+            // The server's data with a dealer's seed (data/gametable.json) whose shuffles let player1 win the heads-up.
+            string data = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "briteno-seed-" + Guid.NewGuid().ToString("N"))).FullName;
+            foreach (var file in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "data"))) File.Copy(file, Path.Combine(data, Path.GetFileName(file)));
+            File.WriteAllText(Path.Combine(data, "gametable.json"), File.ReadAllText(Path.Combine(data, "gametable.json")).Replace("\"Seed\": null", "\"Seed\": 1"));
+            using var app = AppHarness.LoggedIn("player1", "pass123", data);
+            Assert.Contains("lblMyRank \"Finished #1 Payout 22\"", AllInUntil(app, "Finished #", JoinSitAndGo(app, "Heads-Up Turbo")));
+            string screen = app.ShowUntil("(shared TourneyWinner", 40000);
+            Assert.Matches("\\(shared TourneyWinner.*\\.png\\)", screen);
+            Assert.Contains("OpponentsProfile", screen);
+            Directory.Delete(data, true);
+        }
+
+        [Fact]
+        public void ARunningTournamentsDetailsShowTheChipsAtItsTable()
+        {
+            using var app = AppHarness.LoggedIn("player1", "pass123");
+            // Player Two, on another phone, fills the heads-up sit-and-go beside its robot; player1 watches a hand.
+            using var other = new TcpClient("127.0.0.1", app.Server.SocketPort);
+            var line = new StreamWriter(other.GetStream()) { AutoFlush = true, NewLine = "\n" };
+            line.WriteLine("PLAYERLOGIN\tplayer2\tpass456");
+            line.WriteLine("REGISTERPLAYER\t305\tplayer2\t\tR\t127.0.0.1\tRM\tandroid");
+            app.Run("tap TabTourney");
+            app.ShowUntil("Heads-Up Turbo");
+            app.Run("tap Heads-Up Turbo");
+            app.ShowUntil("BtnOpenTable");
+            app.Run("tap BtnOpenTable");
+            app.ShowUntil("WINNER");
+            app.Run("back");
+            app.Run("tap Heads-Up Turbo");
+            var chips = Regex.Matches(app.ShowUntil("Chips: "), "Chips: (\\d+)").Select(m => m.Groups[1].Value).ToList();
+            Assert.Equal(2, chips.Count);
+            Assert.Contains(chips, c => c != "500");
         }
 
         [Fact]

@@ -461,12 +461,11 @@ namespace BriteNo.Views.GameTables
 				try
 				{
 					await Task.Delay(1000);
-					// The file name embeds DateTime.Now in the current culture's format, so each
-					// win gets a distinct name. The format's characters depend on the device
-					// locale.
+					// The file name embeds DateTime.Now in digits only, so each win gets a distinct
+					// name whatever the device locale (a locale's date separator '/' is no file name).
 					string targetPath = Path.Combine(
 				   DroidDependencyService.ExternalLocation,
-				   $"TourneyWinner{DateTime.Now}.png"
+				   $"TourneyWinner{DateTime.Now:yyyyMMddHHmmss}.png"
 				   );
 
 					// The captured image is copied into external storage so the share plugin can
@@ -480,8 +479,8 @@ namespace BriteNo.Views.GameTables
 					ModCommon.LogEvents("Screenshot saved to: " + targetPath, "I");
 
 					// The modal page is pushed before the share sheet opens, so the share opens on
-					// top of it.
-					await this.objGameTablesViewModel.Navigation.PushModalAsync(new Views.Cashgames.OpponentsProfile());
+					// top of it; on the app's navigation, as the table has closed by now.
+					await Application.Current.MainPage.Navigation.PushModalAsync(new Views.Cashgames.OpponentsProfile());
 					Plugin.Share.CrossShare.Current.ShareLocalFile(targetPath);
 					
 				}

@@ -92,15 +92,15 @@ namespace BriteNo.Views.Lobby
             }
         }
 
-        /// <summary>Shows the chosen tab's "on" image over the others.</summary>
+        /// <summary>Shows the chosen tab's "on" image over the others (by Opacity, as the page's layout sets them).</summary>
         void SetTab(Image selected)
         {
-            BtnAllGames_Over.IsVisible = selected == BtnAllGames_Over;
-            BtnTexas_Over.IsVisible = selected == BtnTexas_Over;
-            BtnOmaha_Over.IsVisible = selected == BtnOmaha_Over;
-            BtnAllGames.IsVisible = !BtnAllGames_Over.IsVisible;
-            BtnTexas.IsVisible = !BtnTexas_Over.IsVisible;
-            BtnOmaha.IsVisible = !BtnOmaha_Over.IsVisible;
+            BtnAllGames_Over.Opacity = selected == BtnAllGames_Over ? 1 : 0;
+            BtnTexas_Over.Opacity = selected == BtnTexas_Over ? 1 : 0;
+            BtnOmaha_Over.Opacity = selected == BtnOmaha_Over ? 1 : 0;
+            BtnAllGames.Opacity = 1 - BtnAllGames_Over.Opacity;
+            BtnTexas.Opacity = 1 - BtnTexas_Over.Opacity;
+            BtnOmaha.Opacity = 1 - BtnOmaha_Over.Opacity;
         }
 
         async void OnAllTab_Tapped(object sender, EventArgs e)
