@@ -127,6 +127,7 @@ namespace BriteNo.Phone
             while (Screen.OpenedUris.TryDequeue(out var uri)) Line(output, "(opened " + uri + ")");
             while (Android.Widget.Toast.Shown.TryDequeue(out var toast)) Line(output, "(toast \"" + toast + "\")");
             while (Android.Media.MediaPlayer.Played.TryDequeue(out var sound)) Line(output, "(sound " + sound + ")");
+            while (Plugin.Share.CrossShare.Shared.TryDequeue(out var shared)) Line(output, "(shared " + System.IO.Path.GetFileName(shared) + ")");
             if (Finished) { Loop.Stop(); Line(output, "(app closed)"); }
             else if (before != null && TitleOrNull() is string now && now != before) Line(output, "now: " + now);
             return output.ToString();

@@ -31,6 +31,12 @@ namespace Xamarin.Forms.Platform.Android
         void SetElement(VisualElement element);
     }
 
+    // Xamarin.Forms' Platform: the renderer made for an element shown, null when none is registered for it.
+    public static class Platform
+    {
+        public static IVisualElementRenderer GetRenderer(VisualElement element) => Screen.RendererOf(element) as IVisualElementRenderer;
+    }
+
     // A renderer is its element's effect control provider: the element's effects attach to its native views.
     public abstract class VisualElementRenderer<TElement> : ViewGroup, IVisualElementRenderer, IEffectControlProvider where TElement : VisualElement
     {
