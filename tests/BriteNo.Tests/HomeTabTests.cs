@@ -68,7 +68,7 @@ namespace BriteNo.Tests
             app.Run("tap btnGift");
             string screen = app.ShowUntil("popup GiftPopup");
             Assert.StartsWith("popup GiftPopup", screen);
-            Assert.Contains("lblHeader \"Rewards\"", screen);
+            Assert.Contains("lblHeader \"Loyalty Rewards\"", screen);
             Assert.Contains("WebView ObjWebView app/rewards.asp", screen);
         }
 
