@@ -1,6 +1,4 @@
-using System.IO;
 using System.Linq;
-using System.Net.Sockets;
 using BriteNo.UtilityClasses;
 using Xunit;
 
@@ -46,16 +44,7 @@ namespace BriteNo.Tests
         public void ARunningTournamentWatchedFromItsDetailsIsOnTheWatchingList()
         {
             using var app = AppHarness.LoggedIn("player1", "pass123");
-            // Player Two, on another phone, fills the heads-up sit-and-go beside its robot: it starts.
-            using var other = new TcpClient("127.0.0.1", app.Server.SocketPort);
-            var line = new StreamWriter(other.GetStream()) { AutoFlush = true, NewLine = "\n" };
-            line.WriteLine("PLAYERLOGIN\tplayer2\tpass456");
-            line.WriteLine("REGISTERPLAYER\t305\tplayer2\t\tR\t127.0.0.1\tRM\tandroid");
-            app.Run("tap TabTourney");
-            app.ShowUntil("Heads-Up Turbo");
-            app.Run("tap Heads-Up Turbo");
-            app.ShowUntil("BtnOpenTable");
-            app.Run("tap BtnOpenTable");
+            using var other = TourneyTests.WatchRunningHeadsUp(app);
             Assert.Contains("Player Two", app.ShowUntil("Player Two"));
             app.Run("back");
             app.Run("tap TabActive");

@@ -177,7 +177,7 @@ namespace BriteNo.Tests
         }
 
         [Fact]
-        public void TheKycTabShowsTheStatusAndOpensTheUpload()
+        public void TheKycTabShowsTheStatusAndOpensTheUploadWhichShowsARefusal()
         {
             using var app = OpenCashier();
             app.Run("tap KYCDocumentBox");
@@ -185,6 +185,13 @@ namespace BriteNo.Tests
             Assert.True(Got(app, "API GetKYCStatus"));
             app.Run("tap btnUploadKYC");
             Assert.StartsWith("popup UploadKYCDocument", app.ShowUntil("popup UploadKYCDocument"));
+
+            // A refused upload: the server's message shows on the popup.
+            app.Run("type lblPanNo ABC");
+            app.Run("tap SubmitButton");
+            string screen = app.ShowUntil("lblWithdrawMsg");
+            Assert.StartsWith("popup UploadKYCDocument", screen);
+            Assert.Contains("lblWithdrawMsg \"The PAN number has 10 characters.\"", screen);
         }
 
         [Fact]
@@ -213,41 +220,7 @@ namespace BriteNo.Tests
         }
 
         [Fact]
-        public void ARefusedKycUploadShowsTheServersMessage()
-        {
-            using var app = OpenCashier();
-            app.Run("tap KYCDocumentBox");
-            app.ShowUntil("lblKYCNote \"U");
-            app.Run("tap btnUploadKYC");
-            app.ShowUntil("popup UploadKYCDocument");
-            app.Run("type lblPanNo ABC");
-            app.Run("tap SubmitButton");
-            string screen = app.ShowUntil("lblWithdrawMsg");
-            Assert.StartsWith("popup UploadKYCDocument", screen);
-            Assert.Contains("lblWithdrawMsg \"The PAN number has 10 characters.\"", screen);
-        }
-
-        [Fact]
-        public void AfterAnEmailChangeBindEmailOffersTheCodeFields()
-        {
-            using var app = OpenCashier();
-            app.Run("tap lblChangeEmail");
-            app.ShowUntil("lblOldEmail");
-            app.Run("type txtNewEmail p1@example.org");
-            app.Run("tap btnChangeEmail");
-            app.ShowUntil("E-mail address changed.");
-            app.Run("back");
-            app.Run("tap TabProfile");
-            app.Run("tap ProfileSettings.png");
-            app.ShowUntil("Bind E-mail");
-            app.Run("tap Bind E-mail");
-            string screen = app.ShowUntil("popup BindMailBox");
-            Assert.Contains("EmailOTP", screen);
-            Assert.DoesNotContain("Email Verified!!", screen);
-        }
-
-        [Fact]
-        public void TheEmailAddressIsChanged()
+        public void TheEmailAddressIsChangedAndBindEmailThenOffersTheCodeFields()
         {
             using var app = OpenCashier();
             app.Run("tap lblChangeEmail");
@@ -257,6 +230,16 @@ namespace BriteNo.Tests
             Assert.True(Got(app, "API ChangeEmailAddress"));
             Assert.True(SpinWait.SpinUntil(() => app.Server.FindAccount("player1").EmailId == "p1@example.org", TimeSpan.FromSeconds(10)));
             Assert.Contains("E-mail address changed.", app.ShowUntil("E-mail address changed."));
+
+            // The new address is not verified yet: Bind E-mail asks for its code.
+            app.Run("back");
+            app.Run("tap TabProfile");
+            app.Run("tap ProfileSettings.png");
+            app.ShowUntil("Bind E-mail");
+            app.Run("tap Bind E-mail");
+            string screen = app.ShowUntil("popup BindMailBox");
+            Assert.Contains("EmailOTP", screen);
+            Assert.DoesNotContain("Email Verified!!", screen);
         }
     }
 }

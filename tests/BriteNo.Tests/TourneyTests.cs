@@ -160,12 +160,13 @@ namespace BriteNo.Tests
             Directory.Delete(data, true);
         }
 
-        [Fact]
-        public void ARunningTournamentsDetailsShowTheChipsAtItsTable()
+        /// <summary>
+        /// Player Two, on another phone, fills the heads-up sit-and-go beside its robot: it starts, and the player opens
+        /// its table from the details to watch. The other phone's connection is returned, to be closed by the caller.
+        /// </summary>
+        internal static TcpClient WatchRunningHeadsUp(AppHarness app)
         {
-            using var app = AppHarness.LoggedIn("player1", "pass123");
-            // Player Two, on another phone, fills the heads-up sit-and-go beside its robot; player1 watches a hand.
-            using var other = new TcpClient("127.0.0.1", app.Server.SocketPort);
+            var other = new TcpClient("127.0.0.1", app.Server.SocketPort);
             var line = new StreamWriter(other.GetStream()) { AutoFlush = true, NewLine = "\n" };
             line.WriteLine("PLAYERLOGIN\tplayer2\tpass456");
             line.WriteLine("REGISTERPLAYER\t305\tplayer2\t\tR\t127.0.0.1\tRM\tandroid");
@@ -174,6 +175,15 @@ namespace BriteNo.Tests
             app.Run("tap Heads-Up Turbo");
             app.ShowUntil("BtnOpenTable");
             app.Run("tap BtnOpenTable");
+            return other;
+        }
+
+        [Fact]
+        public void ARunningTournamentsDetailsShowTheChipsAtItsTable()
+        {
+            using var app = AppHarness.LoggedIn("player1", "pass123");
+            // player1 watches a hand.
+            using var other = WatchRunningHeadsUp(app);
             app.ShowUntil("WINNER");
             app.Run("back");
             app.Run("tap Heads-Up Turbo");
