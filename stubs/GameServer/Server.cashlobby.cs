@@ -19,7 +19,13 @@ namespace BriteNo.GameServer
             ApiMethods["ActiveTblListCount"] = b => ((JArray)GetMyActiveTableData(b)["TableListAll"]).Count(t => !(bool)t["IsWatcher"])
                                                     + ((JArray)GetMyActiveTableData(b)["MTTList"]).Count;
             ApiMethods["GetBannerList"] = b => new JObject { ["Banners"] = cashLobby["Banners"]?[Skin(b)] ?? new JArray() };
-            ApiMethods["GetRewards"] = b => cashLobby["Rewards"]?[Skin(b)];
+            ApiMethods["GetRewards"] = b =>
+            {
+                // The seed names the page; the link is to this server's own page of that name.
+                var rewards = cashLobby["Rewards"]?[Skin(b)]?.DeepClone();
+                if (rewards != null) rewards["PageLink"] = $"http://127.0.0.1:{HttpPort}/pages/{rewards["PageLink"]}";
+                return rewards;
+            };
             ApiMethods["GetMyEmailID"] = b =>
             {
                 int id = (int?)(b["UserId"] ?? b["PlayerID"]) ?? 0;

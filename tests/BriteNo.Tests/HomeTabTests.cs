@@ -69,7 +69,7 @@ namespace BriteNo.Tests
             string screen = app.ShowUntil("popup GiftPopup");
             Assert.StartsWith("popup GiftPopup", screen);
             Assert.Contains("lblHeader \"Loyalty Rewards\"", screen);
-            Assert.Contains("WebView ObjWebView app/rewards.asp", screen);
+            Assert.Contains($"WebView ObjWebView http://127.0.0.1:{app.Server.HttpPort}/pages/Rewards", screen);
         }
 
         [Theory]

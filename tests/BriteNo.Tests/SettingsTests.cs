@@ -173,6 +173,14 @@ namespace BriteNo.Tests
         }
 
         [Fact]
+        public void EmailUsOnTheContactPopupWritesToTheInfoAddressForAPlayMoneyPlayer()
+        {
+            using var app = ProfileOpen("funplayer", "fun123");
+            app.Run("tap ProfileContact.png");
+            Assert.Contains("(opened mailto:info@cardtable.example)", app.Run("tap lblPokerEmail"));
+        }
+
+        [Fact]
         public void ATableThemeIsSavedAndTheOpenTablesAreTold()
         {
             using var app = SettingsOpen("player1", "pass123");
