@@ -361,27 +361,54 @@ namespace BriteNo.GameServer
             GatherBets(t);
             var live = t.Taken.Where(p => p.InPlay).ToList();
             while (live.Count > 1 && t.Board.Count < 5) t.Board.Add(Draw(t));
-            List<TableSeat> winners; string handName = "";
-            if (live.Count == 1) winners = live;
-            else
+            var scores = live.ToDictionary(p => p, p => 0L);
+            if (live.Count > 1)
             {
                 TableSend(t, TableCardsLine(t));
-                var scored = live.Select(p => (Seat: p, Score: HandScore(p.Cards.Concat(t.Board).ToList()))).ToList();
-                long best = scored.Max(x => x.Score);
-                winners = scored.Where(x => x.Score == best).Select(x => x.Seat).ToList();
-                handName = HandNames[(int)(best >> 20)];
-                foreach (var x in scored)
+                foreach (var p in live)
                 {
-                    TableSend(t, "ALLPLAYERCARDS", x.Seat.No.ToString(), x.Seat.Email, $"{x.Seat.Cards[0]} {x.Seat.Cards[1]}");
-                    TableSend(t, "CRDCOMBINATION", t.Id, HandNames[(int)(x.Score >> 20)], x.Seat.No.ToString());
+                    scores[p] = HandScore(p.Cards.Concat(t.Board).ToList());
+                    TableSend(t, "ALLPLAYERCARDS", p.No.ToString(), p.Email, $"{p.Cards[0]} {p.Cards[1]}");
+                    TableSend(t, "CRDCOMBINATION", t.Id, HandNames[(int)(scores[p] >> 20)], p.No.ToString());
                 }
             }
-            double share = Math.Floor(t.Pot / winners.Count * 100) / 100;
-            string split = winners.Count > 1 ? "SPLIT:" + string.Join(",", winners.Select(w => w.No)) : "";
-            foreach (var w in winners)
+            // The pots (0 the main pot, then the side pots): each all-in of a player still in the hand caps a pot at what he put in;
+            // a pot takes from everyone's chips in the hand up to its cap, and goes to the best hands among those still in it who matched it.
+            var pots = new List<(double Amount, List<TableSeat> Eligible)>();
+            double lower = 0;
+            foreach (double cap in live.Where(p => p.AllIn).Select(p => p.InHand).Append(t.Taken.Max(p => p.InHand)).Distinct().OrderBy(c => c))
             {
-                w.Chips += share;
-                TableSend(t, "WINNER", w.Email, w.Name, w.No.ToString(), Account.Num(share) + "#" + handName, t.Id, t.Hand.ToString(), Account.Num(t.Pot), "", "", "", "", split);
+                double amount = t.Taken.Sum(p => Math.Max(0, Math.Min(p.InHand, cap) - lower));
+                var eligible = live.Where(p => !p.AllIn || p.InHand >= cap).ToList();
+                if (pots.Count > 0 && (eligible.Count == 0 || eligible.SequenceEqual(pots[^1].Eligible))) pots[^1] = (pots[^1].Amount + amount, pots[^1].Eligible);
+                else pots.Add((amount, eligible));
+                lower = cap;
+            }
+            pots[0] = (pots[0].Amount + t.Pot - pots.Sum(p => p.Amount), pots[0].Eligible);   // what a player who left put in
+            var won = new Dictionary<TableSeat, double>();
+            List<TableSeat> winners = null;
+            for (int i = 0; i < pots.Count; i++)
+            {
+                long best = pots[i].Eligible.Max(p => scores[p]);
+                var potWinners = pots[i].Eligible.Where(p => scores[p] == best).ToList();
+                double share = Math.Floor(pots[i].Amount / potWinners.Count * 100) / 100;
+                TableSend(t, "SIDEPOT", i.ToString(), Account.Num(pots[i].Amount));
+                TableSend(t, "MOVESIDEPOT", i.ToString(), potWinners[0].No.ToString());
+                foreach (var w in potWinners)
+                {
+                    // The table splits the main pot between its winners' seats; a split side pot moves to its first winner.
+                    if (i == 0 && potWinners.Count > 1) TableSend(t, "SPLIPLAYERCHIP", Account.Num(share), w.No.ToString());
+                    w.Chips += share;
+                    won[w] = won.GetValueOrDefault(w) + share;
+                }
+                winners ??= potWinners;
+            }
+            string split = winners.Count > 1 ? "SPLIT:" + string.Join(",", winners.Select(w => w.No)) : "";
+            // The main pot's winners come last: the table moves the main pot to the seat of the last WINNER.
+            foreach (var w in won.Keys.OrderBy(w => winners.Contains(w)))
+            {
+                string handName = live.Count > 1 ? HandNames[(int)(scores[w] >> 20)] : "";
+                TableSend(t, "WINNER", w.Email, w.Name, w.No.ToString(), Account.Num(won[w]) + "#" + handName, t.Id, t.Hand.ToString(), Account.Num(t.Pot), "", "", "", "", winners.Contains(w) ? split : "");
                 TableSend(t, "CREDIT", w.Email, w.No.ToString(), Account.Num(w.Chips));
             }
             t.Pot = 0; t.Playing = false;

@@ -56,6 +56,15 @@ namespace BriteNo.Tests
 
         public string Run(string command) => Phone.Run(command);
 
+        /// <summary>A copy of the server's data whose dealer shuffles from the seed (data/gametable.json), for a deal known beforehand.</summary>
+        public static string SeededData(int seed)
+        {
+            string data = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "briteno-seed-" + Guid.NewGuid().ToString("N"))).FullName;
+            foreach (var file in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "data"))) File.Copy(file, Path.Combine(data, Path.GetFileName(file)));
+            File.WriteAllText(Path.Combine(data, "gametable.json"), File.ReadAllText(Path.Combine(data, "gametable.json")).Replace("\"Seed\": null", "\"Seed\": " + seed));
+            return data;
+        }
+
         /// <summary>A first start, the language kept, and the account logged in.</summary>
         public static AppHarness LoggedIn(string user, string password, string serverData = null)
         {

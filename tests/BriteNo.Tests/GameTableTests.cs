@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Concurrent;
+using System.IO;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Text.RegularExpressions;
@@ -163,7 +164,10 @@ namespace BriteNo.Tests
         {
             string seen = app.ShowUntil("btnCheckCall");
             for (int poll = 0; poll < 100 && !seen.Contains("WINNER"); poll++)
-                seen += app.Run(app.Run("show").Contains("btnCheckCall") ? "tap btnCheckCall" : "show");
+            {
+                string shown = app.Run("show");
+                seen += shown + app.Run(shown.Contains("btnCheckCall") ? "tap btnCheckCall" : "show");
+            }
             Assert.Contains("WINNER", seen);
             return seen;
         }
@@ -173,7 +177,10 @@ namespace BriteNo.Tests
         {
             using var app = AtTable("player1", "pass123");
             Sit(app, 3);
-            Assert.Contains("(sound dealccard)", PlayToTheWinner(app));
+            string seen = PlayToTheWinner(app);
+            Assert.Contains("(sound dealccard)", seen);
+            // The pot goes to the winner's seat with its sound.
+            Assert.Contains("(sound pot)", seen.Contains("(sound pot)") ? seen : app.ShowUntil("(sound pot)"));
 
             app.Run("back");
             app.Run("tap TabProfile");
@@ -205,6 +212,34 @@ namespace BriteNo.Tests
             Assert.True(app.Server.WaitForReceived(l => l.StartsWith("LOBBY player1 ALLIN\tplayer1\t9001\t300"), TimeSpan.FromSeconds(5)));
             Assert.Contains("\"POT 400\"", app.ShowUntil("\"POT 400\""));
             Assert.Matches("Label \"Player One\"\\s+Label \"(100|300|500)\"", app.ShowUntil("WINNER"));
+        }
+
+        [Fact]
+        public void AShortAllInWhoWinsTakesOnlyTheMainPotAndTheSidePotGoesToTheBestOfTheOthers()
+        {
+            // Player One all in for 40, Player Two for 200 and the robot calls his 200: the dealer's seed gives Player One a flush,
+            // Player Two a pair and the robot less.
+            string data = AppHarness.SeededData(4);
+            using var server = new Server(data);
+            var sent = new ConcurrentQueue<string>();
+            server.Log += l => { if (l.StartsWith("SEND player1 ")) sent.Enqueue(l.Substring(13)); };
+            server.Start(0, 0);
+            using var one = new TablePopupsTests.OtherPlayer(server, "player1", "1", 3, 40);
+            using var two = new TablePopupsTests.OtherPlayer(server, "player2", "1", 5, 200);
+            Assert.True(SpinWait.SpinUntil(() =>
+            {
+                one.Send("ALLIN\tplayer1\t1\t0");
+                two.Send("ALLIN\tplayer2\t1\t0");
+                Thread.Sleep(100);
+                return sent.Any(l => l.StartsWith("CLEARINSTANCE"));
+            }, TimeSpan.FromSeconds(10)));
+            // The main pot, three times his 40, is Player One's; the side pot, what the others put in above it, is Player Two's.
+            var end = sent.SkipWhile(l => !l.StartsWith("SIDEPOT")).ToList();
+            Assert.Equal(new[] { "SIDEPOT\t0\t120", "MOVESIDEPOT\t0\t3", "SIDEPOT\t1\t320", "MOVESIDEPOT\t1\t5" }, end.Take(4));
+            Assert.Contains("CREDIT\tplayer1\t3\t120", end);
+            Assert.Contains("CREDIT\tplayer2\t5\t320", end);
+            Assert.DoesNotContain(end, l => l.StartsWith("WINNER\trobot"));
+            Directory.Delete(data, true);
         }
 
         /// <summary>The lobby's row of a ring table, with the table server the lobby names.</summary>

@@ -26,7 +26,7 @@ namespace BriteNo.Tests
         }
 
         /// <summary>Another player at the table, on his own connection to the table server.</summary>
-        sealed class OtherPlayer : IDisposable
+        internal sealed class OtherPlayer : IDisposable
         {
             readonly TcpClient client = new TcpClient();
             readonly StreamWriter writer;

@@ -149,9 +149,7 @@ namespace BriteNo.Tests
         public void ATournamentWonSharesTheWinnersPictureAndOpensOpponentsProfile()
         {
             // The server's data with a dealer's seed (data/gametable.json) whose shuffles let player1 win the heads-up.
-            string data = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "briteno-seed-" + Guid.NewGuid().ToString("N"))).FullName;
-            foreach (var file in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "data"))) File.Copy(file, Path.Combine(data, Path.GetFileName(file)));
-            File.WriteAllText(Path.Combine(data, "gametable.json"), File.ReadAllText(Path.Combine(data, "gametable.json")).Replace("\"Seed\": null", "\"Seed\": 1"));
+            string data = AppHarness.SeededData(1);
             using var app = AppHarness.LoggedIn("player1", "pass123", data);
             Assert.Contains("lblMyRank \"Finished #1 Payout 22\"", AllInUntil(app, "Finished #", JoinSitAndGo(app, "Heads-Up Turbo")));
             string screen = app.ShowUntil("(shared TourneyWinner", 40000);

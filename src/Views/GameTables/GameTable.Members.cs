@@ -403,6 +403,8 @@ namespace BriteNo.Views.GameTables
                     if (IsRITTable) foreach (var card in new[] { TableRITCard1, TableRITCard2, TableRITCard3, TableRITCard4, TableRITCard5 }) card?.SetCardValue(GameCardValues.CLEARIMAGE);
                     objBaseGameTable?.NotifyPlayerControl(0, "CLEARTABLECARDS", new[] { "" });
                     objGameTablesViewModel.PotValue = 0;
+                    ObjMainPot = SplitPotCount = 0;
+                    splitPotList.Clear();
                     isRoundCommand = OpenCardGroup1 = OpenCardGroup2 = false;
                     HideActionControlButtons();
                     ShowHideBetBar(false);
@@ -551,6 +553,26 @@ namespace BriteNo.Views.GameTables
                             break;
                         case "THISHAND":
                             CurrentHandDeatials = new LastHandDetailsList { HandNumber = Convert.ToInt64(cmd[1]) };
+                            break;
+                        case "SPLIPLAYERCHIP":   // SPLIPLAYERCHIP amount seat: a seat's share of the split main pot
+                            SplitPotCount++;
+                            splitPotList[Convert.ToInt32(cmd[2])] = (float)Convert.ToDouble(cmd[1], CultureInfo.InvariantCulture);
+                            break;
+                        case "SIDEPOT":   // SIDEPOT index amount: 0 the main pot, 1-9 the side pots
+                            int potIndex = Convert.ToInt32(cmd[1]);
+                            if (potIndex == 0) ObjMainPot = Convert.ToDouble(cmd[2], CultureInfo.InvariantCulture);
+                            else new[] { SidePot1, SidePot2, SidePot3, SidePot4, SidePot5, SidePot6, SidePot7, SidePot8, SidePot9 }[potIndex - 1].PlayerChipValue = Convert.ToDouble(cmd[2], CultureInfo.InvariantCulture);
+                            break;
+                        case "MOVESIDEPOT":   // MOVESIDEPOT index seat: the seat the pot goes to
+                            moveSidePotArray[Convert.ToInt32(cmd[1])] = Convert.ToInt32(cmd[2]);
+                            break;
+                        case "POTCHIP":
+                        case "POTAMT":   // POTAMT pot
+                            ObjMainPot = Convert.ToDouble(cmd[1], CultureInfo.InvariantCulture);
+                            break;
+                        case "WINNER":   // WINNER email name seat amount#hand …: the pot goes to the winner's seat
+                            await CollectAllChipsToPot();
+                            MovePotToWinner(Convert.ToInt32(cmd[3]));
                             break;
                         case "CLOSETABLE":
                         case "CLOSETBL":
