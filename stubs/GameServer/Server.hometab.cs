@@ -59,7 +59,7 @@ namespace BriteNo.GameServer
             return new { Status = true, Message = "Daily reward credited.", PlayerChip = account.PlayerChip };
         }
 
-        /// <summary>The home screen's web banners (GET BaseURL + "APP/mobile/&lt;banner&gt;.asp"): a plain page with the banner's text.</summary>
+        /// <summary>The home screen's web banners (GET BaseURL + "APP/mobile/&lt;banner&gt;.asp") and the default rewards page (BaseURL + "/app/rewards.asp"): a plain page with its text.</summary>
         (int status, string contentType, string body) WebBannerPage(string path)
         {
             Record($"PAGE {path}");
