@@ -64,7 +64,7 @@ namespace BriteNo.Tests
             app.Run("tap btnBetBar");
             Assert.True(app.Server.WaitForReceived(l => Regex.IsMatch(l, "^LOBBY player1 (BET|RAISE)\tplayer1\t1\t" + (int.Parse(before) + 2) + "$"), TimeSpan.FromSeconds(5)));
             // Then check or call down to the showdown: the board, the robot's cards and the winner.
-            for (int poll = 0; poll < 100 && !screen.Contains("WINNER"); poll++)
+            for (var end = DateTime.UtcNow.AddMinutes(1); DateTime.UtcNow < end && !screen.Contains("WINNER"); )
             {
                 screen = app.Run("show");
                 if (screen.Contains("btnCheckCall")) app.Run("tap btnCheckCall");
@@ -163,7 +163,7 @@ namespace BriteNo.Tests
         static string PlayToTheWinner(AppHarness app)
         {
             string seen = app.ShowUntil("btnCheckCall");
-            for (int poll = 0; poll < 100 && !seen.Contains("WINNER"); poll++)
+            for (var end = DateTime.UtcNow.AddMinutes(1); DateTime.UtcNow < end && !seen.Contains("WINNER"); )
             {
                 string shown = app.Run("show");
                 seen += shown + app.Run(shown.Contains("btnCheckCall") ? "tap btnCheckCall" : "show");

@@ -106,7 +106,7 @@ namespace BriteNo.Tests
             GameTableTests.Sit(app, 3);
             // One hand checked or called down to its winner.
             string screen = "";
-            for (int poll = 0; poll < 100 && !screen.Contains("WINNER"); poll++)
+            for (var end = DateTime.UtcNow.AddMinutes(1); DateTime.UtcNow < end && !screen.Contains("WINNER"); )
             {
                 screen = app.Run("show");
                 if (screen.Contains("btnCheckCall")) app.Run("tap btnCheckCall");

@@ -115,10 +115,10 @@ namespace BriteNo.Tests
             return app.ShowUntil("Next level in:");
         }
 
-        /// <summary>All in at each turn until the screen shows the text.</summary>
+        /// <summary>All in at each turn until the screen shows the text, for two minutes at most.</summary>
         static string AllInUntil(AppHarness app, string text, string screen)
         {
-            for (int poll = 0; poll < 600 && !screen.Contains(text); poll++)
+            for (var end = DateTime.UtcNow.AddMinutes(2); DateTime.UtcNow < end && !screen.Contains(text); )
             {
                 screen = app.Run("show");
                 if (!screen.Contains("btnBetBar")) { Thread.Sleep(100); continue; }
@@ -126,6 +126,17 @@ namespace BriteNo.Tests
                 app.Run("tap btnBetBar");
             }
             return screen;
+        }
+
+        /// <summary>
+        /// The tournament over, its table closes 10 s later; a won one also shares the winner's picture and opens OpponentsProfile
+        /// on the app's page 6 s after that. Both are waited for, so none of it reaches the next test's app (the tests share one process).
+        /// </summary>
+        static string TableClosedAfterTheEnd(AppHarness app, string screen)
+        {
+            if (screen.Contains("Finished #1 ")) return app.ShowUntil("(shared TourneyWinner", 40000);
+            Assert.True(SpinWait.SpinUntil(() => ModCommon.ActiveGameList.Count == 0, 30000));
+            return app.ShowUntil("MainTabPage");
         }
 
         [Fact]
@@ -143,6 +154,7 @@ namespace BriteNo.Tests
             int prize = place.Groups[1].Value == "1" ? 22 : 0;
             Assert.Equal(prize.ToString(), place.Groups[2].Value);
             Assert.Equal(25000 - 11 + prize, app.Server.FindAccount("player1").PlayerChip);
+            TableClosedAfterTheEnd(app, screen);
         }
 
         [Fact]
@@ -151,8 +163,9 @@ namespace BriteNo.Tests
             // The server's data with a dealer's seed (data/gametable.json) whose shuffles let player1 win the heads-up.
             string data = AppHarness.SeededData(1);
             using var app = AppHarness.LoggedIn("player1", "pass123", data);
-            Assert.Contains("lblMyRank \"Finished #1 Payout 22\"", AllInUntil(app, "Finished #", JoinSitAndGo(app, "Heads-Up Turbo")));
-            string screen = app.ShowUntil("(shared TourneyWinner", 40000);
+            string screen = AllInUntil(app, "Finished #", JoinSitAndGo(app, "Heads-Up Turbo"));
+            Assert.Contains("lblMyRank \"Finished #1 Payout 22\"", screen);
+            screen = TableClosedAfterTheEnd(app, screen);
             Assert.Matches("\\(shared TourneyWinner.*\\.png\\)", screen);
             Assert.Contains("OpponentsProfile", screen);
             Directory.Delete(data, true);
@@ -193,14 +206,18 @@ namespace BriteNo.Tests
         [Fact]
         public void APlayerOutOfChipsInTheRebuyPeriodRebuysAndPlaysOn()
         {
-            using var app = AppHarness.LoggedIn("player1", "pass123");
-            // All in until the player loses his chips (the robot rebuys when it loses): the rebuy is offered.
+            // The server's data with a dealer's seed whose first shuffle loses player1 his first all in: unseeded, he could win
+            // hand after hand (the robot rebuys) and even the tournament, when the robot's rebuys run out, before the offer came.
+            string data = AppHarness.SeededData(3);
+            using var app = AppHarness.LoggedIn("player1", "pass123", data);
+            // All in until the player loses his chips: the rebuy is offered.
             string screen = AllInUntil(app, "ImgRebuy1", JoinSitAndGo(app, "Rebuy Turbo"));
             Assert.Contains("lblTourneyPopupHeader \"REBUY\"", screen);
             app.Run("tap ImgRebuy1");
             // The buy-in once more from the balance, the starting chips to the seat, and play goes on.
             Assert.True(SpinWait.SpinUntil(() => app.Server.FindAccount("player1").PlayerChip == 25000 - 11 - 11, 10000));
             Assert.Contains("btnBetBar", app.ShowUntil("btnBetBar", 30000));
+            Directory.Delete(data, true);
         }
 
         [Fact]
@@ -209,7 +226,7 @@ namespace BriteNo.Tests
             using var app = AppHarness.LoggedIn("player1", "pass123");
             string screen = JoinSitAndGo(app, "Rebuy Turbo");
             // Check or call until the break after the first level.
-            for (int poll = 0; poll < 400 && !screen.Contains("Tournament resumes in:"); poll++)
+            for (var end = DateTime.UtcNow.AddMinutes(1); DateTime.UtcNow < end && !screen.Contains("Tournament resumes in:"); )
             {
                 screen = app.Run("show");
                 if (screen.Contains("btnCheckCall")) app.Run("tap btnCheckCall"); else Thread.Sleep(100);
@@ -234,9 +251,11 @@ namespace BriteNo.Tests
             var mine = Regex.Match(screen, "\"player1\"\\s+Label \"([\\d.]+)\"");
             Assert.True(mine.Success, screen);
             app.Run("tap ImgAccept");
-            var place = Regex.Match(app.ShowUntil("Finished #"), "lblMyRank \"Finished #\\d Payout ([\\d.]+)\"");
+            screen = app.ShowUntil("Finished #");
+            var place = Regex.Match(screen, "lblMyRank \"Finished #\\d Payout ([\\d.]+)\"");
             Assert.Equal(mine.Groups[1].Value, place.Groups[1].Value);
             Assert.Equal(25000 - 11 + double.Parse(place.Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture), app.Server.FindAccount("player1").PlayerChip, 2);
+            TableClosedAfterTheEnd(app, screen);
         }
 
         [Fact]
