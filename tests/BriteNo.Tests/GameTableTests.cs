@@ -64,13 +64,7 @@ namespace BriteNo.Tests
             app.Run("tap btnBetBar");
             Assert.True(app.Server.WaitForReceived(l => Regex.IsMatch(l, "^LOBBY player1 (BET|RAISE)\tplayer1\t1\t" + (int.Parse(before) + 2) + "$"), TimeSpan.FromSeconds(5)));
             // Then check or call down to the showdown: the board, the robot's cards and the winner.
-            for (var end = DateTime.UtcNow.AddMinutes(1); DateTime.UtcNow < end && !screen.Contains("WINNER"); )
-            {
-                screen = app.Run("show");
-                if (screen.Contains("btnCheckCall")) app.Run("tap btnCheckCall");
-                else Thread.Sleep(100);
-            }
-            Assert.Contains("WINNER", screen);
+            screen = PlayToTheWinner(app);
             Assert.True(SpinWait.SpinUntil(() => { var s = Stacks(app.Run("show")); return s.Length == 2 && s.Sum() == 400 && s.Max() > 200; }, TimeSpan.FromSeconds(5)) || screen.Contains("SPLIT"));
             Assert.Contains(app.Server.Received, l => l.StartsWith("LOBBY player1 CHECK") || l.StartsWith("LOBBY player1 CALL"));
         }
@@ -160,7 +154,7 @@ namespace BriteNo.Tests
         }
 
         /// <summary>Checks or calls until the hand's winner shows; what the phone printed meanwhile.</summary>
-        static string PlayToTheWinner(AppHarness app)
+        internal static string PlayToTheWinner(AppHarness app)
         {
             string seen = app.ShowUntil("btnCheckCall");
             for (var end = DateTime.UtcNow.AddMinutes(1); DateTime.UtcNow < end && !seen.Contains("WINNER"); )

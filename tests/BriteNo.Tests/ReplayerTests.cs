@@ -105,14 +105,7 @@ namespace BriteNo.Tests
             using var app = GameTableTests.AtTable("player1", "pass123");
             GameTableTests.Sit(app, 3);
             // One hand checked or called down to its winner.
-            string screen = "";
-            for (var end = DateTime.UtcNow.AddMinutes(1); DateTime.UtcNow < end && !screen.Contains("WINNER"); )
-            {
-                screen = app.Run("show");
-                if (screen.Contains("btnCheckCall")) app.Run("tap btnCheckCall");
-                else Thread.Sleep(100);
-            }
-            Assert.Contains("WINNER", screen);
+            GameTableTests.PlayToTheWinner(app);
 
             // The table menu's replayer lists this table session's hand (newest first); picked, it is played to its winner:
             // the two players' cards, shown at the showdown, and the board.
