@@ -61,10 +61,14 @@ namespace BriteNo.Droid.CustomRenderer
                     else if (childView is Android.Support.V4.View.ViewPager)
                         objPager = (Android.Support.V4.View.ViewPager)childView;
                 }
-                StrTabLayout.ScaleY = objPager.ScaleY = -1;
-                StrTabLayout.Visibility = Android.Views.ViewStates.Gone;
+                if (StrTabLayout != null)
+                {
+                    StrTabLayout.ScaleY = -1;
+                    StrTabLayout.Visibility = Android.Views.ViewStates.Gone;
+                }
                 if (objPager != null)
                 {
+                    objPager.ScaleY = -1;
                     System.Reflection.PropertyInfo objPropertyInfo = objPager.GetType().GetProperty("EnableGesture");
                     objPropertyInfo.SetValue(objPager, false, null);
                 }
