@@ -34,7 +34,7 @@ namespace BriteNo.Droid.CustomRenderer
 
                 if (objGE.IsAllLetersCap)
                 {
-                    Control.InputType = InputTypes.TextFlagCapCharacters;
+                    Control.InputType = InputTypes.ClassText | InputTypes.TextFlagCapCharacters;
                 }
                 if (objGE.IsOnlyNumbers)
                 {
@@ -61,8 +61,8 @@ namespace BriteNo.Droid.CustomRenderer
                 if (objGE.IsDecimal && Control != null)
                 {
                     var digits = $"1234567890{CultureInfo.CreateSpecificCulture("nl-NL").NumberFormat.CurrencyDecimalSeparator}";
-                    Control.KeyListener = DigitsKeyListener.GetInstance(digits);
                     Control.InputType = InputTypes.ClassNumber | InputTypes.NumberFlagDecimal;
+                    Control.KeyListener = DigitsKeyListener.GetInstance(digits);
                 }
                 
 
