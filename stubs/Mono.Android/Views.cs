@@ -47,6 +47,7 @@ namespace Android.Views
         public void SetBackgroundColor(Android.Graphics.Color color) => Background = new ColorDrawable(color);
         public void SetBackgroundDrawable(Drawable background) => Background = background;
         public void SetLayerType(LayerType layerType, Android.Graphics.Paint paint) => LayerType = layerType;
+        public bool DrawingCacheEnabled { get; set; }
         public Android.Graphics.Bitmap GetDrawingCache(bool autoScale) => new Android.Graphics.Bitmap();
         public void Draw(Android.Graphics.Canvas canvas) { }
         public T FindViewById<T>(int id) where T : View => Id == id ? this as T : null;

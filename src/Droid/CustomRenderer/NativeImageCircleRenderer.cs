@@ -34,7 +34,7 @@ namespace BriteNo.Droid.CustomRenderer
         {
             try
             {
-                var result = base.DrawChild(canvas, child, drawingTime);
+                var result = false;
                 int smallest = System.Math.Min(Width, Height) / 2;
                 int half_pen_width = 0;
                 smallest = smallest + half_pen_width;
@@ -63,7 +63,11 @@ namespace BriteNo.Droid.CustomRenderer
                 backroundPaint.Color = Android.Graphics.Color.ParseColor("#2D2D2D");
                 canvas.DrawCircle(Width / 2, Height / 2, smallest, backroundPaint);
 
+                child.DrawingCacheEnabled = true;
+                canvas.Save();
+                canvas.ClipPath(path);
                 canvas.DrawBitmap(child.GetDrawingCache(true), 0, 0, new Paint());
+                canvas.Restore();
 
                 borderPaint.Dispose();
                 backroundPaint.Dispose();
