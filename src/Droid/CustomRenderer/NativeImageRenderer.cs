@@ -43,7 +43,7 @@ namespace BriteNo.Droid.CustomRenderer
                     {
                         RotateAnimation.GetCallback();
                     }
-                    Dispose(true);
+                    RotateAnimation = null;
                     return false;
                 }
                 else
