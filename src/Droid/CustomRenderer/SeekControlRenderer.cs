@@ -56,8 +56,11 @@ namespace BriteNo.Droid.CustomRenderer
             objSeekArc = new SeekArc(Context);
             // Min and max are copied once from the new element; later changes to Maximum or
             // Minimum are not applied.
-            objSeekArc._max = e.NewElement.Maximum;
-            objSeekArc._min = e.NewElement.Minimum;
+            if (e.NewElement != null)
+            {
+                objSeekArc._max = e.NewElement.Maximum;
+                objSeekArc._min = e.NewElement.Minimum;
+            }
         }
 
     }
