@@ -88,9 +88,10 @@ namespace BriteNo.Droid.CustomRenderer
                 // If no tab strip is found, or it has no tabs yet, no badge is added.
                 if (_tabLinearLayout == null || _tabLinearLayout.ChildCount == 0) return;
 
-                // Only the first tab gets its badge here; other tabs get theirs as pages are added
-                // through OnTabAdded.
-                AddTabBadge(0);
+                // Every tab already present gets its badge here; later tabs get theirs as pages are
+                // added through OnTabAdded.
+                for (var tabIndex = 0; tabIndex < _tabLinearLayout.ChildCount; tabIndex++)
+                    AddTabBadge(tabIndex);
             }
             catch (System.Exception ex)
             {
