@@ -406,9 +406,10 @@ namespace BriteNo.Views.Career {
 				// The menu is closed before the load, so it is hidden even if the load fails.
 				CareerMenu.IsVisible = false;
 
-				// Only the report range is reset here, to StartDate and EndDate. ReportType, the
-				// graph dates, StartDay and EndDay keep the values set by the last report tab.
-				vm.RptStartDate = StartDate.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture);
+				// Only the report range is reset here, from StartDate and EndDate for the current
+				// ReportType. ReportType, the graph dates, StartDay and EndDay keep the values set
+				// by the last report tab.
+				vm.RptStartDate = (vm.ReportType == "M" ? new DateTime(StartDate.Year, StartDate.Month, 1) : vm.ReportType == "L" ? StartDate.AddDays(-6) : StartDate).ToString("MM/dd/yyyy", CultureInfo.InvariantCulture);
 				vm.RptEndDate = EndDate.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture);
 
 				ObjCarrerTabData = await vm.GetCareerTabData();
