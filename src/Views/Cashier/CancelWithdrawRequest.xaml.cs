@@ -128,14 +128,15 @@ namespace BriteNo.Views.Cashier
                     CustomToast.ShortMessage(App.translateExtension.TranslateTextValue("TMsgSomethingWrong"));
 
                 }
-                // This is skipped when an exception is thrown, so the spinner stays visible after
-                // a failed call.
+                // This is skipped when an exception is thrown; the catch block clears the spinner
+                // then.
                 IsInProcess = false;
             }
             catch (Exception ex)
             {
 
                 ModCommon.TraceLog("Error CancelWithdrawRequest OnConfirmCancel " + ex.Message.ToString() + ex.StackTrace);
+                IsInProcess = false;
 
             }
         }
