@@ -142,6 +142,7 @@ namespace BriteNo.Views.Cashier
             catch (Exception e)
             {
                 ModCommon.TraceLog("Error Cashier-SetTabs " + e.Message);
+                vm.IsEnablePage = true;
             }
         }
         public void OnAllbanksClick(object sender, EventArgs args)
@@ -277,9 +278,9 @@ namespace BriteNo.Views.Cashier
                 popup1.IsPageOpen = true;
                 await Rg.Plugins.Popup.Services.PopupNavigation.Instance.PushAsync(popup1);
 
-                // StartNew with an async lambda yields a nested task. Awaiting the outer one
-                // resumes after the lambda's first await, not after the user answers.
-                await Task.Factory.StartNew(async () =>
+                // The lambda runs on the main thread, and awaiting it resumes only after the
+                // user answers and the flags are cleared.
+                await Device.InvokeOnMainThreadAsync(async () =>
                 {
                     // Polls every 50 ms until the alert popup clears IsPageOpen.
                     while (popup1.IsPageOpen)
