@@ -19,6 +19,7 @@ namespace BriteNo.Views.Cashier
         public event CocossharpGameTable.POPUPPAGES.PopupCloseDelegate PopupConfirm;
         public event CocossharpGameTable.POPUPPAGES.PopupCloseDelegate PopupClose;
         WithdrawConditionsData ObjWithdrawData;
+        private bool IsConfirming;
         /// <summary>
         /// Popup confirming a withdrawal; PopupConfirm fires only when the eligible amount is above
         /// zero, and PopupClose fires on cancel, the close icon or back.
@@ -66,6 +67,9 @@ namespace BriteNo.Views.Cashier
                 // unparseable case throws and is only logged.
                 if (Convert.ToDouble(ObjWithdrawData.ActualWithdraw) > 0)
                 {
+                    if (IsConfirming)
+                        return;
+                    IsConfirming = true;
                     // The popup is removed before PopupConfirm is raised, so handlers run with it
                     // already off the stack.
                     await ClosePopup();
