@@ -286,8 +286,8 @@ namespace BriteNo.Views.GameTableVisualizer
             {
 
                 // Adds a second delay, so pots are cleared about 2 seconds after a pot's last
-                // move, on a thread-pool continuation.
-                Task.Delay(1000).ContinueWith(t => SetDeafultSidePotChipLocation(SidePotNo));
+                // move, on the UI thread.
+                Task.Delay(1000).ContinueWith(t => Device.BeginInvokeOnMainThread(() => SetDeafultSidePotChipLocation(SidePotNo)));
               
             }
             catch (Exception ex)
