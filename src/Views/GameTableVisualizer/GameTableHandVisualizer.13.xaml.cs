@@ -70,10 +70,10 @@ namespace BriteNo.Views.GameTableVisualizer
             int card6 = 0, card7 = 0;
             BriteNo.PokerGameLogic.PokerGameLogic objPokerGameLogic = new BriteNo.PokerGameLogic.PokerGameLogic();
             List<List<int>> allcombos = new List<List<int>>();
-            // Only j from 1 to 7 runs, so exactly seven combinations are built, in this order:
+            // j runs from 1 to 10, so exactly ten combinations are built, in this order:
             // Card2+Card5, Card1+Card2, Card1+Card3, Card1+Card4, Card1+Card5, Card2+Card3,
-            // Card2+Card4.
-            for (int j = 1; j <= 7; j++)
+            // Card2+Card4, Card3+Card4, Card3+Card5, Card4+Card5.
+            for (int j = 1; j <= 10; j++)
             {
                 if (j == 2)
                 {
