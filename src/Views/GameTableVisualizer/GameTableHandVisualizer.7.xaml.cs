@@ -321,13 +321,12 @@ namespace BriteNo.Views.GameTableVisualizer
                         levelChangeCounter = 55;
                         if (TournamentStartTimer == null)
                         {
-                            // The timer is reused if it already exists, and OnTourneyStart is
-                            // subscribed each time. A repeated STARTTOURNAMENT on a live timer
-                            // therefore adds another handler, which fires once per subscription
-                            // every second.
+                            // The timer is reused if it already exists. OnTourneyStart is
+                            // subscribed only when the timer is created, so a repeated
+                            // STARTTOURNAMENT just restarts the same ticking.
                             TournamentStartTimer = new System.Timers.Timer(1000);
+                            TournamentStartTimer.Elapsed += OnTourneyStart;
                         }
-                        TournamentStartTimer.Elapsed += OnTourneyStart;
                         TournamentStartTimer.Start();
                         break;
 
@@ -349,10 +348,12 @@ namespace BriteNo.Views.GameTableVisualizer
                         if (this.levelChangeTimer == null)
                         {
                             this.levelChangeTimer = new System.Timers.Timer(1000);
-                            // OnTimedEvent is subscribed only when the timer is created, so
-                            // repeated LEVELTIME commands just restart the same ticking.
-                            this.levelChangeTimer.Elapsed += OnTimedEvent;
                         }
+                        // During a level the timer carries only OnTimedEvent, so repeated
+                        // LEVELTIME commands just restart the same ticking.
+                        this.levelChangeTimer.Elapsed -= OnTourneyBreak;
+                        this.levelChangeTimer.Elapsed -= OnTimedEvent;
+                        this.levelChangeTimer.Elapsed += OnTimedEvent;
                         if (this.levelChangeTimer != null)
                             this.levelChangeTimer.Start();
                         break;
@@ -377,9 +378,10 @@ namespace BriteNo.Views.GameTableVisualizer
                         {
                             this.levelChangeTimer = new System.Timers.Timer(1000);
                         }
-                        // OnTourneyBreak is added to the same timer that LEVELTIME wired to
-                        // OnTimedEvent, and it is added on every BREAKTIME. After a break, both
-                        // handlers run each tick.
+                        // During a break the shared timer carries only OnTourneyBreak, so each
+                        // tick runs one handler once.
+                        this.levelChangeTimer.Elapsed -= OnTimedEvent;
+                        this.levelChangeTimer.Elapsed -= OnTourneyBreak;
                         this.levelChangeTimer.Elapsed += OnTourneyBreak;
                         if (this.levelChangeTimer != null)
                         {
