@@ -280,8 +280,8 @@ namespace BriteNo.Views.GameTableVisualizer
                                 #endregion
                                 break;
                         }
-                        // These run only when the switch completes. If it throws, the catch skips
-                        // them and the next pass reuses the same i and k.
+                        // These run when the switch completes. If it throws, the catch advances
+                        // i and k the same way so the next pass moves on to the next seat.
                         i++;
                         k++;
                         // Wraps k back to the start so the walk covers every entry once, beginning
@@ -293,6 +293,9 @@ namespace BriteNo.Views.GameTableVisualizer
                         // Logged per seat so that one bad seat does not stop the other seats from
                         // being queued.
                         ModCommon.TraceLog("Error GameTableHandVisualizer OnSetPlayerSeatControlAction1 " + ex.Message + ex.StackTrace);
+                        i++;
+                        k++;
+                        if (k >= PlayerPositionArray.Count) k = 0;
                     }
                 }
                 // Runs at a 16 ms rate for 800 ms. The completion callback ignores its cancelled
