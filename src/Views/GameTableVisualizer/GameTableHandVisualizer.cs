@@ -118,7 +118,8 @@ namespace BriteNo.Views.GameTableVisualizer
                 // The 600 ms wait is longer than the 500 ms chip flight, so the pot totals only
                 // change after the chips have landed. The continuation is awaited, so the flag
                 // below is cleared only after the pot values are set.
-                await Task.Delay(600).ContinueWith(t =>
+                await Task.Delay(600);
+                await Device.InvokeOnMainThreadAsync(() =>
                 {
                     // When there are no side pots, only the main pot is refreshed.
                     if (sidePotArray.Keys.Count > 0)
@@ -193,11 +194,11 @@ namespace BriteNo.Views.GameTableVisualizer
             {
                 Task.Delay(1000).ContinueWith(t =>
                 {
-                    SetPlayerChipAmountZero();
+                    Device.BeginInvokeOnMainThread(SetPlayerChipAmountZero);
                 });
                 Task.Delay(1000).ContinueWith(t =>
                 {
-                    SetDeafultChipLocation();
+                    Device.BeginInvokeOnMainThread(SetDeafultChipLocation);
                 });
             }
             catch (Exception error)
