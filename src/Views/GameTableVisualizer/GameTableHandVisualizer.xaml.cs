@@ -493,6 +493,7 @@ namespace BriteNo.Views.GameTableVisualizer
             Grid.SetRow(lblRebuy, 0);
             Grid.SetRowSpan(lblRebuy, 2);
             Grid.SetColumn(lblRebuy, 0);
+            MainGridLayout.Children.Add(lblRebuy);
 
             // Like lblRebuy, it is shown only when the bound IsTourney is true.
             LevelTime = new Label
