@@ -21,7 +21,7 @@ namespace BriteNo.Views.GameTables
             nameof(ItemsSource),
             typeof(ObservableCollection<PlayerCards>),
             typeof(CSTStackLayout),
-            null, BindingMode.OneWayToSource, propertyChanged: GetEnumerator);
+            null, BindingMode.OneWay, propertyChanged: GetEnumerator);
 
         public CSTStackLayout()
         {
@@ -34,9 +34,9 @@ namespace BriteNo.Views.GameTables
 
             try
             {
-                // The subscription is keyed on the current App instance, and each call adds
+                // The subscription is keyed on this layout, and each call adds
                 // another handler.
-                MessagingCenter.Subscribe<App>((App)Application.Current, "ChangeTopHeader", (sender) =>
+                MessagingCenter.Subscribe<App>(this, "ChangeTopHeader", (sender) =>
                 {
                     try
                     {
@@ -152,6 +152,7 @@ namespace BriteNo.Views.GameTables
             {
                 // Both properties are cleared, and resetting ItemsSource also clears the rendered
                 // children through the change callback.
+                MessagingCenter.Unsubscribe<App>(this, "ChangeTopHeader");
                 ItemContent = null;
                 ItemsSource = null;
 
