@@ -227,11 +227,11 @@ namespace BriteNo.Views.GameTables.SubViews
 		}
 		public void AddParentGrid()
 		{
-			// Heights are in device-independent units. Row 0 (80) is the tap-to-close area above
-			// the 20-unit panel row.
-			RowDefinitions.Insert(0, new RowDefinition { Height = new GridLength(80.0) });
-			RowDefinitions.Insert(1, new RowDefinition { Height = new GridLength(20.0) });
-			ColumnDefinitions.Insert(0, new ColumnDefinition { Width = new GridLength(100.0) });
+			// Heights are proportional star sizes. Row 0 (80) is the tap-to-close area above
+			// the 20-share panel row.
+			RowDefinitions.Insert(0, new RowDefinition { Height = new GridLength(80.0, GridUnitType.Star) });
+			RowDefinitions.Insert(1, new RowDefinition { Height = new GridLength(20.0, GridUnitType.Star) });
+			ColumnDefinitions.Insert(0, new ColumnDefinition { Width = new GridLength(100.0, GridUnitType.Star) });
 
 			BGImage = new Image()
 			{
@@ -255,10 +255,10 @@ namespace BriteNo.Views.GameTables.SubViews
 			TableSettingsGrid.RowDefinitions.Add(new RowDefinition { Height = new GridLength(28.0) });
 			TableSettingsGrid.RowDefinitions.Add(new RowDefinition { Height = new GridLength(8.0) });
 
-			TableSettingsGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(5.0) });
-			TableSettingsGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(45.0) });
-			TableSettingsGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(45.0) });
-			TableSettingsGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(5.0) });
+			TableSettingsGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(5.0, GridUnitType.Star) });
+			TableSettingsGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(45.0, GridUnitType.Star) });
+			TableSettingsGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(45.0, GridUnitType.Star) });
+			TableSettingsGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(5.0, GridUnitType.Star) });
 
 			AddControlsToGrid();
 		}
@@ -366,7 +366,7 @@ namespace BriteNo.Views.GameTables.SubViews
 				TableSettingsGrid.Children.Add(chkRebuy2, 1, 2);
 
 				TableSettingsGrid.Children.Add(chkSitoutInNextHand, 2, 2);
-				// Spanning 2 from column 2 also covers the 5-unit spacer column, which gives the
+				// Spanning 2 from column 2 also covers the narrow spacer column, which gives the
 				// longer label more room.
 				SetColumnSpan(chkSitoutInNextHand, 2);
 
