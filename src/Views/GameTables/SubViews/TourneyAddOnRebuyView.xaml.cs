@@ -136,6 +136,7 @@ namespace BriteNo.Views.GameTables.SubViews
                         String str = tsemp.ToString(@"hh\:mm\:ss");
                         tint = TimeSpan.ParseExact(str, @"hh\:mm\:ss", System.Globalization.CultureInfo.InvariantCulture);
                        _timer.Interval = 1000;
+                        _timer.Elapsed -= UpdateTime;
                         _timer.Elapsed += UpdateTime;
                         _timer.Start();
                     }
@@ -157,27 +158,30 @@ namespace BriteNo.Views.GameTables.SubViews
         /// </summary>
         private void UpdateTime(object sender, EventArgs e)
         {
-            try
+            Device.BeginInvokeOnMainThread(() =>
             {
-                tint = tint.Subtract(TimeSpan.FromSeconds(1)); 
-                // Rebuy mode shows only the seconds part ("ss"), so it suits countdowns under a
-                // minute. Add-on mode shows "mm:ss".
-                if (ObjTourneyRebuyData.HeaderText == App.translateExtension.TranslateTextValue("lblRebuyHeader"))
-                    TimerCount = tint.ToString(@"ss") + (SettingsImplementationChanges.Lang == "es" ? " sec" : " seg");
-                else
-                    TimerCount = tint.ToString(@"mm\:ss") + (SettingsImplementationChanges.Lang == "es" ? " sec" : " seg");
-
-                // The close check looks at minutes and seconds only. For example, a TotalTime of
-                // 30 gives 00:00:30, which reaches 00:00:00 after 30 ticks and then closes.
-                if (tint.Minutes == 0 && tint.Seconds == 0)
+                try
                 {
-                    ClosePopup();
+                    tint = tint.Subtract(TimeSpan.FromSeconds(1)); 
+                    // Rebuy mode shows only the seconds part ("ss"), so it suits countdowns under a
+                    // minute. Add-on mode shows "mm:ss".
+                    if (ObjTourneyRebuyData.HeaderText == App.translateExtension.TranslateTextValue("lblRebuyHeader"))
+                        TimerCount = tint.ToString(@"ss") + (SettingsImplementationChanges.Lang == "es" ? " sec" : " seg");
+                    else
+                        TimerCount = tint.ToString(@"mm\:ss") + (SettingsImplementationChanges.Lang == "es" ? " sec" : " seg");
+
+                    // The close check looks at minutes and seconds only. For example, a TotalTime of
+                    // 30 gives 00:00:30, which reaches 00:00:00 after 30 ticks and then closes.
+                    if (tint.Minutes == 0 && tint.Seconds == 0)
+                    {
+                        ClosePopup();
+                    }
                 }
-            }
-            catch (Exception er)
-            {
-                ModCommon.TraceLog("Error TourneyAddOnRebuyView-UpdateTime " + er.Message.ToString());
-            }
+                catch (Exception er)
+                {
+                    ModCommon.TraceLog("Error TourneyAddOnRebuyView-UpdateTime " + er.Message.ToString());
+                }
+            });
         }
 
         private void OnBtnRebuy1(VisualElement sender, TouchEffect.EventArgs.TouchCompletedEventArgs args)
