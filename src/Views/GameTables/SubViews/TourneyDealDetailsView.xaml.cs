@@ -61,7 +61,9 @@ namespace BriteNo.Views.GameTables.SubViews
                         {
                             for (int i = 0; i < DealArray.Length; i++)
                             {
-                                var PlayerArray = DealArray[i].Split(']', '-');
+                                var SrNoParts = DealArray[i].Split(new[] { ']' }, 2);
+                                var PayoutAt = SrNoParts[1].LastIndexOf('-');
+                                var PlayerArray = new[] { SrNoParts[0], SrNoParts[1].Substring(0, PayoutAt), SrNoParts[1].Substring(PayoutAt + 1) };
                                 // The row whose name matches the signed-in user's email is drawn
                                 // yellow and all others white.
                                 var PlayerColor = (PlayerArray[1].Trim() == App.objMainUserViewModel.UserEmail ? "#FFFF00" : "#FFFFFF");
@@ -87,7 +89,7 @@ namespace BriteNo.Views.GameTables.SubViews
                 {
                     // This is the seconds left when shown. For example, PopupTime 30 and
                     // ElapsedTime 10 give 20.
-                    var _Count = (PopupTime - ElapsedTime);
+                    var _Count = Math.Max(0, PopupTime - ElapsedTime);
                     // ClosePopup sets the timer to null, so a later load builds a new one here.
                     DealPopupOpenTimer = DealPopupOpenTimer ?? new Timer();
 
@@ -122,10 +124,10 @@ namespace BriteNo.Views.GameTables.SubViews
                 tint = tint.Subtract(TimeSpan.FromSeconds(1));
                 // Ticks show "mm:ss sec", such as "00:19 sec", while the first value shown is the
                 // plain "20 sec".
-                TimerCount = tint.ToString("mm\\:ss")+" sec";
-                // Only minutes and seconds are checked, so hours play no part in deciding when to
-                // close.
-                if(tint.Minutes==0 && tint.Seconds == 0)
+                var CountText = tint.ToString("mm\\:ss")+" sec";
+                Device.BeginInvokeOnMainThread(() => TimerCount = CountText);
+                // The popup closes once no time is left.
+                if(tint <= TimeSpan.Zero)
                 {
                     ClosePopup();
                 }
