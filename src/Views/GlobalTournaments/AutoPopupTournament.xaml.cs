@@ -101,10 +101,10 @@ namespace BriteNo.Views.GlobalTournaments {
         public bool SetOpenTableLimit(int tableCount)
         {
             try {
-                // Rejects when current tables plus selected would reach the limit, not only exceed
-                // it: with 2 active, 1 selected and a limit of 4, 3 is allowed; with 2 selected, 4
+                // Rejects only when current tables plus selected would exceed the limit: with 2
+                // active, 2 selected and a limit of 4, 4 is allowed; with 3 selected, 5
                 // is refused.
-                if((ModCommon.ActiveGameList.Count) + (tableCount) >= ModCommon.MaxTableOpenCount) {
+                if((ModCommon.ActiveGameList.Count) + (tableCount) > ModCommon.MaxTableOpenCount) {
                     return false;
                 }
                 return true;
