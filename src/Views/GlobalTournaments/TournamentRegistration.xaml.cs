@@ -43,9 +43,8 @@ namespace BriteNo.Views.GlobalTournaments
                 tvm.TourID = Convert.ToInt32(tournamentInfo.Tournamentid);
                 // BuyIn is a dash-separated string whose first two parts are summed for the
                 // displayed fee, e.g. "10-1" shows 11 after currency formatting. A value with no
-                // dash, such as "FREEROLL", throws here and the catch skips every step below,
-                // including the status fetch and the payment buttons.
-                tvm.BuyIn = Convert.ToString(ObjCurrencyConverter.Convert((Convert.ToDouble(tournamentInfo.BuyIn.Split('-')[0]) + Convert.ToDouble(tournamentInfo.BuyIn.Split('-')[1])), typeof(string), null, App.CustCultureInfo));
+                // dash, such as "FREEROLL", is shown as it is.
+                tvm.BuyIn = tournamentInfo.BuyIn.Contains("-") ? Convert.ToString(ObjCurrencyConverter.Convert((Convert.ToDouble(tournamentInfo.BuyIn.Split('-')[0]) + Convert.ToDouble(tournamentInfo.BuyIn.Split('-')[1])), typeof(string), null, App.CustCultureInfo)) : tournamentInfo.BuyIn;
                 tvm.TourneyChips = tournamentInfo.TourneyChips;
                 tvm.VipPoints = tournamentInfo.VipPoints;
                 tvm.IsFreeRoll = tournamentInfo.IsFreeRoll;
