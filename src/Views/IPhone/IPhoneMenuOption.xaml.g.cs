@@ -16,18 +16,18 @@ namespace BriteNo.Views.IPhone {
         }
         
         private void OnReloadChipsClick(object sender, System.EventArgs args) {
-            try { 
-                Xamarin.Forms.Device.BeginInvokeOnMainThread(() =>
-                {
+            Xamarin.Forms.Device.BeginInvokeOnMainThread(() =>
+            {
+                try {
                     App.objMainUserViewModel.objAsyncSocketClient.SendCommand.Execute(string.Format("REFILLPLAYMONEY" + "\t" + App.objMainUserViewModel.UserEmail + "\t" + App.objMainUserViewModel.SkinID.ToString() + "\n"));
                     App.objMainUserViewModel.objAsyncSocketClient.SendCommand.Execute(string.Format("CREDITINFO" + "\n"));
                     CustomToast.ShortMessage(App.translateExtension.TranslateTextValue("TMsgChipsNotAvalible"));
-                    OnMenuClicked(false);
-                });
-            }
-            catch(Exception ex) {
-                ModCommon.TraceLog("Error IPhoneMenuOption OnDashboardClick"+ ex.Message.ToString());
-            }
+                    OnMenuClicked?.Invoke(false);
+                }
+                catch(Exception ex) {
+                    ModCommon.TraceLog("Error IPhoneMenuOption OnDashboardClick"+ ex.Message.ToString());
+                }
+            });
 
         }
         
