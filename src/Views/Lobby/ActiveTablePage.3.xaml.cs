@@ -273,6 +273,7 @@ namespace BriteNo.Views.Lobby
 			Grid.SetRow(closeArea, 0);
 			Grid.SetColumn(closeArea, 0);
 			Grid.SetColumnSpan(closeArea, 2);
+			closeArea.SetBinding(VisualElement.IsVisibleProperty, "IsWatcher");
 			// Taps go to the transparent 50x40 box rather than to the 20x20 close image, which
 			// gives a larger touch target on the same spot.
 			var closeTap = new TapGestureRecognizer();
