@@ -82,10 +82,9 @@ namespace BriteNo.Views.Lobby
                     IconImageSource = SettingsImplementationChanges.Lang == "es" ? "TabProfile_es" : "TabProfile",
                     HeightRequest = App.ConvertHeightPixelsToDp(50)
                 });
-                // Selects the HomeLobby tab, which sits at index 2. Navigation in this class uses
-                // fixed positions: 1 is cash games, 2 is home, 3 is tournaments and 4 is profile.
-                // Adding, removing or reordering tabs above changes what every one of those
-                // indexes opens.
+                // Selects the HomeLobby tab, which sits at index 2. Navigation in this class finds
+                // the cash games, home, tournaments and profile tabs by page type, so it does not
+                // depend on their positions.
                 this.CurrentPage = this.Children[2];
                 
                 
@@ -103,9 +102,8 @@ namespace BriteNo.Views.Lobby
         {
             if (ModCommon.IsPlayMoneyUser)
             {
-                // Removing index 2 moves every later tab down one position. After this call, the
-                // fixed indexes used by the message handlers and by OnBackButtonPressed point at
-                // different pages.
+                // Removing index 2 moves every later tab down one position. The message handlers
+                // and OnBackButtonPressed find tabs by page type, so they still open the right pages.
                 this.Children.RemoveAt(2);
                 this.CurrentPage = this.Children[1];
             }
@@ -209,7 +207,7 @@ namespace BriteNo.Views.Lobby
             {
                 try
                 {
-                    this.CurrentPage = this.Children[4];
+                    this.CurrentPage = this.Children.OfType<ProfilePage>().First();
 
                 }
                 catch (Exception ex)
@@ -223,7 +221,7 @@ namespace BriteNo.Views.Lobby
             {
                 try
                 {
-                    this.CurrentPage = this.Children[1];
+                    this.CurrentPage = this.Children.OfType<NewGameLobby>().First();
 
                 }
                 catch (Exception ex)
@@ -237,7 +235,7 @@ namespace BriteNo.Views.Lobby
             {
                 try
                 {
-                    this.CurrentPage = this.Children[3];
+                    this.CurrentPage = this.Children.OfType<NewTourneyLobby>().First();
 
                 }
                 catch (Exception ex)
@@ -371,12 +369,14 @@ namespace BriteNo.Views.Lobby
             {
                 try
                 {
-                    // Nothing in this class ever clears this flag. After the first logout popup,
-                    // later ShowLogoutPage messages to this lobby do nothing.
+                    // The flag is cleared when the logout popup disappears, so only one logout
+                    // popup is shown at a time.
                     if (!IsLogoutPopupOpen)
                     {
                         IsLogoutPopupOpen = true;
-                        await PopupNavigation.Instance.PushAsync(new LogoutPopup(CallFrom), true);
+                        var ObjLogoutPopup = new LogoutPopup(CallFrom);
+                        ObjLogoutPopup.Disappearing += (s, e) => IsLogoutPopupOpen = false;
+                        await PopupNavigation.Instance.PushAsync(ObjLogoutPopup, true);
                     }
 
                 }
@@ -448,7 +448,8 @@ namespace BriteNo.Views.Lobby
                 // Back is always consumed (this method returns true), so the system never closes
                 // the lobby directly. On the home tab, back asks whether to close the app. On any
                 // other tab, it returns to home.
-                if (this.CurrentPage == this.Children[2])
+                Page homePage = (Page)this.Children.OfType<BriteNo.Views.Home.HomeLobby>().FirstOrDefault() ?? this.Children.OfType<NewGameLobby>().First();
+                if (this.CurrentPage == homePage)
                 {
                     // This stops back presses from stacking a second close popup while one is
                     // open. A new popup instance is created on each open.
@@ -476,7 +477,7 @@ namespace BriteNo.Views.Lobby
                 else
                 {
 
-                    this.CurrentPage = Children[2];
+                    this.CurrentPage = homePage;
                 }
             }
             catch (Exception ex)
@@ -814,7 +815,7 @@ namespace BriteNo.Views.Lobby
                                         // The server command is tab-separated and
                                         // newline-terminated, with latitude before longitude, for
                                         // example "PLAYERLOCAITON\t12.5\t-3.25\n".
-                                        App.objMainUserViewModel.objAsyncSocketClient.SendCommand.Execute(String.Format("PLAYERLOCAITON\t{0}\t{1}\n", PlayerLocationNew.Latitude.ToString(), PlayerLocationNew.Longitude.ToString()));
+                                        App.objMainUserViewModel.objAsyncSocketClient.SendCommand.Execute(String.Format("PLAYERLOCAITON\t{0}\t{1}\n", PlayerLocationNew.Latitude.ToString(System.Globalization.CultureInfo.InvariantCulture), PlayerLocationNew.Longitude.ToString(System.Globalization.CultureInfo.InvariantCulture)));
 
                                     }
                                     PlayerLocation = PlayerLocationNew;
@@ -833,7 +834,7 @@ namespace BriteNo.Views.Lobby
                         PlayerLocationNew = await Geolocation.GetLastKnownLocationAsync();
                         if (PlayerLocationNew != null)
                         {
-                            App.objMainUserViewModel.objAsyncSocketClient.SendCommand.Execute(String.Format("PLAYERLOCAITON\t{0}\t{1}\n", PlayerLocationNew.Latitude.ToString(), PlayerLocationNew.Longitude.ToString()));
+                            App.objMainUserViewModel.objAsyncSocketClient.SendCommand.Execute(String.Format("PLAYERLOCAITON\t{0}\t{1}\n", PlayerLocationNew.Latitude.ToString(System.Globalization.CultureInfo.InvariantCulture), PlayerLocationNew.Longitude.ToString(System.Globalization.CultureInfo.InvariantCulture)));
 
                             PlayerLocation = PlayerLocationNew;
                         }
