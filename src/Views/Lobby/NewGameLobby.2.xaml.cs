@@ -74,6 +74,7 @@ namespace BriteNo.Views.Lobby
                         ModCommon.MYLATITUDE = "0.0";
                         ModCommon.MYLONGITUDE = "0.0";
                         vm.IsBusy = false;
+                        IsTapped = false;
                         return;
                     }
                 }
@@ -104,6 +105,7 @@ namespace BriteNo.Views.Lobby
                 if (!IsPasswordOK)
                 {
                     IsTapped = false;
+                    vm.IsBusy = false;
                     await ModCommon.ClosePopupPage();
                     return;
                 }
