@@ -196,11 +196,11 @@ namespace BriteNo.Views.Lobby
                     // repeat callback always returns true. Only the delayed StopGestureAnimation
                     // ends it.
                     IconSwipeDownGesture.Animate("ROTATESCROLLGESTUREANIMATION", HandScrollGestureShake(), 16, 1000, Easing.Linear, null, () => true);
-                    // The continuation runs on a thread-pool thread after 6 seconds, not on the UI
-                    // thread.
+                    // The continuation runs on a thread-pool thread after 6 seconds and hands the
+                    // stop to the UI thread.
                     Task.Delay(6000).ContinueWith(v =>
                     {
-                        StopGestureAnimation();
+                        Device.BeginInvokeOnMainThread(StopGestureAnimation);
                     });
                     BriteNo.UtilityClasses.SettingsImplementationChanges.IsShowGameLobbyGestures = false;
                 }
