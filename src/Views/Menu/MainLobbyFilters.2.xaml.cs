@@ -275,6 +275,9 @@ namespace BriteNo.Views.Menu
                     DownStakes.Opacity = 0;
                     UpStakes.Opacity = 1;
                     StakesMenu.IsVisible = true;
+                    DownLimit.Opacity = 1;
+                    UpLimit.Opacity = 0;
+                    LimitMenu.IsVisible = false;
                     GameMenu.IsVisible = false;
                     DownGame.Opacity = 1;
                     UpGame.Opacity = 0;
