@@ -289,6 +289,10 @@ namespace BriteNo.Views.Menu
 
 
 
+                TournamentFilters.b_HideFullTourn = false;
+                RB_BadTablImage.Opacity = 1;
+                RB_BadTablImage1.Opacity = 0;
+
                 LobbyFilters.b_HideEmptyTbl = false;
 
                 RB_HideEmpttblImage.Opacity = 1;
