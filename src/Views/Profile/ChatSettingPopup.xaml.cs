@@ -345,6 +345,7 @@ namespace BriteNo.Views.Profile
                 ColorPickerSlide2.GetPColorList();
                 vm.SelectedWinningTextColor = SettingsImplementationChanges.WColor = "#FFFFFF";
                 ColorPickerSlide3.GetWTColorList();
+                vm.ChatFontSize = App.DefaultFontSize12.ToString();
                 vm.ChatFontSizeText = "Small";
                 // The emoticon box is only changed when it is currently ticked. The default is
                 // emoticons shown.
