@@ -308,6 +308,13 @@ namespace BriteNo.Views.GameTables
                     catch (Exception ex1)
                     {
                         ModCommon.TraceLog("Error OnSetPlayerSeatControlAction1 " + ex1.Message.ToString()+ex1.StackTrace);
+                        n = n + 1;
+                        mePos = mePos + 1;
+
+                        if (mePos >= PlayerPositionArray.Count)
+                        {
+                            mePos = 0;
+                        }
                     }
                 }
                 // rate 16 ms over length 800 ms gives about 50 frames. The finished callback
