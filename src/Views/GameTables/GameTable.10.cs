@@ -173,9 +173,10 @@ namespace BriteNo.Views.GameTables
                 // Delay 1 Second
                 Task.Delay(1000).ContinueWith(t =>
                 {
-                    // Each landing pot schedules its own clear 1000 ms later. With nine pots this
-                    // can run up to nine times, and every run writes the same zeros.
-                    SetDeafultSidePotChipLocation(SidePotNo);
+                    // Each landing pot schedules its own clear 1000 ms later, on the UI thread.
+                    // With nine pots this can run up to nine times, and every run writes the
+                    // same zeros.
+                    Device.BeginInvokeOnMainThread(() => SetDeafultSidePotChipLocation(SidePotNo));
                 }
                 );
             }
