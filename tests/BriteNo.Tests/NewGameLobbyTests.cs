@@ -78,19 +78,33 @@ namespace BriteNo.Tests
             Assert.Equal(rows.OrderBy(i => i), rows);
         }
 
-        [Fact]
-        public void AFifthTableIsRefusedWithTheLimitsMessage()
+        /// <summary>Each table is opened from the lobby and left open behind it.</summary>
+        static void OpenedAndKept(AppHarness app, params string[] tables)
         {
-            using var app = LobbyOpen();
-            foreach (string table in new[] { "Istanbul", "Ankara", "Izmir", "Bodrum" })
+            foreach (string table in tables)
             {
                 app.Run("tap " + table);
                 Assert.StartsWith("modal GameTable", app.ShowUntil("modal GameTable"));
                 app.Run("back");
                 Assert.StartsWith("MainTabPage > MainLobby > NewGameLobby", app.ShowUntil("GameTableList"));
             }
+        }
+
+        [Fact]
+        public void AFifthTableIsRefusedWithTheLimitsMessage()
+        {
+            using var app = LobbyOpen();
+            OpenedAndKept(app, "Istanbul", "Ankara", "Izmir", "Bodrum");
             Assert.Contains("(toast \"You can play 4 tables at a time!!!\")", app.Run("tap Bursa"));
             Assert.StartsWith("MainTabPage > MainLobby > NewGameLobby", app.Run("show"));
+        }
+
+        [Fact]
+        public void WithThreeTablesOpenAStartingTournamentIsJoinedAsTheFourth()
+        {
+            using var app = LobbyOpen();
+            OpenedAndKept(app, "Istanbul", "Ankara", "Izmir");
+            Assert.Contains("Next level in:", TourneyTests.JoinSitAndGo(app, "Heads-Up Turbo"));
         }
     }
 }

@@ -198,6 +198,21 @@ namespace BriteNo.Tests
         }
 
         [Fact]
+        public void AGameChosenFromTheCareerMenuKeepsTheLastSevenDaysReport()
+        {
+            using var app = AppHarness.LoggedIn("player1", "pass123");
+            app.Run("tap TabProfile");
+            app.Run("tap ProfileStats");
+            app.ShowUntil("zero_count");
+            app.Run("tap Report");
+            app.Run("tap lblWeek");
+            app.Run("tap ImgCareerMenu");
+            app.Run("tap Omaha");
+            string from = DateTime.Today.AddDays(-6).ToString("MM/dd/yyyy", System.Globalization.CultureInfo.InvariantCulture);
+            Assert.True(app.Server.WaitForReceived(l => l.Contains("GetCareerTabData") && l.Contains("\"FilterSubType\":\"Omaha\"") && l.Contains($"\"RptStartDate\":\"{from}\""), TimeSpan.FromSeconds(10)));
+        }
+
+        [Fact]
         public void TheCareerCountsAHandPlayedAtATable()
         {
             using var app = GameTableTests.AtTable("player1", "pass123");

@@ -100,7 +100,7 @@ namespace BriteNo.Tests
         }
 
         /// <summary>The sit-and-go registered from the Tournaments tab; the robots fill it, it starts and its table is joined.</summary>
-        static string JoinSitAndGo(AppHarness app, string name)
+        internal static string JoinSitAndGo(AppHarness app, string name)
         {
             app.Run("tap TabTourney");
             app.ShowUntil(name);
