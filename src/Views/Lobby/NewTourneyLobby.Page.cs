@@ -12,7 +12,7 @@ using Rg.Plugins.Popup.Services;
 namespace BriteNo.Views.Lobby
 {
     /// <summary>
-    /// The tournament lobby's behaviour: the page tree is built by InitializeComponent (BriteNo.Android.cs),
+    /// The tournament lobby's behaviour: the page tree is built by InitializeComponent (NewTourneyLobby.designer.cs),
     /// the rows by the nested templates; this part loads GetHomeTabTourney, applies the tab and the filter
     /// panel (TournamentFilters) and opens a tournament's details.
     /// </summary>
