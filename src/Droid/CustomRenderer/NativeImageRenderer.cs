@@ -25,7 +25,7 @@ namespace BriteNo.Droid.CustomRenderer
                 if (objMyImage.IsCurrentDay)
                 {
                     RotateAnimation = new Animation(d => objMyImage.Rotation = d, 0, 360, Easing.Linear);
-                    RotateAnimation.Commit(objMyImage, "DailyRewardsLogin", 16, (uint)3000, Easing.Linear, null, () => RepeatDeal());
+                    RotateAnimation.Commit(objMyImage, "DailyRewardsLogin", 16, 3000, Easing.Linear, null, () => RepeatDeal());
                 }
             }
             catch (Exception ex)

@@ -62,8 +62,8 @@ namespace BriteNo.Views.GameTableVisualizer
                             // X and Y use separate handle names so both run at once, each over
                             // 1000 ms at a 16 ms rate. Each starts from the sender's seat
                             // location, so every emoji from this seat leaves from the sender.
-                            EmojiMover1.Animate("EMOJIMOVERTRANLATERX1", x => EmojiMover1.TranslationX = x, SenderLocation.X, ReceiverLocation.X, 16, (uint)1000, Easing.SpringIn);
-                            EmojiMover1.Animate("EMOJIMOVERTRANLATERY1", y => EmojiMover1.TranslationY = y, SenderLocation.Y, ReceiverLocation.Y, 16, (uint)1000, Easing.SpringIn);
+                            EmojiMover1.Animate("EMOJIMOVERTRANLATERX1", x => EmojiMover1.TranslationX = x, SenderLocation.X, ReceiverLocation.X, 16, 1000, Easing.SpringIn);
+                            EmojiMover1.Animate("EMOJIMOVERTRANLATERY1", y => EmojiMover1.TranslationY = y, SenderLocation.Y, ReceiverLocation.Y, 16, 1000, Easing.SpringIn);
                             // The 1200 ms wait outlasts the 1000 ms glide by 200 ms. The emoji
                             // rests on the receiver briefly before it disappears.
                             Task.Delay(1200).ContinueWith(p =>
@@ -82,8 +82,8 @@ namespace BriteNo.Views.GameTableVisualizer
                             // seats animating together do not cancel each other.
                             objGameTablesViewModel.EmojiMoverSrc2 = AnimationCLS.objEmojiSpriteBtn[cmdArray[3]];
                             EmojiMover2.Animate("EMOJIMOVERANIM2", x => { EmojiMover2.Opacity = x; }, 0, 1, 1, 1, null, null);
-                            EmojiMover2.Animate("EMOJIMOVERTRANLATERX2", x => EmojiMover2.TranslationX = x, SenderLocation.X, ReceiverLocation.X, 16, (uint)1000, Easing.SpringIn);
-                            EmojiMover2.Animate("EMOJIMOVERTRANLATERY2", y => EmojiMover2.TranslationY = y, SenderLocation.Y, ReceiverLocation.Y, 16, (uint)1000, Easing.SpringIn);
+                            EmojiMover2.Animate("EMOJIMOVERTRANLATERX2", x => EmojiMover2.TranslationX = x, SenderLocation.X, ReceiverLocation.X, 16, 1000, Easing.SpringIn);
+                            EmojiMover2.Animate("EMOJIMOVERTRANLATERY2", y => EmojiMover2.TranslationY = y, SenderLocation.Y, ReceiverLocation.Y, 16, 1000, Easing.SpringIn);
                             Task.Delay(1200).ContinueWith(p =>
                             {
                                 EmojiMover2.Animate("EMOJIMOVERANIM2", x => { EmojiMover2.Opacity = x; }, 1, 0, 1, 1, null, null);
@@ -95,8 +95,8 @@ namespace BriteNo.Views.GameTableVisualizer
                         {
                             objGameTablesViewModel.EmojiMoverSrc3 = AnimationCLS.objEmojiSpriteBtn[cmdArray[3]];
                             EmojiMover3.Animate("EMOJIMOVERANIM3", x => { EmojiMover3.Opacity = x; }, 0, 1, 1, 1, null, null);
-                            EmojiMover3.Animate("EMOJIMOVERTRANLATERX3", x => EmojiMover3.TranslationX = x, SenderLocation.X, ReceiverLocation.X, 16, (uint)1000, Easing.SpringIn);
-                            EmojiMover3.Animate("EMOJIMOVERTRANLATERY3", y => EmojiMover3.TranslationY = y, SenderLocation.Y, ReceiverLocation.Y, 16, (uint)1000, Easing.SpringIn);
+                            EmojiMover3.Animate("EMOJIMOVERTRANLATERX3", x => EmojiMover3.TranslationX = x, SenderLocation.X, ReceiverLocation.X, 16, 1000, Easing.SpringIn);
+                            EmojiMover3.Animate("EMOJIMOVERTRANLATERY3", y => EmojiMover3.TranslationY = y, SenderLocation.Y, ReceiverLocation.Y, 16, 1000, Easing.SpringIn);
                             Task.Delay(1200).ContinueWith(p =>
                             {
                                 EmojiMover3.Animate("EMOJIMOVERANIM3", x => { EmojiMover3.Opacity = x; }, 1, 0, 1, 1, null, null);
@@ -108,8 +108,8 @@ namespace BriteNo.Views.GameTableVisualizer
                         {
                             objGameTablesViewModel.EmojiMoverSrc4 = AnimationCLS.objEmojiSpriteBtn[cmdArray[3]];
                             EmojiMover4.Animate("EMOJIMOVERANIM4", x => { EmojiMover4.Opacity = x; }, 0, 1, 1, 1, null, null);
-                            EmojiMover4.Animate("EMOJIMOVERTRANLATERX4", x => EmojiMover4.TranslationX = x, SenderLocation.X, ReceiverLocation.X, 16, (uint)1000, Easing.SpringIn);
-                            EmojiMover4.Animate("EMOJIMOVERTRANLATERY4", y => EmojiMover4.TranslationY = y, SenderLocation.Y, ReceiverLocation.Y, 16, (uint)1000, Easing.SpringIn);
+                            EmojiMover4.Animate("EMOJIMOVERTRANLATERX4", x => EmojiMover4.TranslationX = x, SenderLocation.X, ReceiverLocation.X, 16, 1000, Easing.SpringIn);
+                            EmojiMover4.Animate("EMOJIMOVERTRANLATERY4", y => EmojiMover4.TranslationY = y, SenderLocation.Y, ReceiverLocation.Y, 16, 1000, Easing.SpringIn);
                             Task.Delay(1200).ContinueWith(p =>
                             {
                                 EmojiMover4.Animate("EMOJIMOVERANIM4", x => { EmojiMover4.Opacity = x; }, 1, 0, 1, 1, null, null);
@@ -121,8 +121,8 @@ namespace BriteNo.Views.GameTableVisualizer
                         {
                             objGameTablesViewModel.EmojiMoverSrc5 = AnimationCLS.objEmojiSpriteBtn[cmdArray[3]];
                             EmojiMover5.Animate("EMOJIMOVERANIM5", x => { EmojiMover5.Opacity = x; }, 0, 1, 1, 1, null, null);
-                            EmojiMover5.Animate("EMOJIMOVERTRANLATERX5", x => EmojiMover5.TranslationX = x, SenderLocation.X, ReceiverLocation.X, 16, (uint)1000, Easing.SpringIn);
-                            EmojiMover5.Animate("EMOJIMOVERTRANLATERY5", y => EmojiMover5.TranslationY = y, SenderLocation.Y, ReceiverLocation.Y, 16, (uint)1000, Easing.SpringIn);
+                            EmojiMover5.Animate("EMOJIMOVERTRANLATERX5", x => EmojiMover5.TranslationX = x, SenderLocation.X, ReceiverLocation.X, 16, 1000, Easing.SpringIn);
+                            EmojiMover5.Animate("EMOJIMOVERTRANLATERY5", y => EmojiMover5.TranslationY = y, SenderLocation.Y, ReceiverLocation.Y, 16, 1000, Easing.SpringIn);
                             Task.Delay(1200).ContinueWith(p =>
                             {
                                 EmojiMover5.Animate("EMOJIMOVERANIM5", x => { EmojiMover5.Opacity = x; }, 1, 0, 1, 1, null, null);
@@ -134,8 +134,8 @@ namespace BriteNo.Views.GameTableVisualizer
                         {
                             objGameTablesViewModel.EmojiMoverSrc6 = AnimationCLS.objEmojiSpriteBtn[cmdArray[3]];
                             EmojiMover6.Animate("EMOJIMOVERANIM6", x => { EmojiMover6.Opacity = x; }, 0, 1, 1, 1, null, null);
-                            EmojiMover6.Animate("EMOJIMOVERTRANLATERX6", x => EmojiMover6.TranslationX = x, SenderLocation.X, ReceiverLocation.X, 16, (uint)1000, Easing.SpringIn);
-                            EmojiMover6.Animate("EMOJIMOVERTRANLATERY6", y => EmojiMover6.TranslationY = y, SenderLocation.Y, ReceiverLocation.Y, 16, (uint)1000, Easing.SpringIn);
+                            EmojiMover6.Animate("EMOJIMOVERTRANLATERX6", x => EmojiMover6.TranslationX = x, SenderLocation.X, ReceiverLocation.X, 16, 1000, Easing.SpringIn);
+                            EmojiMover6.Animate("EMOJIMOVERTRANLATERY6", y => EmojiMover6.TranslationY = y, SenderLocation.Y, ReceiverLocation.Y, 16, 1000, Easing.SpringIn);
                             Task.Delay(1200).ContinueWith(p =>
                             {
                                 EmojiMover6.Animate("EMOJIMOVERANIM6", x => { EmojiMover6.Opacity = x; }, 1, 0, 1, 1, null, null);
@@ -147,8 +147,8 @@ namespace BriteNo.Views.GameTableVisualizer
                         {
                             objGameTablesViewModel.EmojiMoverSrc7 = AnimationCLS.objEmojiSpriteBtn[cmdArray[3]];
                             EmojiMover7.Animate("EMOJIMOVERANIM7", x => { EmojiMover7.Opacity = x; }, 0, 1, 1, 1, null, null);
-                            EmojiMover7.Animate("EMOJIMOVERTRANLATERX7", x => EmojiMover7.TranslationX = x, SenderLocation.X, ReceiverLocation.X, 16, (uint)1000, Easing.SpringIn);
-                            EmojiMover7.Animate("EMOJIMOVERTRANLATERY7", y => EmojiMover7.TranslationY = y, SenderLocation.Y, ReceiverLocation.Y, 16, (uint)1000, Easing.SpringIn);
+                            EmojiMover7.Animate("EMOJIMOVERTRANLATERX7", x => EmojiMover7.TranslationX = x, SenderLocation.X, ReceiverLocation.X, 16, 1000, Easing.SpringIn);
+                            EmojiMover7.Animate("EMOJIMOVERTRANLATERY7", y => EmojiMover7.TranslationY = y, SenderLocation.Y, ReceiverLocation.Y, 16, 1000, Easing.SpringIn);
                             Task.Delay(1200).ContinueWith(p =>
                             {
                                 EmojiMover7.Animate("EMOJIMOVERANIM7", x => { EmojiMover7.Opacity = x; }, 1, 0, 1, 1, null, null);
@@ -160,8 +160,8 @@ namespace BriteNo.Views.GameTableVisualizer
                         {
                             objGameTablesViewModel.EmojiMoverSrc8 = AnimationCLS.objEmojiSpriteBtn[cmdArray[3]];
                             EmojiMover8.Animate("EMOJIMOVERANIM8", x => { EmojiMover8.Opacity = x; }, 0, 1, 1, 1, null, null);
-                            EmojiMover8.Animate("EMOJIMOVERTRANLATERX8", x => EmojiMover8.TranslationX = x, SenderLocation.X, ReceiverLocation.X, 16, (uint)1000, Easing.SpringIn);
-                            EmojiMover8.Animate("EMOJIMOVERTRANLATERY8", y => EmojiMover8.TranslationY = y, SenderLocation.Y, ReceiverLocation.Y, 16, (uint)1000, Easing.SpringIn);
+                            EmojiMover8.Animate("EMOJIMOVERTRANLATERX8", x => EmojiMover8.TranslationX = x, SenderLocation.X, ReceiverLocation.X, 16, 1000, Easing.SpringIn);
+                            EmojiMover8.Animate("EMOJIMOVERTRANLATERY8", y => EmojiMover8.TranslationY = y, SenderLocation.Y, ReceiverLocation.Y, 16, 1000, Easing.SpringIn);
                             Task.Delay(1200).ContinueWith(p =>
                             {
                                 EmojiMover8.Animate("EMOJIMOVERANIM8", x => { EmojiMover8.Opacity = x; }, 1, 0, 1, 1, null, null);
@@ -173,8 +173,8 @@ namespace BriteNo.Views.GameTableVisualizer
                         {
                             objGameTablesViewModel.EmojiMoverSrc9 = AnimationCLS.objEmojiSpriteBtn[cmdArray[3]];
                             EmojiMover9.Animate("EMOJIMOVERANIM9", x => { EmojiMover9.Opacity = x; }, 0, 1, 1, 1, null, null);
-                            EmojiMover9.Animate("EMOJIMOVERTRANLATERX9", x => EmojiMover9.TranslationX = x, SenderLocation.X, ReceiverLocation.X, 16, (uint)1000, Easing.SpringIn);
-                            EmojiMover9.Animate("EMOJIMOVERTRANLATERY9", y => EmojiMover9.TranslationY = y, SenderLocation.Y, ReceiverLocation.Y, 16, (uint)1000, Easing.SpringIn);
+                            EmojiMover9.Animate("EMOJIMOVERTRANLATERX9", x => EmojiMover9.TranslationX = x, SenderLocation.X, ReceiverLocation.X, 16, 1000, Easing.SpringIn);
+                            EmojiMover9.Animate("EMOJIMOVERTRANLATERY9", y => EmojiMover9.TranslationY = y, SenderLocation.Y, ReceiverLocation.Y, 16, 1000, Easing.SpringIn);
                             Task.Delay(1200).ContinueWith(p =>
                             {
                                 EmojiMover9.Animate("EMOJIMOVERANIM9", x => { EmojiMover9.Opacity = x; }, 1, 0, 1, 1, null, null);
@@ -188,8 +188,8 @@ namespace BriteNo.Views.GameTableVisualizer
                             // mover, EmojiMoverSrc property and case with unique handle names.
                             objGameTablesViewModel.EmojiMoverSrc10 = AnimationCLS.objEmojiSpriteBtn[cmdArray[3]];
                             EmojiMover10.Animate("EMOJIMOVERANIM10", x => { EmojiMover10.Opacity = x; }, 0, 1, 1, 1, null, null);
-                            EmojiMover10.Animate("EMOJIMOVERTRANLATERX10", x => EmojiMover10.TranslationX = x, SenderLocation.X, ReceiverLocation.X, 16, (uint)1000, Easing.SpringIn);
-                            EmojiMover10.Animate("EMOJIMOVERTRANLATERY10", y => EmojiMover10.TranslationY = y, SenderLocation.Y, ReceiverLocation.Y, 16, (uint)1000, Easing.SpringIn);
+                            EmojiMover10.Animate("EMOJIMOVERTRANLATERX10", x => EmojiMover10.TranslationX = x, SenderLocation.X, ReceiverLocation.X, 16, 1000, Easing.SpringIn);
+                            EmojiMover10.Animate("EMOJIMOVERTRANLATERY10", y => EmojiMover10.TranslationY = y, SenderLocation.Y, ReceiverLocation.Y, 16, 1000, Easing.SpringIn);
                             Task.Delay(1200).ContinueWith(p =>
                             {
                                 EmojiMover10.Animate("EMOJIMOVERANIM10", x => { EmojiMover10.Opacity = x; }, 1, 0, 1, 1, null, null);
