@@ -188,7 +188,7 @@ namespace BriteNo.Views.Lobby
             ActiveTableList.SetBinding(ListView.RefreshCommandProperty, "ActiveTableRefreshCommand");
 
             var tableTemplate = new DataTemplate();
-            var tableTemplateLoader = new ff { root = this };
+            var tableTemplateLoader = new ActiveTableTemplateLoader { root = this };
             tableTemplateLoader.parentValues = new object[] { tableTemplate, ActiveTableList, grdActiveTab, mainLayout, this };
             ((Xamarin.Forms.Internals.IDataTemplate)tableTemplate).LoadTemplate = tableTemplateLoader.LoadDataTemplate;
             ActiveTableList.FlowColumnTemplate = tableTemplate;

@@ -6,7 +6,7 @@ namespace BriteNo.Views.Lobby
         /// The loader of the list's row template that InitializeComponent hangs on the DataTemplate:
         /// every row is a new tile from LoadActiveTableItem of the page (root).
         /// </summary>
-        sealed class ff
+        sealed class ActiveTableTemplateLoader
         {
             public ActiveTablePage root;
             public object[] parentValues;

@@ -18,7 +18,7 @@ namespace BriteNo.Views.Lobby
     /// </summary>
     public partial class NewTourneyLobby : ContentPage, IDisposable
     {
-        private sealed partial class gs
+        private sealed partial class TourneyRowTemplate
         {
             internal object[] parentValues;
             internal NewTourneyLobby root;

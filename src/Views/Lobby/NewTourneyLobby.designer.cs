@@ -368,7 +368,7 @@ namespace BriteNo.Views.Lobby {
             TourneyList1.SetValue(global::Xamarin.Forms.ListView.HasUnevenRowsProperty, true);
             TourneyList1.SetValue(global::Xamarin.Forms.View.MarginProperty, new global::Xamarin.Forms.Thickness(2D, 10D, 2D, 0D));
             global::Xamarin.Forms.DataTemplate __GeneratedXF_DataTemplate1_LoadTemplate = __GeneratedXF_DataTemplate1;
-            gs __FallbackTemplateHosting = new gs();
+            TourneyRowTemplate __FallbackTemplateHosting = new TourneyRowTemplate();
             __FallbackTemplateHosting.parentValues = new object[] {
                 __GeneratedXF_DataTemplate1,
                 TourneyList1,

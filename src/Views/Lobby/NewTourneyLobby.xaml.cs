@@ -5,7 +5,7 @@ namespace BriteNo.Views.Lobby {
     using BriteNo.UtilityClasses;
 
     public partial class NewTourneyLobby : ContentPage, System.IDisposable {
-        private sealed partial class gs {
+        private sealed partial class TourneyRowTemplate {
             internal object LoadDataTemplate() {
                 var cell = new RippleViewCell();
                 INameScope nameScope = new NameScope();

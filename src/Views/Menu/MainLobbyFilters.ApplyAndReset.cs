@@ -13,7 +13,7 @@ namespace BriteNo.Views.Menu
     public partial class MainLobbyFilters : ContentView
     {
         /// <summary>Debug switch of OnPropertyChanged: when set, it reads whether the panel has the focus.</summary>
-        bool myfag;
+        bool ReadsFocus;
         /// <summary>Raised when the panel asks its page to close it and reload the lobby.</summary>
         public event EventHandler ItemClicked_Reset;
         public MainLobbyFilters()

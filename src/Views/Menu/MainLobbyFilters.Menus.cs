@@ -354,9 +354,9 @@ namespace BriteNo.Views.Menu
         }
         protected override void OnPropertyChanged([CallerMemberName] string propertyName = null)
         {
-            if (myfag)
+            if (ReadsFocus)
             {
-                var son = this.filters.IsFocused;
+                var isFocused = this.filters.IsFocused;
             }
 
 
