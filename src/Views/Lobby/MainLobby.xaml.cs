@@ -15,6 +15,7 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using System.Timers;
 using System.Linq;
+using System.Globalization;
 using Xamarin.Essentials;
 
 
@@ -815,7 +816,7 @@ namespace BriteNo.Views.Lobby
                                         // The server command is tab-separated and
                                         // newline-terminated, with latitude before longitude, for
                                         // example "PLAYERLOCAITON\t12.5\t-3.25\n".
-                                        App.objMainUserViewModel.objAsyncSocketClient.SendCommand.Execute(String.Format("PLAYERLOCAITON\t{0}\t{1}\n", PlayerLocationNew.Latitude.ToString(System.Globalization.CultureInfo.InvariantCulture), PlayerLocationNew.Longitude.ToString(System.Globalization.CultureInfo.InvariantCulture)));
+                                        App.objMainUserViewModel.objAsyncSocketClient.SendCommand.Execute(String.Format("PLAYERLOCAITON\t{0}\t{1}\n", PlayerLocationNew.Latitude.ToString(CultureInfo.InvariantCulture), PlayerLocationNew.Longitude.ToString(CultureInfo.InvariantCulture)));
 
                                     }
                                     PlayerLocation = PlayerLocationNew;
@@ -834,7 +835,7 @@ namespace BriteNo.Views.Lobby
                         PlayerLocationNew = await Geolocation.GetLastKnownLocationAsync();
                         if (PlayerLocationNew != null)
                         {
-                            App.objMainUserViewModel.objAsyncSocketClient.SendCommand.Execute(String.Format("PLAYERLOCAITON\t{0}\t{1}\n", PlayerLocationNew.Latitude.ToString(System.Globalization.CultureInfo.InvariantCulture), PlayerLocationNew.Longitude.ToString(System.Globalization.CultureInfo.InvariantCulture)));
+                            App.objMainUserViewModel.objAsyncSocketClient.SendCommand.Execute(String.Format("PLAYERLOCAITON\t{0}\t{1}\n", PlayerLocationNew.Latitude.ToString(CultureInfo.InvariantCulture), PlayerLocationNew.Longitude.ToString(CultureInfo.InvariantCulture)));
 
                             PlayerLocation = PlayerLocationNew;
                         }
