@@ -176,10 +176,10 @@ namespace BriteNo.GameServer
             lock (cashierTransactions) t = cashierTransactions.FirstOrDefault(x => (string)x["TYPE"] == "Withdraw" && (string)x["REFERENCE"] == (string)b["RequestId"]
                                                                               && (string)x["TransId"] == (string)b["TransactionId"]);
             var account = t == null ? null : FindAccount((string)t["UserEmail"]);
-            if (account == null || !string.Equals(account.UserEmail, (string)b["NickName"], StringComparison.OrdinalIgnoreCase)) return null;
+            if (account == null || !string.Equals(account.UserEmail, (string)b["NickName"], StringComparison.OrdinalIgnoreCase)) return Fail("No such withdrawal request.");
             lock (account)
             {
-                if ((string)t["Status"] != "Pending") return null;
+                if ((string)t["Status"] != "Pending") return Fail("The withdrawal request is no longer pending.");
                 t["Status"] = "Cancelled";
                 account.PlayerChip += (double)t["Amount"];
                 AddTransaction(account, "Withdraw cancelled", (double)t["Amount"], "Success", (string)t["REFERENCE"]);

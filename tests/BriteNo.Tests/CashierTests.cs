@@ -5,6 +5,7 @@ using System.Net.Http;
 using System.Threading;
 using System.Text.RegularExpressions;
 using BriteNo.NativeControls;
+using Newtonsoft.Json.Linq;
 using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
 using Xunit;
@@ -124,6 +125,20 @@ namespace BriteNo.Tests
             Assert.True(SpinWait.SpinUntil(() => app.Server.FindAccount("player1").PlayerChip == 25000, TimeSpan.FromSeconds(10)));
             app.Run("tap DashboardBox");
             Assert.Contains("\"Withdraw cancelled\"", app.ShowUntil("Withdraw cancelled"));
+
+            // A request that is no longer pending when the cancel is confirmed: the server's reply says it failed.
+            Withdraw(app, "1000", "pass123");
+            app.Run("tap BtnYes");
+            app.ShowUntil("is pending");
+            app.Run("tap btnPendingRequest");
+            app.ShowUntil("Icon_CancelPendingReq");
+            app.Run("tap Icon_CancelPendingReq.png");
+            app.ShowUntil("BtnYes");
+            var pending = JObject.FromObject(app.Server.ApiMethods["GetSavedBanksList"](new JObject { ["NickName"] = "player1" }))["PendingTransactions"][0];
+            app.Server.ApiMethods["CancelPendingRequest"](new JObject { ["RequestId"] = pending["RequestId"], ["TransactionId"] = pending["TransId"], ["NickName"] = "player1" });
+            string shown = app.Run("tap BtnYes");
+            Assert.Contains("(toast \"Something went wrong. Please try again.\")", shown.Contains("(toast") ? shown : app.ShowUntil("(toast"));
+            Assert.StartsWith("popup CancelWithdrawRequest", app.Run("show"));
         }
 
         [Theory]

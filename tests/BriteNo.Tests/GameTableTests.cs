@@ -300,6 +300,41 @@ namespace BriteNo.Tests
 
             Feed(vm, "SWAPSEATANDROID\t1\tplayer1\tPlayer One\t4\n");
             Assert.Equal(-1, vm.MySeatNo);
+
+            // Closing a table whose socket never connected still releases it.
+            vm.CloseSocketConnection();
+            Assert.Null(vm.objAsyncSocketClient);
+            Assert.True(vm.TokenSource.IsCancellationRequested);
+        }
+
+        [Fact]
+        public void ATableRejoinsAfterTheServerLogsItsSeatOutAndAfterItsLinkDroppedOnceTheServerIsBack()
+        {
+            using var app = AppHarness.LoggedIn("player1", "pass123");
+            var vm = Table(LobbyRow(app.Server, "Istanbul"), new ConcurrentQueue<CmdEventArgs>());
+            Func<string, bool> rejoin = l => l.Contains("JOINTBL\tplayer1\t1\t");
+            Assert.True(SpinWait.SpinUntil(() => vm.SessionID > 0, TimeSpan.FromSeconds(5)));   // the server's answer to the join
+            Thread.Sleep(200);
+
+            // Its own seat logged out: a new link rejoins the table 3 s later.
+            Feed(vm, "PLAYERS\t1\tPlayer One\t4\tplayer1\tFalse\t100\t-1 -1\tFalse\n");
+            app.Server.ClearReceived();
+            var watch = System.Diagnostics.Stopwatch.StartNew();
+            Feed(vm, "LOGOUT\t1\tplayer1\tPlayer One\t4\n");
+            Assert.True(app.Server.WaitForReceived(rejoin, TimeSpan.FromSeconds(10)));
+            Assert.InRange(watch.ElapsedMilliseconds, 2900, 10000);
+
+            // The link drops: the server stops and a send finds the socket no longer connected. The
+            // table tries again every 4 s while the server is down, and rejoins once it is back.
+            int http = app.Server.HttpPort, socket = app.Server.SocketPort;
+            app.Server.Stop();
+            var dropped = vm.objAsyncSocketClient.ObjSocket;
+            Assert.True(SpinWait.SpinUntil(() => { try { dropped.Send(new byte[] { 10 }); } catch (System.Net.Sockets.SocketException) { } return !dropped.Connected; }, TimeSpan.FromSeconds(5)));
+            Thread.Sleep(9000);
+            app.Server.ClearReceived();
+            app.Server.Start(http, socket);
+            Assert.True(app.Server.WaitForReceived(rejoin, TimeSpan.FromSeconds(10)));
+            vm.CloseSocketConnection();
         }
     }
 }

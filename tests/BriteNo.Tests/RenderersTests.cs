@@ -44,5 +44,17 @@ namespace BriteNo.Tests
             Assert.NotEmpty(avatars);
             Assert.All(avatars, renderer => Assert.Equal("NativeProfileImageRenderer", renderer));
         }
+
+        [Fact]
+        public void TheCashLobbysNativeLabelIsDrawnInMonospaceByTheFontNamingRenderer()
+        {
+            using var app = AppHarness.LoggedIn("player1", "pass123");
+            app.Run("tap btncashgames");
+            app.ShowUntil("Istanbul");
+            var labels = app.Phone.Loop.Invoke(() => Tree(Screen.Top).OfType<NativeLabel>().Select(l => (LabelRenderer)Screen.RendererOf(l)).Where(r => r != null)
+                .Select(r => r.GetType().Name + " " + r.Control.Typeface).ToList());
+            Assert.NotEmpty(labels);
+            Assert.All(labels, label => Assert.Equal("NativeLabelStyleRenderer monospace", label));
+        }
     }
 }

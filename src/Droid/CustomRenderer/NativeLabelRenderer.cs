@@ -6,7 +6,6 @@ using BriteNo.UtilityClasses;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
-[assembly: ExportRenderer(typeof(BriteNo.NativeControls.NativeLabel), typeof(NativeLabelRenderer))]
 namespace BriteNo.Droid.CustomRenderer
 {
     class NativeLabelRenderer : LabelRenderer

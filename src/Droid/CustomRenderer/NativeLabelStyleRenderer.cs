@@ -10,10 +10,10 @@ using Xamarin.Forms.Platform.Android;
 namespace BriteNo.Droid.CustomRenderer
 {
     /// <summary>
-    /// Renders NativeLabel with one of a fixed set of bundled typefaces, chosen by its
-    /// CustomeFontName.
+    /// Renders NativeLabel in monospace (NativeLabelRenderer), or with one of a fixed set of
+    /// bundled typefaces, chosen by its CustomeFontName.
     /// </summary>
-    class NativeLabelStyleRenderer : LabelRenderer
+    class NativeLabelStyleRenderer : NativeLabelRenderer
     {
         public NativeLabelStyleRenderer(Context context) : base(context)
         {
@@ -44,7 +44,7 @@ namespace BriteNo.Droid.CustomRenderer
             switch (customFontName)
             {
                 // Names must match exactly, including case. Any other name, or null, leaves the
-                // platform default typeface.
+                // monospace typeface.
                 case "Antonio":
                     Control.Typeface = Typeface.CreateFromAsset(global::Xamarin.Forms.Forms.Context.Assets, "Antonio-VariableFont_wght.ttf");
                     break;

@@ -49,10 +49,11 @@ namespace BriteNo.ViewModels.GameTables
             {
                 if (this.objAsyncSocketClient != null)
                 {
-                    // The shutdown order is disconnect, then close, then drop the reference. Later
-                    // code treats a null ObjSocket as "closed, needs rebuilding".
-                    this.objAsyncSocketClient.ObjSocket.Disconnect(false);
-                    this.objAsyncSocketClient.ObjSocket.Close();
+                    // The shutdown order is disconnect (a socket still connected), then close, then
+                    // drop the reference. Later code treats a null ObjSocket as "closed, needs rebuilding".
+                    if (this.objAsyncSocketClient.ObjSocket?.Connected == true)
+                        this.objAsyncSocketClient.ObjSocket.Disconnect(false);
+                    this.objAsyncSocketClient.ObjSocket?.Close();
                     this.objAsyncSocketClient.ObjSocket = null;
                     this.objAsyncSocketClient.Connected = false;
                     this.objAsyncSocketClient.OnCommandReceived -= async (obj) => await ObjAsyncSocketClient_CommandReceivedAsync(obj);
@@ -102,9 +103,8 @@ namespace BriteNo.ViewModels.GameTables
                     {
                         if (!this.objAsyncSocketClient.ObjSocket.Connected)
                         {
-                            // A socket that reports not connected is still disconnected and closed
-                            // first, so its handle is released before the replacement is made.
-                            this.objAsyncSocketClient.ObjSocket.Disconnect(false);
+                            // A socket that reports not connected has nothing to disconnect; it is
+                            // closed first, so its handle is released before the replacement is made.
                             this.objAsyncSocketClient.ObjSocket.Close();
                             this.objAsyncSocketClient.ObjSocket = null;
                             this.objAsyncSocketClient.Connected = false;
@@ -298,7 +298,7 @@ namespace BriteNo.ViewModels.GameTables
         /// Drops the current link and opens a fresh one to the same table server, then rejoins the
         /// table after a stand-up.
         /// </summary>
-        private Task SocketReconnectForStandUp()
+        private async Task SocketReconnectForStandUp()
         {
             try
             {
@@ -338,7 +338,7 @@ namespace BriteNo.ViewModels.GameTables
                     this.objAsyncSocketClient.OnCommandReceived += async (obj) => await ObjAsyncSocketClient_CommandReceivedAsync(obj);
                     this.objAsyncSocketClient.OnDisconnected += ObjAsyncSocketClient_Disconnected;
                     this.objAsyncSocketClient.OnConnected += ObjAsyncSocketClient_OnConnected;
-                    Task.Delay(3000);
+                    await Task.Delay(3000);
                     if (this.GameID == "1" || this.GameID == "13" || this.GameID == "2" || this.GameID == "14" || this.GameID == "3" || this.GameID == "6" || this.GameID == "18"
                                         || this.GameID == "19" || this.GameID == "20" || this.GameID == "21" || this.GameID == "23" || this.GameID == "24" || this.GameID == "25" || this.GameID == "26")
                     {
@@ -352,11 +352,9 @@ namespace BriteNo.ViewModels.GameTables
                     }
                     this.isStandup = false;
                 }
-                return Task.CompletedTask;
             }
             catch (Exception)
             {
-                return null;
             }
         }
 

@@ -108,11 +108,11 @@ namespace BriteNo.Views.Cashier
                 string response = await WebServiceCall.GetDataFromAPI("CancelPendingRequest", objCancelPendingRequestFilter);
 
                 var res = response;
-                // Any JSON that deserializes to non-null counts as success. The response body
-                // itself is not inspected.
-                var Responce = JsonConvert.DeserializeObject(res);
+                // Only a reply whose Status is true counts as success; a failed cancellation
+                // comes back with Status false.
+                var Responce = JsonConvert.DeserializeObject(res) as JObject;
 
-                if (Responce != null)
+                if (Responce != null && (bool?)Responce["Status"] == true)
                 {
                     CustomToast.ShortMessage(App.translateExtension.TranslateTextValue("TMsgWithdrawReqCancled"));
 

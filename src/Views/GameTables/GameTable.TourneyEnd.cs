@@ -382,10 +382,10 @@ namespace BriteNo.Views.GameTables
 		{
 			try
 			{
-				// The table stays open for 10 seconds after the tournament ends. ContinueWith with
-				// an async lambda yields a nested task, so this await ends at the lambda's first
-				// await, not when the table closes.
-				await Task.Delay(10000).ContinueWith(async V =>
+				// The table stays open for 10 seconds after the tournament ends; the share and the
+				// exit then run on the main thread, and this await ends before the table closes.
+				await Task.Delay(10000);
+				Device.BeginInvokeOnMainThread(async () =>
 				{
 					try
 					{

@@ -65,16 +65,16 @@ namespace BriteNo.Views.CocossharpGameTable.POPUPPAGES
                         await ClosePopup();
                         using (var imgCropper = new ImageCropper())
                         {
-                            // The result arrives only through Success; the popup is already
-                            // closed, so the upload runs without this page visible.
-                            await imgCropper.ShowCamera(this, null);
-
+                            // The result arrives only through Success, set before the camera
+                            // opens; the popup is already closed, so the upload runs without
+                            // this page visible.
                             imgCropper.Success = (imageFile) =>
                            {
                                ModCommon.TraceLog("SetPlayerAvatarPopup- From OnCameraIcon ");
                                UploadPlayerAvatar(imageFile);
 
                            };
+                            await imgCropper.ShowCamera(this, null);
 
                             return;
                         }
@@ -112,12 +112,12 @@ namespace BriteNo.Views.CocossharpGameTable.POPUPPAGES
                         await ClosePopup();
                         using (var imgCropper = new ImageCropper())
                         {
-                            await imgCropper.ShowGallary(this, null);
                             imgCropper.Success = (imageFile) =>
                             {
                                 ModCommon.TraceLog("SetPlayerAvatarPopup- From OnGallaryIcon ");
                                 UploadPlayerAvatar(imageFile);
                             };
+                            await imgCropper.ShowGallary(this, null);
                             return;
                         }
                     }
