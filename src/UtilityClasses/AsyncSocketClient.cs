@@ -84,9 +84,11 @@ namespace BriteNo.UtilityClasses
             {
                 ModCommon.TraceLog("Error AsyncSocketClient-ReceiveLoop " + ex.Message);
             }
-            // A socket that the caller has already replaced or dropped raises nothing.
+            // A socket that the caller has already replaced or dropped raises nothing. A dropped
+            // link's socket is closed, so it reports not connected, as the table's reconnect reads it.
             if (socket == ObjSocket)
             {
+                socket.Close();
                 Connected = false;
                 OnDisconnected?.Invoke(new SocketAsyncEventArgs());
             }

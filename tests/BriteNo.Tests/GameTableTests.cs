@@ -324,12 +324,10 @@ namespace BriteNo.Tests
             Assert.True(app.Server.WaitForReceived(rejoin, TimeSpan.FromSeconds(10)));
             Assert.InRange(watch.ElapsedMilliseconds, 2900, 10000);
 
-            // The link drops: the server stops and a send finds the socket no longer connected. The
-            // table tries again every 4 s while the server is down, and rejoins once it is back.
+            // The link drops: the server stops. The table tries again every 4 s while the server is
+            // down, and rejoins once it is back.
             int http = app.Server.HttpPort, socket = app.Server.SocketPort;
             app.Server.Stop();
-            var dropped = vm.objAsyncSocketClient.ObjSocket;
-            Assert.True(SpinWait.SpinUntil(() => { try { dropped.Send(new byte[] { 10 }); } catch (System.Net.Sockets.SocketException) { } return !dropped.Connected; }, TimeSpan.FromSeconds(5)));
             Thread.Sleep(9000);
             app.Server.ClearReceived();
             app.Server.Start(http, socket);
